@@ -1,0 +1,454 @@
+using System;
+using System.Collections.Generic;
+using UnityEngine;
+
+public class O2403 : O2165
+{
+	int pickedIndex = -1;
+	float nextButtonY;
+	float rowStep, viewWidth, viewHeight;
+	int columns = 6;
+	int rows = 5;
+	float pressScale;
+	public List<O559> O2413 = new List<O559>();
+	public List<O814> O2414 = new List<O814>();
+	bool canPick;
+	float giftScale;
+	float labelScale;
+	O814 closeButton;
+	float closeButtonScale;
+	O2113 store;
+
+
+
+	public O2403(O2008 theGame) : base(theGame)
+	{
+		store = new O2113();
+		store.O2119("LAST_SHOW_TIME", 0d);
+		store.init("GIFTGAME", "giftgame.txt", null);
+
+	}
+	public void O2421()
+	{
+		float h = y;
+		y = -Futile.screen.O382 / 2f;
+		TweenConfig tc = new TweenConfig().floatProp("y", h);
+		tc.setEaseType(EaseType.BackOut);
+		Go.to(this, 0.5f, tc);
+	}
+	public bool O2422()
+	{
+		double lt = O2712.O2720();
+		double a = store.O2122("LAST_SHOW_TIME");
+		double d = lt - a;
+		if (d > 3600 * 4)
+		{
+			return true;
+		}
+		return false;
+	}
+	public int O2423()
+	{
+		double lt = O2712.O2720();
+		double a = store.O2122("LAST_SHOW_TIME");
+		double d = lt - a;
+		int t = (int)d;
+		t = 3600 * 4 - t;
+		return t;
+	}
+
+	public string O2424()
+	{
+		int s = O2423();
+		int h = s / (3600);
+		s -= h * 3600;
+		int m = s / 60;
+		s -= m * 60;
+		int r = s;
+		string txt = h + " HOURS and " + m + " MINUTES";
+		return txt;
+
+	}
+
+	public void O2425()
+	{
+		bool hack = false;
+		O2703.O2710("GIFT_GAME&msg=TRY");
+		if (!hack)
+		{
+			if (!O2422())
+			{
+				O2703.O2710("GIFT_GAME&msg=NO_SHOW_TIME");
+				string str1 = O2424();
+				string ss = "NO GIFT GAME NOW\nPLEASE COME BACK IN\n" + str1;
+				O2166.O2024.O2689("NO GIFT GAME", ss);
+				return;
+			}
+		}
+
+		O2439();
+		O2421();
+		O2181();
+
+		store.O2119("LAST_SHOW_TIME", O2712.O2720());
+		store.O2129();
+		O2703.O2710("GIFT_GAME&msg=SHOW");
+	}
+	
+	public O814 O2426(string txt, float w, float h)
+	{
+		string key = "TheCycleButton" + w + h;
+		if (!Futile.atlasManager.O58(key))
+		{
+			O1742 hd = new O1742();
+			Texture2D tex = hd.O1748((int)(w * Futile.resourceScale), (int)(h * Futile.resourceScale));
+			Futile.atlasManager.O60(key, tex);
+		}
+		O814 t = new O814(key);
+		t.AddLabel("HelveticaStroke", txt, new Color(1, 1, 1));
+		t.O836.scale = h / t.O836.O581.height * 0.4f;
+		t.O836.O597(0.5f, 0.55f);
+		t.y = nextButtonY;
+		t.x = 0;
+		nextButtonY -= rowStep;
+		AddChild(t);
+		return t;
+
+	}
+	
+	public void O2430()
+	{
+		
+		float cellw = viewWidth / (float)8;
+		float cellh = viewHeight / (float)6;
+		
+		float startx = -(cellw * columns) / 2f + cellw / 2f;
+		float starty = -(cellh * rows) / 2f + cellh / 2f;
+		int q = 0;
+		for (int y = 0; y < rows; y++)
+		{
+			for (int x = 0; x < columns; x++)
+			{
+				O559 l = new O559("HelveticaStroke", "1000");
+				l.scale = cellh / (float)(l.O581.height) * 0.3f;
+				labelScale = l.scale;
+				
+				l.x = x * cellw + startx;
+				l.y = y * cellh + starty;
+				l.O628 = false;
+				
+				AddChild(l);
+				O2413.Add(l);
+				l.O580 = new Color(1, 1, 0);
+				l.O577 = "X";
+				
+				O814 ash = new O814("gift");
+				ash.SignalPress += new O814.ButtonSignalDelegate(O2451);
+				ash.O626 = q;
+				q++;
+				giftScale = cellh / (ash.O838.O747);
+				ash.scale = giftScale;
+				pressScale = ash.scale;
+				ash.x = x * cellw + startx;
+				ash.y = y * cellh + starty;
+				AddChild(ash);
+				O2414.Add(ash);
+				ash.alpha = 0;
+			}
+		}
+	}
+	public uint O2431(uint max)
+	{
+		uint rand = (uint)O2712.O2757();
+		uint f = rand % max;
+		return f;
+	}
+	public void O2433(List<string> l)
+	{
+		uint length = (uint)l.Count;
+		for (int x = 0; x < length; x++)
+		{
+			uint a = O2431(length);
+			string s = l[x];
+			l[x] = l[(int)a];
+			l[(int)a] = s;
+		}
+	}
+	public void O2435(List<string> l)
+	{
+		for (int x = 0; x <= 15; x++)
+		{
+			O2433(l);
+		}
+	}
+	
+
+	public void O2437()
+	{
+		
+		List<string> l = new List<string>();
+		for (int x = 0; x < 5; x++)
+		{
+			l.Add("5");
+		}
+		for (int x = 0; x < 10; x++)
+		{
+			l.Add("25");
+		}
+		for (int x = 0; x < 10; x++)
+		{
+			l.Add("100");
+		}
+		l.Add("200");
+		l.Add("250");
+		l.Add("500");
+		l.Add("1000");
+		l.Add("5000");
+		
+		O2435(l);
+		for (int x = 0; x < O2413.Count; x++)
+		{
+			
+			O559 a = O2413[x];
+			
+			a.O577 = l[x];
+			
+		}
+		
+	}
+	public void O2438()
+	{
+		
+		float cellw = viewWidth / 6.5f;
+		float cellh = viewHeight / (float)(6);
+		
+		float startx = -(cellw * columns) / 2f + cellw / 2f;
+		float starty = -(cellh * rows) / 2f + cellh / 2f;
+		int q = 0;
+		for (int y = 0; y < rows; y++)
+		{
+			for (int x = 0; x < columns; x++)
+			{
+				O559 l = O2413[q];
+				l.scale = cellh / (float)(l.O581.height) * 0.3f;
+				l.x = x * cellw + startx;
+				l.y = y * cellh + starty;
+				O814 ash = O2414[q];
+				q++;
+				ash.scale = giftScale;
+				ash.x = x * cellw + startx;
+				ash.y = y * cellh + starty;
+				ash.alpha = 0;
+			}
+		}
+	}
+	public void O2439()
+	{
+		closeButton.O628 = false;
+		
+		O2437();
+		O2438();
+		
+		for (int x = O2413.Count, q = 0; q < x; q++)
+		{
+			O814 ash = O2414[q];
+			O559 l = O2413[q];
+			ash.alpha = 0;
+			ash.scale = giftScale;
+			l.alpha = 0;
+			l.scale = labelScale;
+			l.O628 = false;
+			l.O696();
+			ash.O696();
+			float s = (float)O2712.O2721() * 0.5f;
+			ash.alpha = 0;
+			O2712.O2750(ash, giftScale, s);
+		}
+		canPick = true;
+		
+		
+	}
+	public void O2440(O559 l)
+	{
+		
+	}
+	public void O2442(O814 theButton)
+	{
+		TweenConfig a1 = new TweenConfig();
+		{
+			int vindex = (int)theButton.O626;
+			O559 theLabel = O2413[vindex];
+			theLabel.alpha = 0;
+			float delay = (float)O2712.O2721() * 3f;
+			a1.setDelay(delay);
+			a1.floatProp("alpha", 0);
+			a1.setEaseType(EaseType.CubicIn);
+			a1.onComplete(delegate (AbstractTween thisTween)
+						  {
+							  theLabel.scale = labelScale * 2.5f;
+							  TweenConfig a2 = new TweenConfig();
+							  a2.floatProp("scale", labelScale);
+							  a2.floatProp("alpha", 1);
+							  a2.setEaseType(EaseType.BounceOut);
+							  a2.onComplete(delegate (AbstractTween thisTween2)
+											{
+												TweenConfig a3 = new TweenConfig();
+												a3.setDelay(2f);
+												a3.floatProp("alpha", 0);
+												a3.setEaseType(EaseType.CubicOut);
+												Go.to(theLabel, 1.5f, a3);
+											});
+							  Go.to(theLabel, .5f, a2);
+						  });
+		}
+		Go.to(theButton, 1.2f, a1);
+	}
+	public void O2444()
+	{
+		for (int x = O2413.Count, q = 0; q < x; q++)
+		{
+			if (q != pickedIndex)
+			{
+				O559 l = O2413[q];
+				TweenConfig a = new TweenConfig();
+				a.floatProp("alpha", 0);
+				a.setEaseType(EaseType.CubicIn);
+				
+				Go.to(l, .50f, a);
+			}
+		}
+	}
+	public void O2445(long c)
+	{
+		
+		
+		O2166.O2012.O1940(c);
+		O2703.O2710("GIFT_GAME&win=" + c);
+	}
+	
+	public void O2447(O814 theButton, float delay)
+	{
+		O814 theButton1 = theButton;
+		theButton.O696();
+		TweenConfig a = new TweenConfig();
+		a.setDelay(delay);
+		a.floatProp("x", 0);
+		a.floatProp("y", 0);
+		a.floatProp("scale", 2 * giftScale);
+		a.setEaseType(EaseType.CubicInOut);
+		a.onComplete(delegate (AbstractTween th)
+					 {
+						 
+						 theButton1.alpha = 1;
+						 theButton1.O628 = false;
+						 theButton1.scale = 0;
+						 int vindex = (int)theButton1.O626;
+						 O559 l = O2413[vindex];
+						 l.O580 = new Color(1, 1, 0);
+						 l.O628 = true;
+						 l.alpha = 1;
+						 l.scale = labelScale * 4;
+						 l.x = theButton1.x;
+						 l.y = theButton1.y;
+						 O2712.O2747(l, l.scale);
+						 closeButton.O696();
+						 O2712.O2750(closeButton, closeButtonScale, 1);
+						 O2765.O2779("snd_cash");
+						 long c = Convert.ToInt64(l.O577);
+						 
+						 O2445(c);
+					 });
+		Go.to(theButton, 4 - 1, a);
+	}
+	public void O2450()
+	{
+		for (int x = O2413.Count, q = 0; q < x; q++)
+		{
+			if (q != pickedIndex)
+			{
+				O814 a = O2414[q];
+				O2442(a);
+				O559 l = O2413[q];
+				l.O628 = true;
+				l.alpha = 0;
+				l.O580 = new Color(1, 1, 1);
+				
+			}
+		}
+	}
+	public void O2451(O814 theButton)
+	{
+		if (!canPick)
+		{
+			return;
+		}
+
+		O2765.O2786();
+		canPick = false;
+		int ss = (int)theButton.O626;
+		pickedIndex = ss;
+		O2712.O2747(theButton, pressScale);
+		O2450();
+		O2447(theButton, 4f);
+	}
+
+
+	public override void createView(float w, float h)
+	{
+		base.createView(w, h);
+		viewWidth = w;
+		viewHeight = h;
+		nextButtonY = h - 256;
+		rowStep = h / 9f;
+		nextButtonY = h / 2f;
+		nextButtonY -= rowStep / 2f;
+		nextButtonY = 0;
+		float kk = 6;
+		float tt = kk * rowStep;
+		nextButtonY += tt / 2;
+		nextButtonY -= rowStep / 2f;
+		float bw = rowStep * 5f;
+		float bh = rowStep * 0.8f;
+		float cw = w * 0.7f;
+		float ch = h / 1f;
+		viewWidth = cw;
+		float mmw = (w - cw) / 2;
+		float mmh = (h - ch) / 2;
+		
+		
+		x = w / 2;
+		y = h / 2;
+		
+		O730 ash = createBackground(cw, ch);
+		ash.O745 = new Color(0, 0.6f, 0);
+		
+		nextButtonY = -(h / 2f);
+		nextButtonY += rowStep / 2f;
+		float tz = 8;
+		float tempoo = nextButtonY;
+		O814 MyButton2 = O2426("CLOSE", bw / 2, bh);
+		MyButton2.SetColors(new Color(1, 0, .5f), new Color(1, 1, 1));
+		MyButton2.x = -(cw / 2);
+		MyButton2.x += bw / 2 / 2;
+		MyButton2.x += tz;
+		MyButton2.y += tz;
+		MyButton2.x = 0;
+		
+		
+		MyButton2.SignalPress += new O814.ButtonSignalDelegate(O2455);
+		
+		closeButton = MyButton2;
+		closeButtonScale = closeButton.scale;
+		O2430();
+		canPick = true;
+		
+		O2167 = false;
+		
+	}
+	
+	public void O2455(O814 theButton)
+	{
+		O2182();
+		O2765.O2786();
+	}
+}

@@ -1,0 +1,264 @@
+using UnityEngine;
+
+public class O2457 : O2165
+{
+	string versionText = "unknown";
+	protected float nextButtonY;
+
+	protected float rowStep;
+	   
+	protected float viewWidth;
+	   
+	protected float viewHeight;
+	   
+	protected double pressTime;
+	   
+	  
+	public O2457(O2008 theGame):base(theGame){
+		TextAsset tt = (TextAsset)Resources.Load("myversion", typeof(TextAsset));
+		if (tt != null)
+		{
+			versionText = O2712.O2722(tt.text);
+		}
+           
+	}
+	public void O2465()
+	{
+		float h = y ;
+		y = -Futile.screen.O382 / 2f;
+		TweenConfig tc=new TweenConfig().floatProp("y",h);
+		tc.setEaseType(EaseType.BackOut);
+		Go.to(this, 4f/10, tc);
+	}
+	
+	public void O2466()
+	{
+		
+		
+		O2465();
+		
+		O2181();
+	}
+	 
+	 
+	public O814 O2467(string txt, float w, float h)
+	{
+		string key = "TheCycleButton" + w + h;
+		if (!Futile.atlasManager.O58(key))
+		{
+			O1742 hd = new O1742();
+			Texture2D tex = hd.O1745((int)(w * Futile.resourceScale), (int)(h * Futile.resourceScale));
+			Futile.atlasManager.O60(key, tex);
+		}
+		O814 t = new O814(key);
+		t.AddLabel("HelveticaStroke", txt, new Color(1, 1, 1));
+		
+		t.O836.scale = h / t.O836.O581.height*0.4f;
+		t.O836.O597(0.5f, 0.55f);
+		t.y = nextButtonY;
+		t.x = 0;
+		nextButtonY -= rowStep;
+		AddChild(t);
+		return t;
+		
+	}
+	 
+	public override void createView(float w, float h)
+	{
+		base.createView(w, h);
+		viewWidth = w;
+		viewHeight = h;
+		nextButtonY = h - 256;
+		rowStep = h / 9f;
+		nextButtonY = h / 2f;
+		nextButtonY -= rowStep / 2f;
+		nextButtonY = 0;
+		float kk = 5;
+		float tt = kk * rowStep;
+		nextButtonY += tt / 2;
+		nextButtonY -= rowStep / 2f;
+		float bw = rowStep * 5f;
+		float bh = rowStep * 0.8f;
+		float cw = w  /2;
+		float ch = h / 1f;
+		float mmw = (w - cw) / 2;
+		float mmh = (h - ch) / 2;
+		x = w / 2;
+		y = h / 2;
+		O1073 ash=createBackground(cw, ch);
+		ash.O745 = new Color(0, 0.6f, 0);
+		O814 t6 = O2467("GET MORE CREDITS", bw, bh);
+		t6.SetColors(new Color(0, 0.5f, 1), new Color(1, 1, 1));
+		t6.SignalPress += new O814.ButtonSignalDelegate(O2475);
+		O814 t9 = O2467("FREE GIFT GAME!", bw, bh);
+		t9.SetColors(new Color(0, 1, 0.5f), new Color(1, 1, 1));
+		t9.SignalPress += new O814.ButtonSignalDelegate(O2477);
+		
+		
+		O814 tlb;
+		
+		O814 t8 = O2467("GAME OPTIONS", bw, bh);
+		t8.SetColors(new Color(1, 0, .5f), new Color(1, 1, 1));
+		
+		t8.SignalPress += new O814.ButtonSignalDelegate(O2481);
+		
+		
+		O814 ttt2 = O2467("MORE GAMES", bw, bh);
+		ttt2.SetColors(new Color(.5f, 1, 0), new Color(1, 1, 1));
+		ttt2.SignalRelease += new O814.ButtonSignalDelegate(O2483);
+		
+		
+		
+		O814 ts = O2467("TIPS & HELP", bw, bh);
+		ts.SetColors(new Color(.5f, 0, 1), new Color(1, 1, 1));
+		
+		ts.SignalRelease += new O814.ButtonSignalDelegate(O2485);
+		 
+		 
+		 
+		nextButtonY = -(h / 2f);
+
+		nextButtonY +=  rowStep/2f;
+		float tz = 8;
+		float tempoo = nextButtonY;
+		O814 TheMyButton2 = O2467("CLOSE", bw / 2, bh);
+		TheMyButton2.SetColors(new Color(1, 0, .5f), new Color(1, 1, 1));
+		TheMyButton2.x = -(cw/2);
+		TheMyButton2.x += bw / 2 / 2;
+		TheMyButton2.x += tz;
+		TheMyButton2.y += tz;
+		
+		
+		TheMyButton2.SignalPress += new O814.ButtonSignalDelegate(O2492);
+		nextButtonY = tempoo;
+		
+		O814 p = O2467("EMAIL ME!", bw / 2, bh);
+		p.SetColors(new Color(0, 0.5f, 1), new Color(1, 1, 1));
+		p.x = (cw/2);
+		p.x -= bw / 2 / 2;
+		p.x -= tz;
+		p.y += tz;
+		
+		
+		p.SignalPress += new O814.ButtonSignalDelegate(O2488);
+		p.SignalRelease += new O814.ButtonSignalDelegate(O2490);
+		O559 aaaa = new O559("Helvetica", versionText);
+		aaaa.scale = 8f / aaaa.O581.height ;
+		aaaa.x = 0;
+		aaaa.y = -(h/2)+8;
+		AddChild(aaaa);
+		O2167 = false;
+		
+		
+		
+	}
+	 
+	public void O2473(O814 thb)
+	{
+		O2765.O2786();
+		O2182();
+	}
+	 
+	 
+	
+	 
+	public void O2475(O814 thb)
+	{
+		O2765.O2786();
+		
+		O2182();
+		
+		
+		O2166.O2033.O2547();
+		
+	}
+	 
+	public void O2477(O814 thb)
+	{
+		O2765.O2786();
+		O2182();
+		
+		
+		O2166.O2031.O2425();
+	}
+	public void O2479(O814 thb)
+	{
+		O2765.O2786();
+
+		O2182();
+		O2166.O2028.O1874();
+		
+	}
+	
+	 
+	public void O2481(O814 thb)
+	{
+		O2765.O2786();
+		
+		O2182();
+		O2166.O2030.O2377();
+		
+	}
+	
+	
+	public void O2483(O814 thb)
+	{
+		O2182();
+
+		O2765.O2786();
+		
+		
+		Application.OpenURL(O1835.O1868());
+		
+		 
+		
+	}
+	public void O2485(O814 thb)
+	{
+		O2182();
+
+		O2765.O2786();
+		Application.OpenURL(O1835.O1867());
+	}
+	 
+	public void O2487()
+	{
+		O2182();
+		O2765.O2786();
+		O2166.O2024.O2689("EMAIL ME", "Email me at\n" + O1835.O1866() + "\nvisit\nhttp://games.example");
+					
+		
+	}
+	public void O2488(O814 thb)
+	{
+		pressTime = O2712.O2720();
+	}
+	public void O2490(O814 thb)
+	{
+		double lt = O2712.O2720();
+		double d = lt - pressTime;
+		if (d > 3)
+		{
+			O2182();
+			O2765.O2786();
+			O2166.O2032.O2505();
+		}
+		else
+		{
+				O2487();
+		}
+	}
+	 
+	 
+	public void O2492(O814 thb)
+	{
+		O2182();
+		O2765.O2786();
+			
+	}
+	 
+	public override void process()
+	{
+		base.process();
+	}
+}

@@ -1,0 +1,239 @@
+using System;
+using UnityEngine;
+
+public class ScrollingMenuPanel : O486, FSingleTouchableInterface , FMultiTouchableInterface
+{
+    public O2008 game;
+    public bool isScrollEnabled = false;
+    public float reservedValue1;
+    public float velocity = 0f;//a velocity value
+
+    public float reservedValue2;
+    public O730 shelf;
+
+    Vector2 touchStartPosition;
+    Vector2 dragStartPosition;
+    Vector2 targetPosition;
+    bool isTouching = false;
+
+    float[] velocitySamples = new float[16];
+    int velocitySampleIndex = 0;
+    bool isDragging = false;
+    bool isLocked = false;
+
+    public ScrollingMenuPanel(O2008 owner) : base()
+    {
+        game = owner;
+        O666();
+        O664();
+        for(int a = 0; a < 16; a++)
+        {velocitySamples[a] = 0;}
+        velocitySampleIndex = 0;
+        velocity = 0;
+    }
+
+    public void openMenu()
+    {
+        game.O2021.O2160(this);
+    }
+    public void closeMenu()
+    {     
+        game.O2021.O2162();
+    }
+
+    public void lockScrolling()
+    {
+        isDragging = false;
+        isLocked = true;
+    }
+    public void unlockScrolling()
+    {
+        isLocked = false;
+    }
+
+
+    #region FSingleTouchableInterface implementation
+
+    public bool HandleSingleTouchBegan (FTouch touch)
+    {
+        return true;
+    }
+    public void HandleSingleTouchMoved (FTouch touch)
+    {
+    }
+    public void HandleSingleTouchEnded (FTouch touch)
+    {
+    }
+    public void HandleSingleTouchCanceled (FTouch touch)
+    {
+    }
+    #endregion
+    #region FMultiTouchableInterface implementation
+
+    public bool HandleMultiTouch(FTouch[] touches)
+    {
+        if( !isScrollEnabled ){ return true; }
+        
+        isTouching = true;
+        
+        foreach(FTouch a in touches)
+        {
+            if (a.phase == TouchPhase.Began)
+            {                            
+                touchStartPosition = a.position;
+                dragStartPosition = O729();
+                
+                for(int r = 0; r < 16; r++)
+                {velocitySamples[r] = 0;}
+                
+                velocitySampleIndex = 0;
+                
+                isDragging = true;
+                
+            }
+            else if (a.phase == TouchPhase.Moved)
+            {
+                if(!isDragging) 
+                {
+                    return true; 
+                }
+                
+                Vector2 touchDelta = new Vector2();
+                touchDelta.y = a.position.y - touchStartPosition.y;
+                
+                float previousY = y;
+                
+                y = dragStartPosition.y + touchDelta.y;
+                
+                float yStep = y - previousY;
+                velocitySamples[velocitySampleIndex] = yStep;
+                velocitySampleIndex++;
+                
+                if(velocitySampleIndex >= 16)
+                {   velocitySampleIndex = 0;}
+                
+                float averageStep = 0;
+                
+                for(int s = 0; s < 16; s++)
+                {
+                    averageStep += velocitySamples[s];
+                }
+                
+                averageStep /= 16.0f;
+                
+                velocity = averageStep;
+
+                        
+            } 
+            else if (a.phase == TouchPhase.Ended)
+            {
+                isDragging = false;
+                
+                isTouching = false;
+            } 
+        }
+        
+        return true;
+    }
+    
+    #endregion
+    
+    public virtual O1073 createBackground(float width, float height)
+    {
+        string bgAtlasName = "MS9";
+        
+        if(! Futile.atlasManager.O58(bgAtlasName) )
+        {
+            O1742 sawLoadTexture = new O1742();
+            Texture2D newTexture = sawLoadTexture.O1745((int)(64 * Futile.resourceScale), (int)(64 * Futile.resourceScale));
+            Futile.atlasManager.O60(bgAtlasName, newTexture);
+        }
+        
+        O1073 sBackgroundSquare = new O1073 ( bgAtlasName, width, height, 16, 16, 16, 16 );
+
+        sBackgroundSquare.O763(new Vector2(0.5f, 0.5f));
+        sBackgroundSquare.x = 0;
+        sBackgroundSquare.y = 0;
+
+        this.AddChild(sBackgroundSquare);
+
+        return sBackgroundSquare;
+    }
+
+
+    public void createTopShelf(float width, float height)
+    {
+        O1742 textureLoader = new O1742();
+        Texture2D shelfTexture = textureLoader.O1751(0,0,0,0);
+        Futile.atlasManager.O60("MenuSystemBG_SMALL", shelfTexture);
+
+        shelf = new O730("MenuSystemBG_SMALL");
+        shelf.O763( new Vector2(0f, 0f) );
+        
+        shelf.O746 = width; //width;
+        shelf.O747 = height;
+
+        this.AddChild(shelf);  
+
+        targetPosition = O729();
+    }
+    
+
+
+
+    #region Process
+    public virtual void process()
+    {
+        if(!isScrollEnabled)
+        {return;}
+
+
+        if(!isTouching)
+        {
+            y += velocity;
+            velocity *= 0.99f;
+        }
+        
+        float damping = 0.8f;
+        
+        targetPosition.y = y;
+        
+        if(y > 0)
+        {
+            targetPosition.y = 0;
+            velocity *= damping;
+        }
+        
+        float shelfMaxHeight = (Math.Abs( shelf.O747 ) - Futile.screen.O382) * -1;
+        
+        if(y < shelfMaxHeight)
+        {
+            targetPosition.y = shelfMaxHeight;
+            velocity *= damping;
+        }
+        
+        float distance = targetPosition.y - y;
+        float distanceRatio = Math.Abs(distance) / Futile.screen.O382;
+        distanceRatio /= 2f;
+        distanceRatio = 1f - distanceRatio;
+        float divisor = 8f * distanceRatio;
+        
+        float step = distance / divisor;
+        
+        y += step;
+    }
+    #endregion
+    #region setup
+    public virtual void createView( float width, float height )
+    {
+        createTopShelf( width, height );
+        
+        float contentHeight = game.O2010;
+        y = (height - contentHeight) * -1f;
+        targetPosition.y = y * -1f;     
+
+    }
+    #endregion
+
+
+}

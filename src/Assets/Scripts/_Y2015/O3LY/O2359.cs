@@ -1,0 +1,397 @@
+using UnityEngine;
+using System.Collections.Generic;
+using System;
+
+public class OptionsMenu : ScrollingMenuPanel
+{
+
+    private float rowY;
+    private float rowHeight;
+    private float panelWidth;
+    private float panelHeight;
+
+    public int mainVolumeSetting;
+
+    public Dictionary<string, O2920> optionButtons = new Dictionary<string, O2920>();
+
+    public OptionsMenu(O2008 owner) : base(owner)
+    {}
+
+    public string getOptionsFilePath()
+    {
+        string path = O2712.O2731("gameoptions.txt");
+        return path;
+    }
+    public void loadState()
+    {
+        //webplayer is read only, it just uses the defaults
+        if (Application.isWebPlayer) {return;}
+
+        string path = getOptionsFilePath();
+        if( ! O2712.O2729(path))
+        {
+            return;
+        }
+        
+        Dictionary<string, object> savedValues = O2712.O2738(getOptionsFilePath());
+        
+        foreach(KeyValuePair<string, object> pair in savedValues )
+        {
+            int savedValue = Convert.ToInt32( savedValues[pair.Key] );
+            
+            if(optionButtons.ContainsKey(pair.Key))
+            {
+                O2920 button = optionButtons[pair.Key];
+                button.O2935( savedValue );
+                
+            }
+        }
+        
+    }/// loadState()
+
+    public void saveState()
+    {
+        //webplayer is read only
+        if (Application.isWebPlayer) {return;}
+
+        Dictionary<string, object> valuesToSave = new Dictionary<string, object>();
+        
+        foreach(KeyValuePair<string, O2920> pair in optionButtons )
+        {
+            O2920 button = pair.Value;
+            int value = button.O2922;
+            
+            valuesToSave[pair.Key] = value;
+        }
+
+        string path = getOptionsFilePath();
+        O2712.O2726(valuesToSave, getOptionsFilePath());
+    }
+
+    public O2920 addToggleOption(string optionName)
+    {
+        O559 label = new O559("HelveticaStroke", optionName);
+        label.O597(0f,0.6f);
+        label.scale =  (rowHeight/ label.O581.height) * 0.35f;
+        label.x = ((-panelWidth/2f)* 0.9f);
+        label.y = rowY;
+        this.AddChild(label);
+        
+        O2920 button = new O2920();
+        button.O2928("OFF", new Color(1f, 0f, 0f) );
+        button.O2928("ON", new Color(0f, 1f, 0f) );
+        int buttonSize = (int) (rowHeight * 0.8f);
+        button.O2931(buttonSize, buttonSize);
+        button.x = ( (   (panelWidth/2f) * 0.9f) - buttonSize/2);
+        button.y = rowY;
+        
+        rowY -= rowHeight;
+        
+        this.AddChild( button );
+        optionButtons[ optionName ] = button;
+
+        return button;
+
+
+    }
+
+    public O2920 addVolumeOption(string optionName)
+    {
+        O559 label = new O559("HelveticaStroke", optionName);
+        label.O597(0f,0.6f);
+        label.scale =  (rowHeight/ label.O581.height) * 0.35f;
+        label.x = ((-panelWidth/2f)* 0.9f);
+        label.y = rowY;
+        this.AddChild(label);
+        
+        
+        O2920 button = new O2920();
+        button.O2928("OFF", new Color(1f, 0f, 0f) );
+        button.O2928("LOW", new Color(1f, 0.5f, 0f) );
+        button.O2928("NORMAL", new Color(1f, 1f, 0f) ); 
+        button.O2928("LOUD", new Color(0.5f, 0.8f, 0f) );
+        button.O2928("LOUDEST", new Color(0f, 1f, 0f) );
+        int buttonHeight = (int) (rowHeight * 0.8f);
+        int buttonWidth = buttonHeight* 3;
+        button.O2931(buttonWidth, buttonHeight);
+        button.x = ( (   (panelWidth/2f) * 0.9f) - buttonWidth/2);
+        button.y = rowY;
+        
+        //volume -> 5 values
+        
+        rowY -= rowHeight;
+        
+        this.AddChild( button );
+        optionButtons[ optionName ] = button;
+        
+        return button;
+        
+    }
+    
+    public O2920 addSpeedOption(string optionName)
+    {
+        O559 label = new O559("HelveticaStroke", optionName);
+        label.O597(0f,0.6f);
+        label.scale =  (rowHeight/ label.O581.height) * 0.35f;
+        label.x = panelWidth * 0.15f;
+        label.x = ((-panelWidth/2f)* 0.9f);
+        label.y = rowY;
+        this.AddChild(label);
+        
+        
+        O2920 button = new O2920();
+        button.O2928("SLOWEST", new Color(1f, 0f, 0f) );
+        button.O2928("SLOW", new Color(1f, 0.5f, 0f) );
+        button.O2928("NORMAL", new Color(1f, 1f, 0f) ); 
+        button.O2928("FAST", new Color(0.5f, 0.8f, 0f) );
+        button.O2928("FASTEST", new Color(0f, 1f, 0f) );
+        int buttonHeight = (int) (rowHeight * 0.8f);
+        int buttonWidth = buttonHeight* 3;
+        button.O2931(buttonWidth, buttonHeight);
+        button.x = ( (   (panelWidth/2f) * 0.9f) - buttonWidth/2);
+        button.y = rowY;
+        
+        //speed -> 5 values
+        
+        rowY -= rowHeight;
+        
+        this.AddChild( button );
+        optionButtons[ optionName ] = button;
+        
+        return button;
+        
+        
+    }
+
+
+    public void slideIn()
+    {
+        float finalY = y;
+        y = -Futile.screen.O382/2;
+        
+        TweenConfig slideConfig = new TweenConfig();
+        slideConfig.floatProp("y", finalY, false );
+        slideConfig.setEaseType( EaseType.BackIn );
+        Go.to( this, 0.5f, slideConfig );   
+    }
+    public void showMenu()
+    {
+        slideIn();
+        openMenu();
+    }
+    /// pass in the displayed button name, get back the button
+    public O814 createButton(string buttonText, float buttonWidth, float buttonHeight)
+    {
+        string atlasName = "TheCycleButton" + buttonWidth + buttonHeight;
+        
+        if(! Futile.atlasManager.O58(atlasName) )
+        {
+            O1742 textureLoader = new O1742();
+            Texture2D buttonTexture = textureLoader.O1748((int)(buttonWidth * Futile.resourceScale), (int)(buttonHeight * Futile.resourceScale));
+            Futile.atlasManager.O60(atlasName, buttonTexture);
+        }
+        
+        O814 button = new O814( atlasName );
+        button.AddLabel("HelveticaStroke", buttonText, new Color(1f, 1f, 1f) ); 
+        button.O836.scale = (buttonHeight / button.O836.O581.height ) * 0.4f;
+        button.O836.O597(0.5f, 0.55f); 
+        button.y = rowY;
+        button.x = 0;
+        
+        rowY -= rowHeight;
+        
+        this.AddChild( button );
+        
+        return button;
+    }
+
+    public override void createView(float width, float height)
+    {
+        base.createView(width, height);
+
+        panelWidth = width;
+        panelHeight = height;
+        
+        rowY = height - 256f;//height - 256;
+        
+        rowHeight = height/9f;
+
+        rowY = height/2;
+        rowY -= rowHeight/2;
+
+        rowY = 0f;
+
+        float rowCount = 7f;
+        float rowsHeight = rowCount * rowHeight;
+        rowY += rowsHeight/2f;
+        rowY -= rowHeight/2;
+
+        float closeButtonWidth = rowHeight * 5;
+        
+        float closeButtonHeight = rowHeight * 0.8f;
+
+        float backgroundWidth = width * 0.7f;
+        float backgroundHeight = height/1f;
+
+        panelWidth = backgroundWidth;
+        float marginX = (width - backgroundWidth) / 2f;
+        float marginY = (height - backgroundHeight) / 2f;
+
+        x = width/2f;
+        y = height/2f;
+        
+        O1073 background = createBackground (backgroundWidth, backgroundHeight);
+        background.O745 = new Color(0f, 0.6f, 0f);
+        
+        /// add buttons
+        O2920 gameSpeedButton = addSpeedOption("GAME SPEED");
+        gameSpeedButton.SignalValueChange += onGameSpeedChange;
+        gameSpeedButton.O2935(2);
+
+        O2920 mainVolumeButton = addVolumeOption("MAIN VOLUME");
+        mainVolumeButton.SignalValueChange += onMainVolumeChange;
+        mainVolumeButton.O2935(4);
+
+        O2920 effectsVolumeButton = addVolumeOption("EFFECTS VOLUME");
+        effectsVolumeButton.SignalValueChange += onEffectsVolumeChange;
+        effectsVolumeButton.O2935(4);
+        
+        O2920 ambientVolumeButton= addVolumeOption("AMBIENT VOLUME");
+        ambientVolumeButton.SignalValueChange += onAmbientVolumeChange;
+        ambientVolumeButton.O2935(3);
+        
+        O2920 ballBounceVolumeButton = addVolumeOption("BALL BOUNCE VOLUME");
+        ballBounceVolumeButton.SignalValueChange += onBallBounceVolumeChange;
+        ballBounceVolumeButton.O2935(2);
+
+
+
+        O2920 autoPlayButton = addToggleOption("AUTO PLAY");
+        autoPlayButton.SignalValueChange += onAutoPlayChange;
+        autoPlayButton.O2935(0);
+        
+        O2920 quickPickButton = addToggleOption("AUTOMATIC QUIK PICK");
+        quickPickButton.SignalValueChange += onQuickPickChange;
+        quickPickButton.O2935(0);
+
+        /// bottom button.
+        /// we need to move the buttons vertically so that their center point is just above the bottom middle of the screen
+
+        rowY = -(height/2);
+        rowY += rowHeight/2;
+        float buttonMargin = 8f;
+        float bottomY = rowY;
+
+        O814 closeButton = createButton("CLOSE", closeButtonWidth/2, closeButtonHeight);
+        closeButton.SetColors( new Color(1f, 0f, 0.5f) , new Color(1f, 1f, 1f));
+        
+        closeButton.x = -(backgroundWidth/2);
+        closeButton.x += (closeButtonWidth/2)/2;
+        closeButton.x += buttonMargin;
+        closeButton.y += buttonMargin;
+        closeButton.SignalPress += onClosePressed;
+        
+        loadState();
+        
+        isScrollEnabled = false;
+    }
+
+    public void onGameSpeedChange(O2920 button)
+    {
+        int setting = button.O2922;
+        
+        if(setting == 0){
+            game.O2036 = 2.0f;
+        }
+        if(setting == 1){
+            game.O2036 = 1.5f;
+        }
+        if(setting == 2){
+            game.O2036 = 1.0f;
+        }
+        if(setting == 3){
+            game.O2036 = 0.5f;
+        }
+        if(setting == 4){
+            game.O2036 = 0.2f;
+        }
+    }
+
+    public float getVolumeFromSetting(int setting)
+    { 
+        if(setting == 0){ return 0f;}//OFF
+        if(setting == 1){ return 0.2f;} //LOW
+        if(setting == 2){ return 0.5f;} //NORMAL
+        if(setting == 3){ return 0.7f;} //LOUD 
+        if(setting == 4){ return 1.0f;} //LOUDEST
+        return 1.0f;
+    }
+
+
+    /// ------- button event callbacks --------
+    public void onMainVolumeChange(O2920 button)
+    {
+        O2765.O2766 = getVolumeFromSetting(button.O2922);
+        refreshMusicVolume();
+        mainVolumeSetting = button.O2922;
+    }
+    
+    private void refreshMusicVolume()
+    {
+        float musicVolume = O2765.O2771();
+        O2765.O2776( musicVolume );
+    }
+    
+    public void onAmbientVolumeChange(O2920 button)
+    {
+        O2765.O2767 = getVolumeFromSetting( button.O2922);
+        refreshMusicVolume();
+    }
+    
+
+    public void onEffectsVolumeChange(O2920 button)
+    {
+        O2765.O2768 = getVolumeFromSetting( button.O2922);
+    }
+    
+    
+    public void onBallBounceVolumeChange(O2920 button)
+    {
+        O2765.O2769 = getVolumeFromSetting( button.O2922);
+    }
+    
+    
+    public void onAutoPlayChange(O2920 button)
+    {
+        
+        int setting = button.O2922;
+        if(setting == 0){
+            game.O2037 = false;
+        }
+        if(setting == 1){
+            game.O2037 = true;
+        }
+    }
+    
+    public void onQuickPickChange(O2920 button)
+    {
+        
+        int setting = button.O2922;
+        if(setting == 0){
+            game.O2038 = false;
+        }
+        if(setting == 1){
+            game.O2038 = true;
+        }
+    }
+    
+    
+    public void onClosePressed( O814 button )
+    {
+        saveState(); /// save to file
+        
+        closeMenu();
+        O2765.O2786();
+    }
+
+}

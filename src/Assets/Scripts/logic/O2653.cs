@@ -1,0 +1,215 @@
+using UnityEngine;
+using System;
+
+public class PopupAdvert : O2165{
+    O559 textLabel;
+
+    AdvertLoader advertLoader;
+    float panelWidth;
+
+    O2113 settings;
+
+    string advertUrl = string.Empty;
+    string advertText = string.Empty;
+    
+    public PopupAdvert(O2008 game) : base(game){
+        advertLoader = new AdvertLoader();
+
+        settings = new O2113();
+
+        settings.O2119("RESET_TIME",60*60*12);
+        settings.O2119("LAST_SHOW_TIME",0);
+        settings.O2119("TIME_TILL_SHOW",60*60*12);
+
+        settings.init("POPUPADVERT","popupadvert.txt",null);
+    }
+
+    public bool tryShow(){
+        advertUrl = string.Empty;
+        advertText = string.Empty;
+        
+        bool forceLive = false;
+
+        double LAST_SHOW_TIME = settings.O2122("LAST_SHOW_TIME");
+        double TIME_TILL_SHOW = settings.O2122("TIME_TILL_SHOW");
+        double RESET_TIME = settings.O2122("RESET_TIME");
+
+        if(forceLive){
+            TIME_TILL_SHOW = 0;
+        }
+
+        double LAST_SHOW_TIME_OFFSET = Utils.getTimestamp() - LAST_SHOW_TIME;
+
+        if(LAST_SHOW_TIME_OFFSET < TIME_TILL_SHOW){
+            double timeRemaining = TIME_TILL_SHOW - LAST_SHOW_TIME_OFFSET;
+
+            int ar = (int)timeRemaining;
+            int hours = ar / 3600;
+            ar -= hours * 3600;
+            int minutes = ar / 60;
+            ar -= minutes * 60;
+            int seconds = ar;
+
+            return false;
+        }
+        
+        TIME_TILL_SHOW /= 2;
+        
+        double lowerCap = 30*60;
+        
+        if(TIME_TILL_SHOW < lowerCap){
+            TIME_TILL_SHOW = lowerCap;
+        }
+        
+        string ss = advertLoader.getNextAdvert();
+        
+        if(ss == null)
+            return false;
+        
+        string[] split = ss.Split('|');
+        
+        string text = split[0];
+        string url = split[1];
+        
+        advertText = text;
+        textLabel.O577 = text;
+
+        string newText = Utils.process_text(textLabel,panelWidth-16);
+        
+        textLabel.O577 = newText;
+        
+        advertUrl = url;
+
+        LAST_SHOW_TIME = Utils.getTimestamp();
+
+        settings.O2119("LAST_SHOW_TIME",LAST_SHOW_TIME);
+        
+        settings.O2119("TIME_TILL_SHOW",TIME_TILL_SHOW);
+        settings.O2119("RESET_TIME",RESET_TIME);
+        
+        settings.O2129();
+
+        Utils.grow_size(this,1);
+        
+        O2181();
+        
+        return true;
+    }
+
+    public override void createView(float screenWidth, float screenHeight){
+        base.createView(screenWidth,screenHeight);
+
+        float size = screenHeight*0.83f;
+        
+        panelWidth = size;
+
+        x = screenWidth/2;
+        y = screenHeight/2;
+
+        O1073 background = createBackground(panelWidth,size);
+
+        background.O745 = new Color(0.8f,0.0f,0.6f);
+
+        float fontHeight = size/12;
+
+        textLabel = new O559("HelveticaStroke","M");
+
+        textLabel.scale = (fontHeight/textLabel.O581.height)*1;
+        textLabel.O597(0.5f,0.5f);
+        textLabel.x = 0;
+        textLabel.y = 0 + 1 * fontHeight;
+
+        AddChild(textLabel);
+
+        textLabel.O577 = "VIDEO POKER\n\nVideo Poker is FREE TODAY!\nGet it NOW!";
+        
+        string newText = Utils.process_text(textLabel,panelWidth-16);
+
+        textLabel.O577 = newText;
+
+        float buttonY = -size/2;
+
+        buttonY += fontHeight/2;
+        
+        buttonY += 8;
+        
+        buttonY += fontHeight;
+
+        buttonY += 8;
+        
+        O814 theButton = O1714.O1715("OKAY!",fontHeight,0.5f);
+
+        theButton.x = 0;
+        theButton.y = buttonY;
+        
+        theButton.SignalPress += HandleOkayDown;
+        
+        AddChild(theButton);
+
+        buttonY -= fontHeight;
+
+        O814 theButton2 = O1714.O1715("No, Thanks!", fontHeight,0.5f);
+        
+        theButton2.x = 0;
+        theButton2.y = buttonY;
+        theButton2.y -= 4;
+        
+        theButton2.SignalPress += HandleNothanksDown;
+        
+        AddChild(theButton2);
+
+        O2167 = false;
+    }
+
+    public void connectToServer(string evAction,int adResult){
+        ServerLog.log("ADPOP&txt="+evAction+"&res="+adResult);
+    }
+
+    public void internalCompleteAd(){
+        double TIME_TILL_SHOW = settings.O2122("TIME_TILL_SHOW");
+        double RESET_TIME = settings.O2122("RESET_TIME");
+
+        TIME_TILL_SHOW = RESET_TIME;
+
+        settings.O2119("TIME_TILL_SHOW",TIME_TILL_SHOW);
+        
+        settings.O2129();
+        
+        O2182();
+
+        Application.OpenURL(advertUrl);
+    }
+    
+    public void HandleOkayDown(O814 sender){
+        connectToServer(advertText,1);
+        
+        internalCompleteAd();
+    }
+
+    public void HandleNothanksDown(O814 sender){
+        double rand = Utils.getRandomNumber();
+        
+        if(rand < 0.02f){
+            connectToServer(advertText,2);
+     
+            internalCompleteAd();
+            
+            return;
+        }
+        
+        connectToServer(advertText,0);
+
+        settings.O2129();
+        
+        O2182();
+        
+        UtilsAudio.play_button();
+    }
+
+
+    public override void process(){
+        base.process();
+    }
+
+
+}

@@ -1,0 +1,271 @@
+using UnityEngine;
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Security.Cryptography;
+using System.Text;
+
+public static class Utils{
+    static O2889 theProcessor;
+    static int theOrder;
+    static Dictionary<string,int> theImagesOrig;
+    
+    public static void init(){
+        theProcessor = new O2889();
+        theOrder = 0;
+        
+        theImagesOrig = new Dictionary<string, int>();
+    }
+    
+    public static string addTexture(string str, Texture2D tex){
+        int width = tex.width;
+        int height = tex.height;
+
+        string textureName = "A_"+str+"-"+width+"x"+height;
+
+        if(theImagesOrig.ContainsKey(textureName)){
+            return textureName;
+        }
+
+        theImagesOrig.Add(textureName,1);
+
+        Futile.atlasManager.O60(textureName,tex);
+
+        return textureName;
+    }
+
+    public static double getTimestamp(){
+        TimeSpan t = (DateTime.UtcNow - new DateTime(1970, 1, 1, 0, 0, 0));
+        double secondsSinceEpoch = t.TotalSeconds;
+        
+        return secondsSinceEpoch;
+    }
+
+    public static double getRandomNumber(){
+        long NUM = (long)theProcessor.O2910() & 0xFFFFFFF;
+       
+        double DIV = (double)NUM/(double)0xFFFFFFF;
+
+        return DIV;
+    }
+
+    public static string TRIM_EOL(string text){
+        while(text.EndsWith(Environment.NewLine)){
+            text = text.Substring(0,text.Length-Environment.NewLine.Length);
+        }
+        return text;
+    }
+
+    public static void log_dict(Dictionary<string,object> DICT){
+
+        string result = string.Empty;
+
+        foreach(KeyValuePair<string, object> t in DICT){
+            result += "      KEY ["+t.Key+"] = ("+t.Value+")\n";
+        }
+
+        Debug.Log(result);
+    }
+    
+    public static void save_json(Dictionary<string,object> gameData,string path){
+        string jsonString = O1581.O1584(gameData);
+
+        using(StreamWriter w = new System.IO.StreamWriter(path)){
+            w.WriteLine(jsonString);
+        }
+    }
+
+
+    public static bool file_exists(string path){
+        if(System.IO.File.Exists(path) == false)
+        {
+            return false;
+		}
+
+        return true;
+    }
+
+    public static string get_save_path(string num){
+        return Application.persistentDataPath + "/"+num;
+    }
+
+    public static Dictionary<string,object> merge_dict(Dictionary<string,object> to,Dictionary<string,object> clone){
+
+        IEnumerator<KeyValuePair<string, object>> it = clone.GetEnumerator();
+        
+        while(it.MoveNext())
+        {
+            KeyValuePair<string, object> pair = it.Current;
+            to[pair.Key] = pair.Value;
+        }
+
+        return to;
+    }
+    
+    public static Dictionary<string,object> parse_json(string theString){
+        Dictionary<string,object> dict = O1581.O1582(theString) as Dictionary<string,object>;
+
+        return dict;
+    }
+
+    public static Dictionary<string,object> load_json(string path){
+        if(System.IO.File.Exists(path) == false)
+        {
+            return null;
+        }
+
+        // Open the file to read from.
+        using (StreamReader sr = new System.IO.StreamReader(path))
+        {
+            // Read the stream as a string.
+            string theString = sr.ReadToEnd();
+            
+            Dictionary<string,object> dict = parse_json(theString);
+            
+            return dict;
+        }
+    }
+
+
+    public static Dictionary<string,object> load_into(Dictionary<string,object> finalData, string path){
+        object thedata = load_json(path);
+
+        if(thedata != null){
+            finalData = merge_dict(finalData,(Dictionary<string,object>)thedata);
+        }
+        
+        return finalData;
+    }
+
+
+    public static int get_hash_group(string input)
+    {
+        UTF8Encoding oUTF8Encoding = new UTF8Encoding();
+        //Convert input string into a byte array and 
+        //create a MD5 hash crypto service provider.
+        byte[] bInput = oUTF8Encoding.GetBytes(input);
+        MD5CryptoServiceProvider MD5 = new MD5CryptoServiceProvider();
+
+        byte[] np = MD5.ComputeHash(bInput);
+        
+        byte p0 = np[np.Length-2];
+        
+        String hex = Convert.ToString(p0,16);
+        
+        int RETVAL = p0 &3;
+        
+        return RETVAL;
+    }
+    
+
+    public static string get_md5(string input)
+    {
+        UTF8Encoding oUTF8Encoding = new UTF8Encoding();
+        //Convert input string into a byte array and 
+        //create a MD5 hash crypto service provider.
+        byte[] bInput = oUTF8Encoding.GetBytes(input);
+        MD5CryptoServiceProvider MD5 = new MD5CryptoServiceProvider();
+
+        byte[] np = MD5.ComputeHash(bInput);
+        
+        string poh = string.Empty;
+        
+        for(int q = 0; q != np.Length; q++){
+            poh += Convert.ToString(np[q],16).PadLeft(2,'0');
+        }
+
+        get_hash_group(input);
+
+        return poh.PadLeft(32,'0');
+    }
+
+    public static void grow_size(O603 target,float scaleSmall){
+        target.O628 = true;
+        target.scale = scaleSmall*1.5f;
+        
+        TweenConfig tc = new TweenConfig().floatProp("scale",scaleSmall,false);
+        
+        tc.setEaseType(EaseType.BounceOut);
+        
+        Go.to(target,0.5f,tc);
+    }
+
+    public static void delayed_grow(O486 target,float scaleSmall,float time){
+        float originalScale = scaleSmall;
+        O486 theObject = target;
+        
+        TweenConfig tc = new TweenConfig()
+            .floatProp("scale",originalScale,false);
+        
+        tc.setEaseType(EaseType.BounceOut);
+        
+        tc.onComplete(t =>
+        {
+            theObject.scale = 1.5f*originalScale;
+            theObject.O628 = true;
+            
+            TweenConfig tc2 = new TweenConfig()
+                .floatProp("scale",originalScale,false);
+            
+            tc2.floatProp("alpha",1.0f,false);
+
+            tc2.setEaseType(EaseType.BounceOut);
+            Go.to(theObject,0.5f,tc2);
+        });
+        
+        Go.to(theObject,time,tc);
+    }
+
+
+    public static string process_text(O559 label,float maxWidth){
+        string theText = label.O577;
+
+        string finalText = string.Empty;
+        string cachedText = string.Empty;
+
+        label.O577 = string.Empty;
+
+        foreach(string S in theText.Split(' ')){
+            string T = cachedText;
+            if(T.Length > 0)
+                T += " ";
+
+            T += S;
+
+            label.O577 = T;
+
+            float tW = label.O581.width * label.scale;
+            
+            if(tW > maxWidth){
+                finalText += cachedText +"\n";
+                cachedText = S;
+            }else{
+                cachedText = T;
+            }
+        }
+
+        finalText += cachedText;
+
+        return finalText;
+    }
+
+    public static int getRandomInt(){
+        return (int)theProcessor.O2910();
+    }
+
+    public static void randomSort<T>(List<T> list){
+        list.Sort(Utils.RandomComparison<T>);
+        
+    }
+
+    public static void Shuffle<T>(this List<T> list)
+    {
+        list.Sort(Utils.RandomComparison<T>); 
+        
+    }
+    
+    static int RandomComparison<T>(T a,T b) {
+        return theProcessor.O2910() % 2 == 0 ? -1 : 1;
+    }
+
+}

@@ -1,0 +1,318 @@
+using UnityEngine;
+
+public class KenoGame {
+
+	public float surfaceWidth;
+	public float surfaceHeight;
+	public O486 frame;
+	public O1913 hud;
+	public O2788 splash;
+	public O1634 kenoParameters;
+	public O1666 tabBar;
+	public O1615 topHud;
+	public O2591 gameField;
+	public O2812 statsBar;
+	public O2610 playerData;
+	public O1724 autoHud;
+	public DarkenModel darkenModel;
+	public int frameCount;
+	public double framesSampleTimer;
+	public O2682 popDialog;
+	public O2197 networkConfig;
+	public O2949 transaction;
+	public O2653 store;
+	public O1871 howTime;
+	public O2457 prize;
+	public O2359 options;
+	public O2403 gift;
+	public O2494 rewards;
+	public O2514 secret;
+	public O1902 inputManager;
+	public int resumeTime;
+	public float earlyMouseDownY;
+	public bool allowFrameDings;
+	public bool showStatsBar;
+
+	public KenoGame() {
+		frameCount = 0;
+		framesSampleTimer = O2712.O2720();
+	}
+
+	public void showLogo(float logoFraction) {
+		float z = surfaceHeight * logoFraction;
+
+		O730 kenologo = new O730("kenologo");
+		float scale = z / kenologo.O747;
+		scale *= 1.5f;
+		kenologo.scale = scale;
+
+		O730 v4x = new O730("4x");
+		scale = z / v4x.O747;
+		scale *= 0.8f;
+		v4x.scale = scale;
+
+		float w = v4x.O746 + kenologo.O746;
+		
+		kenologo.O763 (new Vector2(0f, 0.5f));
+		kenologo.x = surfaceWidth / 2f - w / 2f;
+		kenologo.y = surfaceHeight - z / 2f;
+		frame.AddChild(kenologo);
+		
+		v4x.O763 (new Vector2(0f, 0.5f));
+		v4x.x = surfaceWidth / 2f - w / 2f + kenologo.O746;
+		v4x.y = surfaceHeight - z / 2f;
+		frame.AddChild(v4x);
+	}
+	
+	public void addShaderSample() {
+		O414 mat = O414.O429 ("Quill", Shader.Find ("Futile/Quill"));
+		O730 green = new O730("green");
+		green.O518 = mat;
+		green.alpha = 1f;
+		green.O746 = 500f;
+		green.O747 = 500f;
+		green.x = 0f;
+		green.y = 0f;
+		green.O629 = 100f;
+		frame.O490 = true;
+		frame.AddChild(green);
+	}
+	
+	public void setup(float surface_width, float surface_height) {
+		surfaceWidth = surface_width;
+		surfaceHeight = surface_height;
+
+		inputManager = new O1902(this);
+		inputManager.createView(surfaceWidth, surfaceHeight);
+
+		float frameTop = 0f;
+		float frameHUD = 0.08f;
+		float frameBottom = 0.06f;
+		float frameTopBottom = frameTop + frameHUD + frameBottom;
+		float frameMiddle = 1 - (frameTopBottom);
+		
+		float frame_height = surfaceHeight * (frameMiddle);
+		float side = frame_height / 5;
+
+		playerData = new O2610 ();
+
+		playerData.init("PLAYER_DATA", "playerData.txt", null);
+
+		// hud
+		hud = new O1913(this);
+		hud.init (frame_height, this);
+		float endX = surfaceWidth - (10f * hud.O1926);
+		hud.x = endX - side;
+		hud.y = surfaceHeight * (frameHUD + frameBottom);
+
+		frame.AddChild (hud);
+		
+		// top_hud
+		topHud = new O1615(this);
+		topHud.O1631 (side, frame_height);
+		topHud.x = surfaceWidth - side;
+		topHud.y = hud.y;
+		frame.AddChild (topHud);
+		
+		// game_field
+		float gameFieldWidth = surfaceWidth - (hud.O1914.O746 + side);
+		gameField = new O2591();
+		gameField.O2607 (gameFieldWidth, frame_height);
+		gameField.x = 0;
+		gameField.y = hud.y;
+		frame.AddChild (gameField);
+	
+		// stats bar
+		statsBar = new O2812 ();
+		statsBar.O2813 = this;
+		statsBar.O2844 (surfaceWidth, frameBottom * surfaceHeight);
+		statsBar.y += (surfaceHeight * frameHUD);
+		frame.AddChild (statsBar);
+		
+		// tab bar
+		tabBar = new O1666(this);
+		float tabHeight = surfaceHeight * frameHUD;
+		tabBar.O1711 (surfaceWidth, tabHeight);
+		tabBar.x = surfaceWidth / 2;
+		tabBar.y = tabHeight / 2;
+		tabBar.O1667 = this;
+		frame.AddChild (tabBar);
+		
+		// autoHud
+		if ( hud.O1923 > 1 ) {
+			autoHud = new O1724 ();
+			autoHud.O1725 = this;
+			float autoHeight = surfaceHeight * frameTop / 2;
+			autoHud.x = hud.x;
+			autoHud.y = surfaceHeight - autoHeight * 2;
+			autoHud.O1739 (10 * hud.O1926, autoHeight);
+			frame.AddChild (autoHud);
+		}
+		
+		hud.O696();
+		hud.O1953 (0);
+
+		darkenModel = new DarkenModel ();
+		darkenModel.createBlocker (surfaceWidth, surfaceHeight);
+		frame.AddChild (darkenModel);
+	
+		popDialog = new O2682 (this);
+		popDialog.createView (surfaceWidth, surfaceHeight);
+		
+		hud.O1957(7);
+
+		splash = new O2788 ();
+		splash.O2791 = this;
+	
+		kenoParameters = new O1634 ();
+		kenoParameters.O1657 ();
+
+		long currentMoney = playerData.O2613 ();
+		if ( currentMoney < 100L ) {
+			currentMoney = 1000L;
+			playerData.O2611 (currentMoney);
+		}
+
+		playerData.save();
+
+		statsBar.O2834();		// tick
+
+		// networkConfig;
+		networkConfig = new O2197();
+		int version = DeviceInfo.getVersion ();
+		string path = O1835.O1865();
+		string fname = path + "/config_" + version + ".txt";
+		networkConfig.init ("NETWORK_CONFIG", "networkconfig.txt", fname);
+
+		transaction = new O2949(this, surfaceWidth, surfaceHeight);
+
+		store = new O2653(this);
+		store.createView (surfaceWidth, surfaceHeight);
+
+		howTime = new O1871(this);
+		howTime.createView (surfaceWidth, surfaceHeight);
+
+		prize = new O2457(this);
+		prize.createView (surfaceWidth, surfaceHeight);
+
+		options = new O2359(this);
+		options.createView (surfaceWidth, surfaceHeight);
+		
+		gift = new O2403 (this);
+		gift.createView (surfaceWidth, surfaceHeight);
+		if ( gift.O2422() ) {
+			popDialog.O2689 ("FREE GIFT!", "YOUR FREE GIFT\nIS READY!\n\nLOOK IN OPTIONS!");
+		}
+
+		rewards = new O2494(this);
+		rewards.createView (surfaceWidth, surfaceHeight);
+
+		secret = new O2514 (this);
+		secret.createView (surfaceWidth, surfaceHeight);
+
+		inputManager.O1912();
+		
+		O2703.O2707();
+		
+		O2765.O2774 ("snd_casino3");
+
+		Application.runInBackground = true;
+
+		if ( options.O2364 == 0 ) {
+			popDialog.O2689 ("MAIN VOLUME IS OFF", "WARNING\nALL AUDIO DISABLED.\nGO IN OPTIONS AND\nENABLE MAIN VOLUME");
+			O2765.O2787();
+		}
+		
+		EtceteraAndroid.setSystemUiVisibilityToLowProfile(true);
+	}
+
+	public void sampleFrameRate() {
+		frameCount++;
+		double endTime = O2712.O2720();
+		double diff = endTime - framesSampleTimer;
+		double fps = frameCount / diff;
+	}
+	
+	public void scheduleNotifications() {
+		
+		EtceteraAndroid.cancelAllNotifications();
+		
+		string title = "CLICK for FREE CHIPS";
+		string ticker = "Hurry! they EXPIRE!";
+		string message = "Your FREE GIFT of CHIPS are READY!";
+		int delta = gift.O2423 ();
+		if ( delta > 0 ) {
+			EtceteraAndroid.scheduleNotification(delta, title, ticker, message, "GIFT_RETURN");
+		} else {
+			string msg = "You Left without getting your FREE GIFT of CHIPS!";
+			EtceteraAndroid.scheduleNotification(10, title, ticker, msg, "GIFT_RETURN_FORGOT");
+		}
+		
+		int ONE_MINUTE = 60;
+		int ONE_HOUR = ONE_MINUTE * 60;
+		int ONE_DAY = ONE_HOUR * 24;
+		int THREE_DAYS = ONE_DAY * 3;
+		int ONE_WEEK = ONE_DAY * 7;
+		int TWO_WEEKS = ONE_WEEK * 2;
+		int ONE_MONTH = ONE_WEEK * 4;
+	
+		EtceteraAndroid.scheduleNotification(ONE_DAY, title, ticker, message, "GIFT_RETURN_ONE_DAY");
+		EtceteraAndroid.scheduleNotification(THREE_DAYS, title, ticker, message, "GIFT_RETURN_THREE_DAYS");
+		EtceteraAndroid.scheduleNotification(ONE_WEEK, title, ticker, message, "GIFT_RETURN_ONE_WEEK");
+		EtceteraAndroid.scheduleNotification(TWO_WEEKS, title, ticker, message, "GIFT_RETURN_TWO_WEEKS");
+		EtceteraAndroid.scheduleNotification(ONE_MONTH, title, ticker, message, "GIFT_RETURN_ONE_MONTH");
+
+		EtceteraAndroid.showToast("Thanks for playing Keno Keno!", false);
+		EtceteraAndroid.showToast("Be sure to get your FREE CHIPS every 4 hours!", false);
+	}
+	
+	public void onResume() {
+		O2703.O2710("WELCOME_BACK");
+		EtceteraAndroid.setSystemUiVisibilityToLowProfile(true);
+
+		EtceteraAndroid.askForReviewSetButtonTitles ("Later", null, "Rate the App!" );
+		EtceteraAndroid.askForReview ( 10, 36, 24, "Please Rate the App!",  "If you enjoy playing, please rate the app 5 stars!", false);
+	}
+
+	public void update() {
+		if ( inputManager != null ) {
+			inputManager.process();
+		}
+		
+		if ( networkConfig != null ) {
+			networkConfig.checkFetch();
+		}
+		
+		if ( transaction != null ) {
+			transaction.O2963();
+		}
+		
+		if ( secret != null ) {
+			secret.O2560();
+		}
+		
+		hud.O1965();
+		splash.O2801();
+		topHud.O1629();
+		statsBar.O2837();
+		tabBar.O1691();
+		
+		if ( darkenModel != null ) {
+			darkenModel.processEvents();
+		}
+
+		if ( resumeTime > 0 ) {
+			resumeTime = 0;
+
+			onResume();
+			
+			if ( networkConfig != null ) {
+				networkConfig.refetch();
+			}
+
+			if ( transaction != null ) {
+				transaction.O2959();
+			}
+		}
+	}
+}

@@ -1,0 +1,1505 @@
+using System;
+using System.Collections.Generic;
+using UnityEngine;
+using System.IO;
+
+public class AppSettings
+{
+	public AppSettings ()
+	{
+	}
+
+	public static string ServerUrl = "http://kenotriple.example";
+	
+	private static string AppsServerUrl = "http://apps.example";
+	public static string AppIdentifier = "kenoWay1-0";
+	public static string AppVersion = "1.0";
+	public static string AppName = "kenoway";
+	
+	public static string PublicKey1 = "YOUR_STORE_PUBLIC_KEY_1";
+	public static string PublicKey2 = "YOUR_STORE_PUBLIC_KEY_2";
+	public static string PublicKey3 = "YOUR_STORE_PUBLIC_KEY_3";
+	public static string PublicKey4 = "YOUR_STORE_PUBLIC_KEY_4";
+	
+	public static string[] StoreProductIds = new string[]{
+		"com.example.kenoway.chip1",
+		"com.example.kenoway.chip2",
+		"com.example.kenoway.chip3",
+		"com.example.kenoway.chip4",
+		"com.example.kenoway.chip5",
+		"com.example.kenoway.chip6",
+		"com.example.kenoway.chip7",
+	};
+	public static string[] AltStoreProductIds = new string[]{
+		"com.example.kenoway.chip1",
+		"com.example.kenoway.chip2",
+		"com.example.kenoway.chip3",
+		"com.example.kenoway.chip4",
+		"com.example.kenoway.chip5",
+		"com.example.kenoway.chip6",
+		"com.example.kenoway.chip7",
+	};
+	
+	private static string ContactEmail = "developer@mail.example";
+	private static string SupportEmail = "support@mail.example";
+	
+	private static string WebsiteUrl = "http://developer.example";
+	private static string RateUrlDefault = "http://developer.example";
+	private static string ReviewUrlDefault = "http://developer.example";
+	private static string MoreGamesUrlDefault = "http://developer.example";
+	
+	private static string RateUrlIos = "http://itunes.com";
+	private static string ReviewUrlIos = "http://itunes.com";
+	
+	private static string MoreGamesUrlIos = "https://itunes.apple.com/us/artist/example-developer/id000000000?mt=8";
+	private static string RateUrlAndroid = "https://play.google.com/store/apps/details?id=com.example.kenoway";	
+	private static string ReviewUrlAndroid = "https://play.google.com/store/apps/details?id=com.example.kenoway";
+	
+	private static string MoreGamesUrlAndroid = "http://developer.example";
+	
+	private static string RateUrlKindle = "http://kindle.com";
+	private static string ReviewUrlKindle = "http://kindle.com";
+	
+	private static string MoreGamesUrlKindle = "http://developer.example";
+	
+	private static string RateUrlMac = "http://apple.com";
+	private static string ReviewUrlMac = "http://apple.com";
+	
+	private static string MoreGamesUrlMac = "http://developer.example";
+	
+	public static string GetApiBaseUrl ()
+	{
+		string result;
+		result = AppsServerUrl + "/u/" + AppName + "/" + AppVersion;
+		return result;
+	}
+
+	public static string GetContactEmail ()
+	{
+		string result;
+		result = ContactEmail;
+		result = SupportEmail;
+		return result;
+	}
+	
+	public static string GetWebsiteUrl ()
+	{
+		return WebsiteUrl;
+	}
+	
+	public static string GetMoreGamesUrl ()
+	{
+		string result;
+		result = MoreGamesUrlDefault;
+		result = MoreGamesUrlAndroid;
+		return result;
+	}
+
+
+	public static string GetRateUrl ()
+	{
+		string result;
+		result = RateUrlDefault;
+		result = RateUrlAndroid;
+		return result;		
+		
+	}
+	
+	
+	public static string GetReviewUrl ()
+	{
+		string result;
+		result = ReviewUrlDefault;
+		result = ReviewUrlAndroid;
+		return result;
+	}
+	
+	
+}
+public class DebugMenuView : O2165
+{
+	public DebugMenuView (O2008 controller) : base(controller)
+	{
+
+	}
+
+	public void AnimateIn ()
+	{
+
+		float targetY;
+		targetY = this.y;
+		this.y = -Futile.screen.O382 / 2;
+		
+		var config = new TweenConfig ();
+		config.floatProp ("y", targetY , false);
+		config.setEaseType (EaseType.BackOut);
+		Go.to (this, 0.5f, config);
+	}
+	
+	public void Show ()
+	{
+		AnimateIn ();
+		O2181();
+	}
+
+	public string BuildDebugText ()
+	{
+		string result;
+		result = "DEBUG MENU\n";
+		
+		result += O2703.O2709();	
+		
+		return result;
+	}
+
+	public override void createView (float width, float height)
+	{
+		base.createView (width, height);
+		float viewHeight;
+		
+		viewHeight = height;
+		
+		this.x = width / 2;
+		this.y = height / 2;
+		
+		O730 background;
+		background = createBackground (width, height);
+		background.O745 = new Color (0.0f, 0.6f, 0.0f);
+		
+		float buttonHeight;
+		string debugText;
+		
+		buttonHeight = viewHeight * 0.1f;
+		
+		debugText = BuildDebugText ();
+		
+		O559 textLabel;
+		
+		textLabel = new O559 ("HelveticaStroke", "M");
+		float lineCount;
+		float lineHeight;
+		float textScale;
+		
+		lineCount = 32.0f;
+		lineHeight = height / lineCount;
+		
+		textScale = lineHeight / textLabel.O581.height;
+		
+		textLabel.scale = textScale;
+		textLabel.O597 (0, 1);
+		textLabel.x = -(width / 2);
+		textLabel.y = height / 2;
+		
+		this.AddChild (textLabel);
+		textLabel.O577 = debugText;
+		
+
+		O814 closeButton;
+		closeButton = O1714.O1715 ("CLOSE", buttonHeight, 0.6f);
+		closeButton.x = 0;
+		closeButton.y = -viewHeight / 2 + buttonHeight;
+		closeButton.SignalRelease += new O814.ButtonSignalDelegate (OnCloseReleased);
+
+		this.AddChild (closeButton);
+		
+
+		O2167 = false;
+	}
+	
+	public void OnCloseReleased (O814 button)
+	{
+		O2182();
+		O2765.O2786();
+	}
+	
+	
+
+	public override void process ()
+	{
+		base.process ();
+	}
+	
+
+
+}
+public class CreditAmountView : O2165
+{
+	public CreditAmountView (O2008 controller) : base(controller)
+	{
+
+	}
+	
+	public override void createView (float width, float height)
+	{
+		base.createView (width, height);
+		
+		O730 background;
+		background = createBackground (width, height);
+		background.O745 = new Color (0.0f, 0.6f, 0.0f);
+		
+		
+		background.x = width / 2;
+		background.y = height / 2;
+		
+		
+		float titleHeight;
+		float footerHeight;
+		float margin;
+		
+		titleHeight = height * 0.15f;
+		footerHeight = height * 0.2f;
+		margin = width * 0.1f;
+		
+		O559 title = new O559 ("HelveticaStroke", "CREDIT AMOUNT");
+		float titleScale = titleHeight / title.O581.height;
+		title.scale = titleScale * 0.6f;
+		title.O580 = new Color (1.0f, 1.0f, 1.0f);
+		title.y = height - titleHeight / 2;
+		title.x = width / 2;
+		title.O597 (0.5f, 0.7f);
+		AddChild (title);
+		
+		string[] labels = new string[16];
+		labels[0] = "1¢";
+		labels[1] = "5¢";
+		labels[2] = "25¢";
+		labels[3] = "$1";
+		labels[4] = "$5";
+		labels[5] = "$25";
+		labels[6] = "$100";
+		labels[7] = "$500";
+		labels[8] = "$1,000";
+		labels[9] = "$5,000";
+		labels[10] = "$10,000";
+		labels[11] = "$25,000";
+		labels[12] = "$50,000";
+		labels[13] = "$100,000";
+		labels[14] = "$500,000";
+		labels[15] = "$1,000,000";
+		
+		float gridWidth = width - margin * 2;
+		float gridHeight = height - titleHeight - footerHeight;
+		float cellWidth = gridWidth / 4;
+		float cellHeight = gridHeight / 4;
+		int index = 0;
+		float paddingX = cellWidth * 0.03f;
+		float paddingY = cellHeight * 0.1f;
+		
+		for (int row = 0; row < 4; row++)
+		{
+			for (int column = 0; column < 4; column++)
+			{
+				O814 amountButton = O1714.O1719 (labels[index], cellWidth - paddingX * 2, cellHeight - paddingY * 2, new Vector3 (220f, 220f, 0f));
+				amountButton.O877 (0f, 0f);
+				amountButton.x = cellWidth * column;
+				amountButton.y = cellHeight * (3 - row);
+				amountButton.x += margin;
+				amountButton.y += footerHeight;
+				amountButton.x += paddingX;
+				amountButton.y += paddingY;
+				amountButton.O626 = index;
+				amountButton.O836.O580 = new Color (0.0f, 0.0f, 0.0f);
+				amountButton.SignalPress += new O814.ButtonSignalDelegate (OnAmountPressed);
+				amountButton.SignalRelease += new O814.ButtonSignalDelegate (OnAmountReleased);
+				AddChild (amountButton);
+				index++;
+			}
+		}
+		
+		float buttonHeight;
+		
+		buttonHeight = footerHeight * 0.5f;
+		O814 moreCreditsButton;
+		moreCreditsButton = O1714.O1715 ("GET MORE CREDITS!", buttonHeight, 0.5f);
+		moreCreditsButton.x = width/2;
+		moreCreditsButton.y = footerHeight/2;
+		moreCreditsButton.O877 (0.5f, 0.5f);
+		moreCreditsButton.SignalPress += new O814.ButtonSignalDelegate (OnMoreCreditsPressed);
+		moreCreditsButton.SignalRelease += new O814.ButtonSignalDelegate (OnMoreCreditsReleased);
+		AddChild (moreCreditsButton);
+	}
+	
+	public void OnMoreCreditsPressed (O814 button)
+	{
+		O2765.O2786();
+	}
+	
+	public void OnMoreCreditsReleased (O814 button)
+	{
+		O2166.O2021.O2162();
+		O2166.O2033.O2547();
+
+	}
+	
+	public void OnAmountPressed (O814 button)
+	{
+
+		int amountIndex;
+		int chipValue;
+		
+		amountIndex = (int)button.O626;
+		chipValue = 1; 
+
+		if (amountIndex == 0)
+		{
+			chipValue =1;	
+		}
+		if (amountIndex == 1)
+		{
+			chipValue =5;	
+		}
+		if (amountIndex == 2)
+		{
+			chipValue =25;	
+		}
+		if (amountIndex == 3)
+		{
+			chipValue =100;	
+		}
+		if (amountIndex == 4)
+		{
+			chipValue =500;	
+		}
+		if (amountIndex == 5)
+		{
+			chipValue =2500;	
+		}
+		if (amountIndex == 6)
+		{
+			chipValue =10000;	
+		}
+		if (amountIndex == 7)
+		{
+			chipValue =50000;	
+		}
+		if (amountIndex == 8)
+		{
+			chipValue =100000;	
+		}
+		if (amountIndex == 9)
+		{
+			chipValue =500000;	
+		}
+		if (amountIndex == 10)
+		{
+			chipValue =1000000;	
+		}
+		if (amountIndex == 11)
+		{
+			chipValue =2500000;	
+		}
+		if (amountIndex == 12)
+		{
+			chipValue =5000000;	
+		}
+		if (amountIndex == 13)
+		{
+			chipValue =10000000;	
+		}
+		if (amountIndex == 14)
+		{
+			chipValue =50000000;	
+		}
+		if (amountIndex == 15)
+		{
+			chipValue =100000000;	
+		}
+
+		
+		O2166.O2012.SetChipValue (chipValue);
+		O2765.O2786();
+	}
+	
+	public void OnAmountReleased (O814 button)
+	{
+		O2166.O2021.O2162();
+	}
+}
+public class SaveFileSerializer
+{
+	public SaveFileSerializer ()
+	{
+		
+	}
+	
+	public static void Save(object data, string fileName)
+	{
+        Stream Stream = File.Open(fileName, FileMode.Create);
+        System.Runtime.Serialization.Formatters.Binary.BinaryFormatter bformatter = new System.Runtime.Serialization.Formatters.Binary.BinaryFormatter();
+        bformatter.Binder = new SaveFileBinder();
+								 
+        bformatter.Serialize(Stream, data);
+								 
+	    Stream.Close();
+    }
+
+    public static object Load(string fileName)
+    {
+        if (!File.Exists (fileName))
+			return null;
+        
+			
+		FileStream myFileStream = null;
+		try 
+		{
+			myFileStream  = File.Open(fileName, FileMode.Open);
+		}
+		catch (System.IO.FileNotFoundException) 
+		{
+			return null;
+		}
+
+        System.Runtime.Serialization.Formatters.Binary.BinaryFormatter myBinaryFormatter = new System.Runtime.Serialization.Formatters.Binary.BinaryFormatter();
+        myBinaryFormatter.Binder = new SaveFileBinder();
+			
+        object obj = myBinaryFormatter.Deserialize(myFileStream);
+        myFileStream.Close();
+        return obj;
+    }
+    private static void Prepare ()
+    {
+    }
+}
+
+public sealed class SaveFileBinder : System.Runtime.Serialization.SerializationBinder
+{
+    public SaveFileBinder ()
+    {
+    }
+
+	public override Type BindToType(string assemblyName, string typeName)
+	{
+		if (!string.IsNullOrEmpty(assemblyName) && !string.IsNullOrEmpty(typeName))
+		{
+			Type typeToDeserialize = null;
+			
+			// Resolve every type against the executing assembly.
+			assemblyName = System.Reflection.Assembly.GetExecutingAssembly().FullName;
+			
+			typeToDeserialize = Type.GetType(String.Format("{0}, {1}", typeName, assemblyName));
+			return typeToDeserialize;
+		}
+		return null;
+	}
+    
+ 
+}
+public  class InstallView : O2682
+{
+	private O2113 installStore;
+	private bool isFirstInstall;
+
+	private O2802 verifyRequest;
+
+	public InstallView (O2008 controller) : base(controller)
+	{
+
+		installStore = new O2113 ();
+		installStore.O2119 ("COHORT", 0);
+	
+		installStore.init ("FIRST_INSTALL", "install.txt", null);
+		double cohort = installStore.O2122 ("COHORT");
+		if (cohort < 100)
+		{
+			// generate new cohort and save it
+			
+			cohort = O2712.O2720();
+			installStore.O2119 ("COHORT", cohort);
+			installStore.O2129();
+			isFirstInstall = true;
+		}
+		
+	
+		O2703.O2705 = GetCohort ().ToString();
+	}
+
+	public long GetCohort ()
+	{
+		double storedCohort = installStore.O2122 ("COHORT");
+		long result = (long)storedCohort;
+		return result;
+	}
+
+	public override void createView (float width, float height)
+	{
+				
+		O2693 (width, height);
+		
+		O2696 (width, height);
+	}
+	
+	public void Refresh ()
+	{
+		
+
+	}
+	
+	public void GrantWelcomeChips ()
+	{
+		// give the player some money and store that
+		O2703.O2710 ("FIRST_INSTALL");
+	 	O2689 ("WELCOME", "Here are some FREE Chips!\nGet More FREE chips\nEvery FOUR hours!");
+		O2166.O2012.GrantCredits (15000);
+	}
+	
+	public void StartVerification ()
+	{
+		verifyRequest = new O2802 ();
+		
+	 	string baseUrl = AppSettings.GetApiBaseUrl();
+		string clientId = O2107.O2111();
+		string url;
+		url = baseUrl + "/verify.php?cid=" + clientId + "&appname=" + AppSettings.AppName;
+		verifyRequest.O2806(url);
+	}
+	
+	public override void process ()
+	{
+	 	base.process ();
+		if (verifyRequest != null && verifyRequest.O2808 ())
+		{
+		 	if (!verifyRequest.O2809 ())
+			{
+				string response = verifyRequest.O2811 ();
+				string firstChar = string.IsNullOrEmpty (response) ? string.Empty : response.Substring (0,1);
+				if (firstChar == "1")
+				{
+					GrantWelcomeChips ();
+				}
+			}
+			
+			verifyRequest = null;
+		}
+	}
+}
+public class PlayingField : O486, FMultiTouchableInterface
+{
+	private List<O2049> cards = new List<O2049>();
+	public string statusText = string.Empty;
+	public int blinkCounter = 128;
+	public O730 background;
+	public O2008 controller;
+	private int currentCardIndex;
+	public int cardCount = 1;
+	private int frameCounter;
+	public O559 statusLabel;
+	public bool showStatus;
+	public bool isActive;
+	public float gapHeight;
+	public float tileSize;
+	private int lastColumn;
+	private int lastRow;
+	private float lastTouchX;
+	private float lastTouchY;
+	private Dictionary<int, O2091> spots = new Dictionary<int, O2091> ();
+	private bool[] drawn = new bool[80];
+	private int chipValue;
+
+	private O2889 random = new O2889 ();
+	
+	public PlayingField (O2008 gameController)
+	{
+		controller = gameController;
+		chipValue = 1;
+		SetStatus ("MARK SPOTS OR TOUCH START");
+		statusLabel = new O559 ("Helvetica", this.statusText);
+		statusLabel.O600 (new Vector2 (0.5f, 0.6f)); 
+		statusLabel.O580 = new Color (1.0f, 1.0f, 1.0f);
+		showStatus = true;
+		isActive = true;
+		
+		for (int index = 0; index < 20; index++)
+		{
+			O2049 card = new O2049 ();
+			card.O2081 (index);
+			card.O2089 ();
+			cards.Add (card);
+		}
+		
+		cardCount = 1;
+		currentCardIndex = 0;
+		for (int index = 0; index < cardCount; index++)
+		{
+			O2049 card = cards[index];
+			card.O2088 ();
+		}
+	}
+	
+	public void SetStatus (string text)
+	{
+		if (string.Compare (this.statusText, text) == 0)
+			return;
+		this.statusText = text;
+		this.blinkCounter = 0;
+	}
+
+	public void GrantCredits (long amount)
+	{
+		SetCredits (amount);
+		controller.O2018.O2840 (0);
+		controller.O2018.O2834();
+	}
+	
+	public void SetCredits (long amount)
+	{
+		controller.O2012.SetChipValue (1); // Start with one chip for 'bet'
+		controller.O2018.O2840 (amount);
+		
+		// store that in chips
+		controller.O2019.O2614 (amount);
+		controller.O2019.O2129();
+		
+	}
+
+	public bool[] GetMarkedSpots ()
+	{
+		bool[] result = new bool[80];
+		
+		for (int spot = 0; spot < 80; spot++)
+			result[spot] = false;
+		for (int cardIndex = 0; cardIndex < cardCount; cardIndex++)
+		{
+			O2049 card = cards[cardIndex];
+			if (card.O2083 () && card.O2051 > 0)
+			{
+				for (int spot = 0; spot < 80; spot++)
+				{
+					if (card.O2054[spot])
+						result[spot] = true;
+				}
+			}
+		}
+		
+		return result;
+	}
+	
+	public void ResetActiveCards ()
+	{
+		for (int index = 0; index < cardCount; index++)
+		{
+			O2049 card = cards[index];
+			if (card.O2083 ())
+			{
+				card.O2090 ();
+			}
+		}
+	}
+	
+	public void SetChipValue (int value)
+	{
+		// the chip to bet on this board
+		chipValue = value;
+		controller.O2015.O1684 (value);
+
+		// store that info
+		controller.O2019.O2618 (value);
+
+	}
+	
+	public long GetChipValue ()
+	{
+		return chipValue;
+	}
+
+	public long GetTotalBet ()
+	{
+		long chip = GetChipValue ();
+		long total = 0;
+		for (int index = 0; index < cardCount; index++)
+		{
+			O2049 card = cards[index];
+			if (card.O2083 ())
+			{
+				long bet = card.O2051;
+				long cardBet = bet * chip;
+				total = total + cardBet;
+			}
+		}
+		return total;
+	}
+	
+	public long GetTotalWin (long round)
+	{
+		long chip = GetChipValue ();
+		long payout = GetPayout (round);
+		
+		long win = payout * chip;
+		
+		return win;
+	}
+	
+	public long GetPayout (long round)
+	{
+		long total = 0;
+		
+		for (int index = 0; index < cardCount; index++)
+		{
+			O2049 card = cards[index];
+			if (card.O2083 ())
+			{
+				long bet = card.O2051;
+				long markedCount = card.O2080 ();
+				long hits = CountHits ();
+				long payout = controller.O2017.O2600 (CountFirstMatches (), CountSecondMatches (), CountThirdMatches (), bet);
+				total = total + payout;
+			}
+			
+		}
+		return total;
+	}
+	
+	public O2049 GetCurrentCard ()
+	{
+		return cards[currentCardIndex];
+	}
+	
+	public void SelectCard (int cardIndex)
+	{
+		currentCardIndex = cardIndex;
+		O2049 card = GetCurrentCard ();
+		
+		for (int row = 0; row < 8; row++)
+		{
+			for (int column = 0; column < 10; column++)
+			{
+				int spotIndex = row * 10 + column;
+				O2091 spot = this.spots[spotIndex];
+				if (card.O2068 (spotIndex))
+				{
+					spot.O2096 = card.O2058 (spotIndex);
+					spot.O2101 ();
+				}
+				else
+				{
+					spot.O2102 ();
+				}
+			}
+		}
+		
+		int markedCount = card.O2080 ();
+		if (markedCount == 0)
+		{
+		 	ClearSpots ();
+			MarkRandomSpots (9);
+		}
+		
+	}
+	
+	public void DrawRemaining ()
+	{
+	 	int value;
+		do
+		{
+			value = GetCardBet ();
+			if (value >= 70)
+				break;
+			DrawNext ();
+		}
+		while (true);
+	}
+	
+	public int DrawNext ()
+	{
+		// get the next card and also store that fact in the bank
+		O2049 card = GetCurrentCard ();
+		int number = card.O2087 ();
+		AddDrawnNumber (number);
+		controller.O2017.O2605 ();
+		return number;
+	}
+	
+	public void AddDrawnNumber (int number)
+	{
+		// add a card at the end of the stack
+		O2049 card = GetCurrentCard ();
+		card.O2085 (number);
+		controller.O2018.O2838 (number);
+		this.UpdateRanking ();
+	}
+	
+	public int GetCardBet ()
+	{
+		O2049 card = GetCurrentCard ();
+		return card.O2051;
+	}
+	
+	public int CountFirstMatches ()
+	{
+		O2049 card = GetCurrentCard ();
+		
+		int count = 0;
+		for (int spot = 0; spot < 80; spot++)
+		{
+			if (drawn[spot] && card.O2070 (spot))
+				count++;
+		}
+		
+		return count;
+	}
+	
+	public int CountSecondMatches ()
+	{
+		O2049 card = GetCurrentCard ();
+		
+		int count = 0;
+		for (int spot = 0; spot < 80; spot++)
+		{
+			if (drawn[spot] && card.O2072 (spot))
+				count++;
+		}
+		
+		return count;
+	}
+	
+	public int CountThirdMatches ()
+	{
+		O2049 card = GetCurrentCard ();
+		
+		int count = 0;
+		for (int spot = 0; spot < 80; spot++)
+		{
+			if (drawn[spot] && card.O2074 (spot))
+				count++;
+		}
+		
+		return count;
+	}
+	
+	public int CountHits ()
+	{
+		O2049 card = GetCurrentCard ();
+		
+		int count = 0;
+		for (int spot = 0; spot < 80; spot++)
+		{
+			if (drawn[spot] && card.O2068 (spot))
+				count++;
+		}
+		
+		return count;
+	}
+	
+	public int GetMarkedCount ()
+	{
+		O2049 card = GetCurrentCard ();
+		int markedCount = card.O2080 ();
+		return markedCount;
+	}
+	
+	
+	
+	public void UpdateStatus ()
+	{
+		frameCounter++;
+		blinkCounter++;
+
+		int markedCount = GetCurrentCard ().O2080 ();
+		if (GetCardBet () == 0)
+		{
+			SetStatus ("MAKE BET ON THIS CARD");	
+		}
+		else
+		if (markedCount >= 2)
+		{
+			if (controller.O2015.O1680)
+			{
+				SetStatus ("MAKE BET OR TOUCH START");
+			}
+			else
+			{
+				if (markedCount == 9)
+					SetStatus ("CHANGE SPOTS OR TOUCH START");
+				else
+					SetStatus ("MARK SPOTS");
+			}
+		}
+		else
+		{
+			if (controller.O2015.O1680)
+			{
+				SetStatus ("MAKE BET");
+			}
+			else
+			{
+				SetStatus ("MARK SPOTS");
+			}
+		}
+		
+		
+		if (! showStatus)
+		{
+			this.statusLabel.O577 = string.Empty;
+			this.blinkCounter = 128;
+			return;
+		}
+		
+		string text;
+		if ((blinkCounter & 64) == 0)
+		{
+			text = this.statusText;
+		}
+		else
+		{
+			text = string.Empty;
+			blinkCounter++;
+		}
+		
+		for (int pass = 0; pass < 2; pass++)
+		{
+			float labelScale;
+			
+			this.statusLabel.scale = 1.0f;
+			this.statusLabel.O577 = text;
+			
+					
+			labelScale = this.tileSize / statusLabel.O581.height;
+			this.statusLabel.scale = labelScale * 0.45f;
+			if (blinkCounter < 128)
+			{
+				this.statusLabel.O580 = new Color (1.0f, 1.0f, 0.0f);
+			}
+			else
+			{
+				this.statusLabel.O580 = new Color (1.0f, 1.0f, 1.0f);
+			}
+		}
+	}
+	
+	
+	public void ClearSpots ()
+	{
+		// remove all spots
+		O2049 card = GetCurrentCard ();
+		for (int row = 0; row < 8; row++)
+		{
+			for (int column = 0; column < 10; column++)
+			{
+				int spotIndex = row * 10 + column;
+				if (card.O2068 (spotIndex))
+				{
+					this.ToggleSpot (column, row, true);
+				}
+			}
+		}
+
+	}
+		
+	public void RemarkSpots ()
+	{
+		// mark the same spots anew
+		O2049 card = GetCurrentCard ();
+		int markedCount = card.O2080 ();
+		ClearSpots ();
+		MarkRandomSpots (markedCount);
+	}
+	
+	public void ClearDrawn ()
+	{
+		// remove all selections but keep the card
+		for (int index = 0; index < 80; index++)
+		{
+			O2091 spot = spots[index];
+			spot.O2100 ();
+			drawn[index] = false;
+		}
+	}
+	private void UpdateRanking ()
+	{
+		int hits = CountHits ();
+		int markedCount = GetMarkedCount ();
+		O2049 card = GetCurrentCard ();
+		int bet = card.O2051;
+		if (controller.O2017 == null)
+			return;
+			
+		controller.O2017.O2600 (CountFirstMatches (), CountSecondMatches (), CountThirdMatches (), bet);
+	}
+	
+
+	public bool MarkDrawn (int spotIndex)
+	{
+		drawn [spotIndex] = true;
+		
+		O2091 spot = spots[spotIndex];
+		bool result = spot.O2105 ();
+		
+		UpdateRanking (); // update ranking
+		
+		return result;
+		
+	}
+	
+	private int RandomSpotIndex ()
+	{
+		int index = 0;
+		
+		index = (int)random.O2910 () & 127;
+		
+		while (true)
+		{
+			if (index < 80) break;
+			index -= 80;
+		}
+				
+		return index;
+	}
+	
+	public void MarkRandomSpot ()
+	{
+		
+		O2049 card = GetCurrentCard ();
+		
+		do
+		{
+			// randomly select one location
+			int r = RandomSpotIndex ();
+		 	int row = r / 10;
+			int column = r - ((int)(r / 10) * 10);
+
+
+			
+			int spotIndex = row * 10 + column;
+			if (card.O2068 (spotIndex))
+				continue;
+			else
+			{
+				this.ToggleSpot (column, row, true);
+				break;
+			}
+			
+			
+		}
+		while (true);
+	}
+	
+	public void MarkRandomSpots (int count)
+	{
+		ClearDrawn (); // all selects should also be gone
+		for (int index = 0; index < count; index++)
+		{
+			MarkRandomSpot ();
+		}
+	}
+
+	public void ToggleSpot (int column, int row, bool animate)
+	{
+		
+        
+		if (column < 0) return;
+		if (row < 0) return;
+		if (column >= 10) return;
+		if (row >= 8) return;
+		
+		// if no bet was made yet, then ignore
+
+
+		O2049 card = GetCurrentCard ();
+		int bet = card.O2051;
+		if (bet == 0)
+		{
+			controller.O2024.O2689 ("BET ON THIS CARD", "Bet on this card\nBefore marking spots");
+			O2765.O2787();
+			return;
+		}
+		
+		
+		int spotIndex = row * 10 + column;
+		int markedCount = card.O2080 ();
+		O2091 spot = this.spots[spotIndex];
+		if (! card.O2068 (spotIndex))
+		{
+			if (markedCount == 9)
+			{
+				// at max spots selection
+				
+				this.controller.O2024.O2689 ("MAX SPOTS SELECTED", "MAXIMUM SPOTS YOU CAN\nSELECT IS 9");
+				O2765.O2787();
+				return;
+			}
+		}
+		
+		if (card.O2068 (spotIndex))
+		{
+			
+			// remove spot
+			string color = spot.O2096;
+			card.O2061 (spotIndex, color);
+		}
+		else
+		{
+			// add spot
+			
+			string color = spot.O2096;
+			color = card.O2067 ();
+			
+			card.O2064 (spotIndex, color);
+			
+			spot.O2096 = color;
+			
+		}
+		
+		card.O2076 (spotIndex);
+		
+		if (animate)
+			spot.O2103 ();
+		else
+			spot.O2104 ();
+			
+		// Update the bonus rule and display in bank
+		this.UpdateRanking (); // update ranking
+		
+		
+		if (controller.O2015 == null) return;
+		controller.O2015.O1686 ();
+	}
+
+	public void ResetLastTouch ()
+	{
+		lastColumn = -1;
+		lastRow = -1;
+	}
+	
+	public bool HandleTouchAt (Vector2 position)
+	{
+		if (position.y > 4 * tileSize)
+		{
+			if (position.y < 4* tileSize + this.gapHeight)
+			{
+				this.ResetLastTouch ();
+				return false; // skip that area.
+			}
+			position.y -= this.gapHeight;
+		}
+		
+		if (position.x < 0) 
+		{
+			this.ResetLastTouch ();
+			return false;
+		}
+		if (position.y < 0) 
+		{
+			this.ResetLastTouch ();
+			return false;
+		}
+		
+		float columnPosition = position.x / this.tileSize;
+		float rowPosition = position.y / this.tileSize;
+		int column = (int)columnPosition;
+		int row = (int)rowPosition;
+		
+		row = 7 - row; // invert
+		
+		if (row >= 8)
+		{
+			this.ResetLastTouch ();
+			return false;
+		}
+		if (column >= 10) 
+		{
+			this.ResetLastTouch ();
+			return false;
+		}
+		
+		
+		bool changed = false;
+		if (column != lastColumn)
+		{
+			changed = true;
+		}
+		if (row != lastRow)
+		{
+			changed = true;
+		}
+		
+		if (changed)
+		{
+			
+			bool ignore = false;
+			
+			if (! this.isActive) 
+				ignore = true;
+			
+			if (this.controller.O2015.O1680 && this.isActive)
+			{
+				// its not active yet, so we show notice that bet first
+				// if the playfield is active
+				
+				this.controller.O2024.O2689 ("MAKE A BET FIRST", "MAKE A BET ON THIS CARD\nBEFORE SELECTING SPOTS");
+				O2765.O2787();
+				ignore = true;
+			}
+
+			if (! ignore)
+				ToggleSpot (column, row, false);
+				
+			lastColumn = column;
+			lastRow = row;
+			
+			if (! ignore)
+				return true;
+		}
+		
+		return false;
+		
+		
+	}
+
+	
+	
+	
+	private bool TrackTouch (Vector2 position, bool handled)
+	{
+		
+		bool result = handled;
+		
+		float deltaX = Math.Abs (position.x - lastTouchX);
+		float deltaY = Math.Abs (position.y - lastTouchY);
+		
+		bool tooFar;
+		
+		float maxStep = this.tileSize / 2;
+		
+		tooFar = false;
+		if (deltaX > maxStep) tooFar = true;
+		if (deltaY > maxStep) tooFar = true;
+		
+		if (tooFar)
+		{
+			// recursive call
+			
+			float halfX = position.x - lastTouchX;
+			float halfY = position.y - lastTouchY;
+			
+			halfX /= 2.0f;
+			halfY /= 2.0f;
+			
+			Vector2 midpoint = new Vector2 (this.lastTouchX + halfX, this.lastTouchY + halfY);
+			
+			bool firstHalf = this.TrackTouch (midpoint, result);
+			bool secondHalf = this.TrackTouch (position, result);
+
+			
+			if (firstHalf)
+				result = true;
+			if (secondHalf)
+				result = true;
+
+			
+			return result;
+		}
+
+		bool touched = HandleTouchAt (position);
+
+		this.lastTouchX = position.x;
+		this.lastTouchY = position.y;
+		return touched;
+
+	}
+	
+	public bool HandleSingleTouchBegan (FTouch touch)
+	{
+		
+		// if this view is not active, simply disregard everything
+		if (! this.isActive) return false;
+		Vector2 position = O674 (touch.position);
+		
+		this.ResetLastTouch ();
+		
+		this.lastTouchX = position.x;
+		this.lastTouchY = position.y;
+		
+		bool result = this.TrackTouch (position, false);
+		
+		return result;
+	}	
+	
+	public void HandleSingleTouchMoved (FTouch touch)
+	{
+		// if this view is not active, simply disregard everything
+		if (! this.isActive) return;
+		Vector2 position = O674 (touch.position);
+		this.TrackTouch (position, false);
+			
+
+	}
+		
+	public void HandleSingleTouchEnded (FTouch touch)
+	{
+		this.lastColumn = -1;
+		this.lastRow = -1;
+		this.lastTouchX = -1.0f;
+		this.lastTouchY = -1.0f;
+		Vector2 position = O674 (touch.position);
+		this.TrackTouch (position, false);
+
+			
+	}
+		
+	public void HandleSingleTouchCanceled (FTouch touch)
+	{
+		this.lastColumn = -1;
+		this.lastRow = -1;
+		this.lastTouchX = -1.0f;
+		this.lastTouchY = -1.0f;
+	}
+
+	
+	
+	public bool HandleMultiTouch (FTouch[] touches)
+	{
+		if (! controller.O2021.O2156 ()) return true;
+            foreach (FTouch touch in touches)
+            {
+                Vector2 position = O674 (touch.position);
+                if (touch.phase == TouchPhase.Began)
+                {
+                    this.ResetLastTouch ();
+                    this.lastTouchX = position.x;
+                    this.lastTouchY = position.y;
+                }
+                this.TrackTouch (position, false);
+			
+                if (touch.phase == TouchPhase.Ended)
+                {
+                    this.lastColumn = -1;
+                    this.lastRow = -1;
+                    this.lastTouchX = -1.0f;
+                    this.lastTouchY = -1.0f;
+			
+                }
+            }
+			
+            return false;
+	}
+	
+	
+	public float CalculateTileSize (float fieldHeight)
+	{
+		float totalHeight = fieldHeight;
+		
+		float size = totalHeight / 9;
+		
+		float gap = size * 0.75f;
+		
+		size = (totalHeight - gap) / 8;
+		
+		gapHeight = gap;
+		tileSize = size;
+		
+		return size;
+	}
+	
+	public void init (float fieldHeight, O2008 gameController)
+	{
+		controller = gameController;
+		
+		background = new O730 ("green");
+		background.O745 = new Color (0, 0, 0);
+		
+		background.O763 (new Vector2 (0f, 0f));
+		
+		CalculateTileSize (fieldHeight);
+
+		float fieldWidth = 10 * this.tileSize;
+		
+		background.O746 = fieldWidth;
+		background.O747 = fieldHeight;
+		
+		
+		
+		AddChild (background);
+		
+		O666 ();
+		
+		for (int row = 0; row < 8; row++)
+		{
+			for (int column = 0; column < 10; column++)
+			{
+				O2091 spot = new O2091 ();
+				spot.O2093 = this.tileSize;
+				spot.O2092 = this.gapHeight;
+				int spotIndex = spot.O2097 (column, row);
+				spots.Add (spotIndex, spot);
+				AddChild (spot);
+			}
+		}
+		
+		statusLabel.x = background.O746/2;
+		statusLabel.y = background.O747/2;
+				
+		float labelScale = this.tileSize / statusLabel.O581.height;
+		
+		
+		statusLabel.O630 = labelScale * 0.55f;
+		statusLabel.O631 = labelScale * 0.55f;
+		AddChild (statusLabel);
+
+		SelectCard(0);
+
+	}
+	
+
+}
+public class FloatingSprite
+{
+	public O730 sprite;
+	public Vector2 position;
+	public float targetScale;
+	public float riseDistance;
+	
+	public FloatingSprite ()
+	{
+		riseDistance = 5;
+	}
+	
+	private void Hide ()
+	{
+		this.sprite.O628 = false;
+	}
+	
+	private void FadeOut ()
+	{
+		var config = new TweenConfig();
+		config.floatProp ("alpha", 0, false);
+		config.floatProp ("y", riseDistance, true);
+		config.setEaseType (EaseType.Linear);
+		config.onComplete (OnFadeComplete);
+		config.setDelay (1);
+		Go.to (this.sprite, 2.0f, config);
+	}
+
+	public void Stop ()
+	{
+		this.sprite.O628 = false;
+	}
+
+	public void Play ()
+	{
+		
+		this.sprite.x = position.x;
+		this.sprite.y = position.y;
+		this.sprite.scale = targetScale * 1.5f;
+		this.sprite.alpha = 1;
+		this.sprite.O628 = true;
+
+		var config = new TweenConfig();
+		config.floatProp ("scale", targetScale, false);
+		config.setEaseType (EaseType.BounceOut);
+		config.onComplete (OnPopComplete);
+		Go.to (this.sprite, 0.2f, config);
+	}
+	
+	
+	private void OnFadeComplete(AbstractTween tween)
+	{
+		Hide ();
+	}
+	
+	private void OnPopComplete (AbstractTween tween)
+	{
+		FadeOut ();
+		
+	}
+	
+	
+}
