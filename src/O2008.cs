@@ -5,29 +5,29 @@ public class KenoGame {
 	public float surfaceWidth;
 	public float surfaceHeight;
 	public O486 frame;
-	public O1913 hud;
-	public O2788 splash;
+	public PlayingField hud;
+	public GameRound splash;
 	public O1634 kenoParameters;
 	public O1666 tabBar;
 	public O1615 topHud;
 	public O2591 gameField;
 	public O2812 statsBar;
 	public O2610 playerData;
-	public O1724 autoHud;
+	public HighScores autoHud;
 	public DarkenModel darkenModel;
 	public int frameCount;
 	public double framesSampleTimer;
-	public O2682 popDialog;
-	public O2197 networkConfig;
+	public InfoPopup popDialog;
+	public GameTuningValues networkConfig;
 	public O2949 transaction;
-	public O2653 store;
-	public O1871 howTime;
+	public PopupAdvert store;
+	public DebugMenuView howTime;
 	public O2457 prize;
-	public O2359 options;
+	public OptionsMenu options;
 	public O2403 gift;
 	public O2494 rewards;
 	public O2514 secret;
-	public O1902 inputManager;
+	public InstallView inputManager;
 	public int resumeTime;
 	public float earlyMouseDownY;
 	public bool allowFrameDings;
@@ -35,7 +35,7 @@ public class KenoGame {
 
 	public KenoGame() {
 		frameCount = 0;
-		framesSampleTimer = O2712.O2720();
+		framesSampleTimer = Utils.getTimestamp();
 	}
 
 	public void showLogo(float logoFraction) {
@@ -82,7 +82,7 @@ public class KenoGame {
 		surfaceWidth = surface_width;
 		surfaceHeight = surface_height;
 
-		inputManager = new O1902(this);
+		inputManager = new InstallView(this);
 		inputManager.createView(surfaceWidth, surfaceHeight);
 
 		float frameTop = 0f;
@@ -99,9 +99,9 @@ public class KenoGame {
 		playerData.init("PLAYER_DATA", "playerData.txt", null);
 
 		// hud
-		hud = new O1913(this);
+		hud = new PlayingField(this);
 		hud.init (frame_height, this);
-		float endX = surfaceWidth - (10f * hud.O1926);
+		float endX = surfaceWidth - (10f * hud.tileSize);
 		hud.x = endX - side;
 		hud.y = surfaceHeight * (frameHUD + frameBottom);
 
@@ -115,7 +115,7 @@ public class KenoGame {
 		frame.AddChild (topHud);
 		
 		// game_field
-		float gameFieldWidth = surfaceWidth - (hud.O1914.O746 + side);
+		float gameFieldWidth = surfaceWidth - (hud.background.O746 + side);
 		gameField = new O2591();
 		gameField.O2607 (gameFieldWidth, frame_height);
 		gameField.x = 0;
@@ -139,30 +139,30 @@ public class KenoGame {
 		frame.AddChild (tabBar);
 		
 		// autoHud
-		if ( hud.O1923 > 1 ) {
-			autoHud = new O1724 ();
-			autoHud.O1725 = this;
+		if ( hud.cardCount > 1 ) {
+			autoHud = new HighScores ();
+			autoHud.m_MainGame = this;
 			float autoHeight = surfaceHeight * frameTop / 2;
 			autoHud.x = hud.x;
 			autoHud.y = surfaceHeight - autoHeight * 2;
-			autoHud.O1739 (10 * hud.O1926, autoHeight);
+			autoHud.Create_Mode_HighScore (10 * hud.tileSize, autoHeight);
 			frame.AddChild (autoHud);
 		}
 		
 		hud.O696();
-		hud.O1953 (0);
+		hud.SelectCard (0);
 
 		darkenModel = new DarkenModel ();
 		darkenModel.createBlocker (surfaceWidth, surfaceHeight);
 		frame.AddChild (darkenModel);
 	
-		popDialog = new O2682 (this);
+		popDialog = new InfoPopup (this);
 		popDialog.createView (surfaceWidth, surfaceHeight);
 		
-		hud.O1957(7);
+		hud.AddDrawnNumber(7);
 
-		splash = new O2788 ();
-		splash.O2791 = this;
+		splash = new GameRound ();
+		splash.game = this;
 	
 		kenoParameters = new O1634 ();
 		kenoParameters.O1657 ();
@@ -178,30 +178,30 @@ public class KenoGame {
 		statsBar.O2834();		// tick
 
 		// networkConfig;
-		networkConfig = new O2197();
+		networkConfig = new GameTuningValues();
 		int version = DeviceInfo.getVersion ();
-		string path = O1835.O1865();
+		string path = AppSettings.GetApiBaseUrl();
 		string fname = path + "/config_" + version + ".txt";
 		networkConfig.init ("NETWORK_CONFIG", "networkconfig.txt", fname);
 
 		transaction = new O2949(this, surfaceWidth, surfaceHeight);
 
-		store = new O2653(this);
+		store = new PopupAdvert(this);
 		store.createView (surfaceWidth, surfaceHeight);
 
-		howTime = new O1871(this);
+		howTime = new DebugMenuView(this);
 		howTime.createView (surfaceWidth, surfaceHeight);
 
 		prize = new O2457(this);
 		prize.createView (surfaceWidth, surfaceHeight);
 
-		options = new O2359(this);
+		options = new OptionsMenu(this);
 		options.createView (surfaceWidth, surfaceHeight);
 		
 		gift = new O2403 (this);
 		gift.createView (surfaceWidth, surfaceHeight);
 		if ( gift.O2422() ) {
-			popDialog.O2689 ("FREE GIFT!", "YOUR FREE GIFT\nIS READY!\n\nLOOK IN OPTIONS!");
+			popDialog.show ("FREE GIFT!", "YOUR FREE GIFT\nIS READY!\n\nLOOK IN OPTIONS!");
 		}
 
 		rewards = new O2494(this);
@@ -210,17 +210,17 @@ public class KenoGame {
 		secret = new O2514 (this);
 		secret.createView (surfaceWidth, surfaceHeight);
 
-		inputManager.O1912();
+		inputManager.StartVerification();
 		
-		O2703.O2707();
+		ServerLog.logDeviceInfo();
 		
-		O2765.O2774 ("snd_casino3");
+		UtilsAudio.play_button_sound ("snd_casino3");
 
 		Application.runInBackground = true;
 
-		if ( options.O2364 == 0 ) {
-			popDialog.O2689 ("MAIN VOLUME IS OFF", "WARNING\nALL AUDIO DISABLED.\nGO IN OPTIONS AND\nENABLE MAIN VOLUME");
-			O2765.O2787();
+		if ( options.mainVolumeSetting == 0 ) {
+			popDialog.show ("MAIN VOLUME IS OFF", "WARNING\nALL AUDIO DISABLED.\nGO IN OPTIONS AND\nENABLE MAIN VOLUME");
+			UtilsAudio.play_wrong();
 		}
 		
 		EtceteraAndroid.setSystemUiVisibilityToLowProfile(true);
@@ -228,7 +228,7 @@ public class KenoGame {
 
 	public void sampleFrameRate() {
 		frameCount++;
-		double endTime = O2712.O2720();
+		double endTime = Utils.getTimestamp();
 		double diff = endTime - framesSampleTimer;
 		double fps = frameCount / diff;
 	}
@@ -267,7 +267,7 @@ public class KenoGame {
 	}
 	
 	public void onResume() {
-		O2703.O2710("WELCOME_BACK");
+		ServerLog.log("WELCOME_BACK");
 		EtceteraAndroid.setSystemUiVisibilityToLowProfile(true);
 
 		EtceteraAndroid.askForReviewSetButtonTitles ("Later", null, "Rate the App!" );
@@ -291,8 +291,8 @@ public class KenoGame {
 			secret.O2560();
 		}
 		
-		hud.O1965();
-		splash.O2801();
+		hud.UpdateStatus();
+		splash.update();
 		topHud.O1629();
 		statsBar.O2837();
 		tabBar.O1691();

@@ -13,14 +13,14 @@ public class KenoBall : O486 {
 		showFlat = false;
 		
 		if ( !texturesCreated ) {
-			O1742 t; 
+			CItem t; 
 
-			t = new O1742 ();
-			Texture2D kenoFlatBlue = t.O1817 (264, 264, 0, 0, 229);
+			t = new CItem ();
+			Texture2D kenoFlatBlue = t.framedBox (264, 264, 0, 0, 229);
 	    	Futile.atlasManager.O60 ("kenoFlatBlue", kenoFlatBlue);
 	    	
-			O1742 t1 = new O1742 ();
-			Texture2D kenoFlatRed = t1.O1817 (264, 264, 229, 0, 0);
+			CItem t1 = new CItem ();
+			Texture2D kenoFlatRed = t1.framedBox (264, 264, 229, 0, 0);
 			Futile.atlasManager.O60 ("kenoFlatRed", kenoFlatRed);
 	    	
 	    	texturesCreated = true;
@@ -139,7 +139,7 @@ public class KenoBall : O486 {
 	public void onTouch() {
 		toggle();
 
-		O2765.O2779 ("snd_ball");
+		UtilsAudio.play_effect ("snd_ball");
 		
 		bounce();
 	}
@@ -152,7 +152,7 @@ public class KenoBall : O486 {
 
 		bool result = false;
 		if ( showFlat ) {
-			O2765.O2779 ("snd_got");
+			UtilsAudio.play_effect ("snd_got");
 			whiteblue.O531 ("kenoFlatRed");		// red
 			bounce();
  			result = true;

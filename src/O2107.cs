@@ -13,7 +13,7 @@ public class DeviceInfo {
 
 	public static string getHexUdid() {
 		if ( hexUdid == null ) {
-			string hexString = O2712.O2745 (SystemInfo.deviceUniqueIdentifier);
+			string hexString = Utils.get_md5 (SystemInfo.deviceUniqueIdentifier);
 			hexUdid = hexString;
 		}
 		return hexUdid;
@@ -21,7 +21,7 @@ public class DeviceInfo {
 	
 	public static int getVersion() {
 		if ( cachedVersion == -1 ) {
-			int digitSum = O2712.O2743 (SystemInfo.deviceUniqueIdentifier);
+			int digitSum = Utils.get_hash_group (SystemInfo.deviceUniqueIdentifier);
 			cachedVersion = digitSum;
 		}
 		return cachedVersion;

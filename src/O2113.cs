@@ -8,7 +8,7 @@ public class JsonStore {
 	
 	public string name = "NOT_ASSIGNED";
 
-	private O2802 loader;
+	private FileDownloader loader;
 
 	public Dictionary<string, object> values;
 
@@ -47,7 +47,7 @@ public class JsonStore {
 			return;
 		}
 		
-		O2712.O2726 (values, persistPath);
+		Utils.save_json (values, persistPath);
 	}
 
 	public void load(string path) {
@@ -55,20 +55,20 @@ public class JsonStore {
 			return;
 		}
 		
-		if (!O2712.O2729 (path)) {
+		if (!Utils.file_exists (path)) {
 			save ();
 
 			return;
 		}
 		
-		values = O2712.O2740 (values, path);
+		values = Utils.load_into (values, path);
 	}
 
 	public void fetch(string url) {
 		resourcePath = url;
-		loader = new O2802 ();
+		loader = new FileDownloader ();
 
-		loader.O2806 (url);
+		loader.startDownload (url);
 	}
 	
 	public void refetch() {
@@ -79,7 +79,7 @@ public class JsonStore {
 
 	public void init(string storeName, string fileName, string url) {
 		name = storeName;
-		persistPath = O2712.O2731 (fileName);
+		persistPath = Utils.get_save_path (fileName);
 		
 		resourcePath = url;
 		setAllDefaultValues ();
@@ -90,11 +90,11 @@ public class JsonStore {
 	}
 	
 	public void checkFetch() {
-		if ( loader != null && loader.O2808 () ) {
-			if (!loader.O2809()) {
-				string inStr = loader.O2811 ();
-				Dictionary<string, object> fetched = O2712.O2736 (inStr);
-				values = O2712.O2733 (values, fetched);
+		if ( loader != null && loader.isDone () ) {
+			if (!loader.hasError()) {
+				string inStr = loader.getText ();
+				Dictionary<string, object> fetched = Utils.parse_json (inStr);
+				values = Utils.merge_dict (values, fetched);
 
 				save ();		// save
 			}

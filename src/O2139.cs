@@ -10,7 +10,7 @@ public class KenoApp {
 
 	#region public event
     public void initFutile() {
-		O2712.O2716();
+		Utils.init();
 		
 		O466 config = new O466(true, true, false, false);
 		config.O481 (480.0f,	1.000f, 1.000f, "_Scale1");
@@ -70,28 +70,28 @@ public class KenoApp {
 		
 		frame.ListenForUpdate(onUpdate);
 
-		O2703.O2709();
+		ServerLog.getDeviceReport();
 	}
 	
 	public void onApplicationQuit() {
-		O2703.O2710 ("APP_QUIT");
+		ServerLog.log ("APP_QUIT");
 	}
 	
 	public void onApplicationFocus(bool focused) {
 		if ( focused ) {
-			O2703.O2710 ("APP_FOCUS&state=ENTER");
+			ServerLog.log ("APP_FOCUS&state=ENTER");
 			game.resumeTime++;
 		} else {
-			O2703.O2710 ("APP_FOCUS&state=EXIT");
+			ServerLog.log ("APP_FOCUS&state=EXIT");
 		}
 	}
 
 	public void onApplicationPause(bool paused) {
 		if ( paused ) {
-			O2703.O2710 ("APP_PAUSE&state=ENTER");
+			ServerLog.log ("APP_PAUSE&state=ENTER");
 			game.scheduleNotifications();
 		} else {
-			O2703.O2710 ("APP_PAUSE&state=EXIT");
+			ServerLog.log ("APP_PAUSE&state=EXIT");
 			game.resumeTime++;
 		}
 	}

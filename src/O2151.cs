@@ -3,12 +3,12 @@ using System.Collections.Generic;
 using UnityEngine;
 
 public class DarkenModel : O486 {
-	private List<O2165> events;		// events
+	private List<ScrollingMenuPanel> events;		// events
 	private O730 blocker;
 	private float targetAlpha, currentAlpha;
 
 	public DarkenModel() {
-		events = new List<O2165>();
+		events = new List<ScrollingMenuPanel>();
 	}
 	
 	public bool isIdle() {
@@ -20,8 +20,8 @@ public class DarkenModel : O486 {
 
 	public void createBlocker(float width, float height) {
 		if ( blocker == null ) {
-			O1742 blockerTexture = new O1742 ();
-			Texture2D shadeBlockerTexture = blockerTexture.O1751 (0, 0, 0, 180);
+			CItem blockerTexture = new CItem ();
+			Texture2D shadeBlockerTexture = blockerTexture.Normal_BlockTexture (0, 0, 0, 180);
 			Futile.atlasManager.O60 ("SHADE_BLOCKER_TEXTURE_SMALL", shadeBlockerTexture);
 			blocker = new O730 ("SHADE_BLOCKER_TEXTURE_SMALL");
 			blocker.O763 (new Vector2(0f, 0f));
@@ -30,7 +30,7 @@ public class DarkenModel : O486 {
 		}
 	}
 	
-	public void push(O2165 dialogEvent) {
+	public void push(ScrollingMenuPanel dialogEvent) {
 		targetAlpha = 1;
 		if ( O487.Count == 0 ) {
 			AddChild (blocker);		// blocker
@@ -38,12 +38,12 @@ public class DarkenModel : O486 {
 		events.Add (dialogEvent);
 		
 		AddChild (dialogEvent);
-		dialogEvent.O2183();
+		dialogEvent.lockScrolling();
 	}
 	
 	public void pop() {
-		O2165 dialogEvent = O1410.Pop<O2165>(events);
-		dialogEvent.O2184();
+		ScrollingMenuPanel dialogEvent = O1410.Pop<ScrollingMenuPanel>(events);
+		dialogEvent.unlockScrolling();
 		
 		O498 (dialogEvent);
 		if ( O487.Count == 1 ) {		// last is the blocker
@@ -78,7 +78,7 @@ public class DarkenModel : O486 {
 
 		int count = events.Count;
 		if ( count > 0 ) {
-			O2165 event_event = events[count - 1];
+			ScrollingMenuPanel event_event = events[count - 1];
 			event_event.process();
 		}
 	}

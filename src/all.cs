@@ -116,9 +116,9 @@ public class AppSettings
 	
 	
 }
-public class DebugMenuView : O2165
+public class DebugMenuView : ScrollingMenuPanel
 {
-	public DebugMenuView (O2008 controller) : base(controller)
+	public DebugMenuView (KenoGame controller) : base(controller)
 	{
 
 	}
@@ -139,7 +139,7 @@ public class DebugMenuView : O2165
 	public void Show ()
 	{
 		AnimateIn ();
-		O2181();
+		openMenu();
 	}
 
 	public string BuildDebugText ()
@@ -147,7 +147,7 @@ public class DebugMenuView : O2165
 		string result;
 		result = "DEBUG MENU\n";
 		
-		result += O2703.O2709();	
+		result += ServerLog.getDeviceReport();	
 		
 		return result;
 	}
@@ -195,7 +195,7 @@ public class DebugMenuView : O2165
 		
 
 		O814 closeButton;
-		closeButton = O1714.O1715 ("CLOSE", buttonHeight, 0.6f);
+		closeButton = Creset.Button ("CLOSE", buttonHeight, 0.6f);
 		closeButton.x = 0;
 		closeButton.y = -viewHeight / 2 + buttonHeight;
 		closeButton.SignalRelease += new O814.ButtonSignalDelegate (OnCloseReleased);
@@ -203,13 +203,13 @@ public class DebugMenuView : O2165
 		this.AddChild (closeButton);
 		
 
-		O2167 = false;
+		isScrollEnabled = false;
 	}
 	
 	public void OnCloseReleased (O814 button)
 	{
-		O2182();
-		O2765.O2786();
+		closeMenu();
+		UtilsAudio.play_button();
 	}
 	
 	
@@ -222,9 +222,9 @@ public class DebugMenuView : O2165
 
 
 }
-public class CreditAmountView : O2165
+public class CreditAmountView : ScrollingMenuPanel
 {
-	public CreditAmountView (O2008 controller) : base(controller)
+	public CreditAmountView (KenoGame controller) : base(controller)
 	{
 
 	}
@@ -289,7 +289,7 @@ public class CreditAmountView : O2165
 		{
 			for (int column = 0; column < 4; column++)
 			{
-				O814 amountButton = O1714.O1719 (labels[index], cellWidth - paddingX * 2, cellHeight - paddingY * 2, new Vector3 (220f, 220f, 0f));
+				O814 amountButton = Creset.SwitchButton (labels[index], cellWidth - paddingX * 2, cellHeight - paddingY * 2, new Vector3 (220f, 220f, 0f));
 				amountButton.O877 (0f, 0f);
 				amountButton.x = cellWidth * column;
 				amountButton.y = cellHeight * (3 - row);
@@ -310,7 +310,7 @@ public class CreditAmountView : O2165
 		
 		buttonHeight = footerHeight * 0.5f;
 		O814 moreCreditsButton;
-		moreCreditsButton = O1714.O1715 ("GET MORE CREDITS!", buttonHeight, 0.5f);
+		moreCreditsButton = Creset.Button ("GET MORE CREDITS!", buttonHeight, 0.5f);
 		moreCreditsButton.x = width/2;
 		moreCreditsButton.y = footerHeight/2;
 		moreCreditsButton.O877 (0.5f, 0.5f);
@@ -321,13 +321,13 @@ public class CreditAmountView : O2165
 	
 	public void OnMoreCreditsPressed (O814 button)
 	{
-		O2765.O2786();
+		UtilsAudio.play_button();
 	}
 	
 	public void OnMoreCreditsReleased (O814 button)
 	{
-		O2166.O2021.O2162();
-		O2166.O2033.O2547();
+		game.darkenModel.pop();
+		game.secret.O2547();
 
 	}
 	
@@ -406,13 +406,13 @@ public class CreditAmountView : O2165
 		}
 
 		
-		O2166.O2012.SetChipValue (chipValue);
-		O2765.O2786();
+		game.hud.SetChipValue (chipValue);
+		UtilsAudio.play_button();
 	}
 	
 	public void OnAmountReleased (O814 button)
 	{
-		O2166.O2021.O2162();
+		game.darkenModel.pop();
 	}
 }
 public class SaveFileSerializer
@@ -484,38 +484,38 @@ public sealed class SaveFileBinder : System.Runtime.Serialization.SerializationB
     
  
 }
-public  class InstallView : O2682
+public  class InstallView : InfoPopup
 {
-	private O2113 installStore;
+	private JsonStore installStore;
 	private bool isFirstInstall;
 
-	private O2802 verifyRequest;
+	private FileDownloader verifyRequest;
 
-	public InstallView (O2008 controller) : base(controller)
+	public InstallView (KenoGame controller) : base(controller)
 	{
 
-		installStore = new O2113 ();
-		installStore.O2119 ("COHORT", 0);
+		installStore = new JsonStore ();
+		installStore.setDouble ("COHORT", 0);
 	
 		installStore.init ("FIRST_INSTALL", "install.txt", null);
-		double cohort = installStore.O2122 ("COHORT");
+		double cohort = installStore.getDouble ("COHORT");
 		if (cohort < 100)
 		{
 			// generate new cohort and save it
 			
-			cohort = O2712.O2720();
-			installStore.O2119 ("COHORT", cohort);
-			installStore.O2129();
+			cohort = Utils.getTimestamp();
+			installStore.setDouble ("COHORT", cohort);
+			installStore.save();
 			isFirstInstall = true;
 		}
 		
 	
-		O2703.O2705 = GetCohort ().ToString();
+		ServerLog.cohort = GetCohort ().ToString();
 	}
 
 	public long GetCohort ()
 	{
-		double storedCohort = installStore.O2122 ("COHORT");
+		double storedCohort = installStore.getDouble ("COHORT");
 		long result = (long)storedCohort;
 		return result;
 	}
@@ -523,9 +523,9 @@ public  class InstallView : O2682
 	public override void createView (float width, float height)
 	{
 				
-		O2693 (width, height);
+		createPanel (width, height);
 		
-		O2696 (width, height);
+		createCloseButton (width, height);
 	}
 	
 	public void Refresh ()
@@ -537,30 +537,30 @@ public  class InstallView : O2682
 	public void GrantWelcomeChips ()
 	{
 		// give the player some money and store that
-		O2703.O2710 ("FIRST_INSTALL");
-	 	O2689 ("WELCOME", "Here are some FREE Chips!\nGet More FREE chips\nEvery FOUR hours!");
-		O2166.O2012.GrantCredits (15000);
+		ServerLog.log ("FIRST_INSTALL");
+	 	show ("WELCOME", "Here are some FREE Chips!\nGet More FREE chips\nEvery FOUR hours!");
+		game.hud.GrantCredits (15000);
 	}
 	
 	public void StartVerification ()
 	{
-		verifyRequest = new O2802 ();
+		verifyRequest = new FileDownloader ();
 		
 	 	string baseUrl = AppSettings.GetApiBaseUrl();
-		string clientId = O2107.O2111();
+		string clientId = DeviceInfo.getHexUdid();
 		string url;
 		url = baseUrl + "/verify.php?cid=" + clientId + "&appname=" + AppSettings.AppName;
-		verifyRequest.O2806(url);
+		verifyRequest.startDownload(url);
 	}
 	
 	public override void process ()
 	{
 	 	base.process ();
-		if (verifyRequest != null && verifyRequest.O2808 ())
+		if (verifyRequest != null && verifyRequest.isDone ())
 		{
-		 	if (!verifyRequest.O2809 ())
+		 	if (!verifyRequest.hasError ())
 			{
-				string response = verifyRequest.O2811 ();
+				string response = verifyRequest.getText ();
 				string firstChar = string.IsNullOrEmpty (response) ? string.Empty : response.Substring (0,1);
 				if (firstChar == "1")
 				{
@@ -574,11 +574,11 @@ public  class InstallView : O2682
 }
 public class PlayingField : O486, FMultiTouchableInterface
 {
-	private List<O2049> cards = new List<O2049>();
+	private List<KenoCard> cards = new List<KenoCard>();
 	public string statusText = string.Empty;
 	public int blinkCounter = 128;
 	public O730 background;
-	public O2008 controller;
+	public KenoGame controller;
 	private int currentCardIndex;
 	public int cardCount = 1;
 	private int frameCounter;
@@ -591,13 +591,13 @@ public class PlayingField : O486, FMultiTouchableInterface
 	private int lastRow;
 	private float lastTouchX;
 	private float lastTouchY;
-	private Dictionary<int, O2091> spots = new Dictionary<int, O2091> ();
+	private Dictionary<int, KenoBall> spots = new Dictionary<int, KenoBall> ();
 	private bool[] drawn = new bool[80];
 	private int chipValue;
 
 	private O2889 random = new O2889 ();
 	
-	public PlayingField (O2008 gameController)
+	public PlayingField (KenoGame gameController)
 	{
 		controller = gameController;
 		chipValue = 1;
@@ -610,9 +610,9 @@ public class PlayingField : O486, FMultiTouchableInterface
 		
 		for (int index = 0; index < 20; index++)
 		{
-			O2049 card = new O2049 ();
-			card.O2081 (index);
-			card.O2089 ();
+			KenoCard card = new KenoCard ();
+			card.setCardFile (index);
+			card.load ();
 			cards.Add (card);
 		}
 		
@@ -620,8 +620,8 @@ public class PlayingField : O486, FMultiTouchableInterface
 		currentCardIndex = 0;
 		for (int index = 0; index < cardCount; index++)
 		{
-			O2049 card = cards[index];
-			card.O2088 ();
+			KenoCard card = cards[index];
+			card.mark ();
 		}
 	}
 	
@@ -636,18 +636,18 @@ public class PlayingField : O486, FMultiTouchableInterface
 	public void GrantCredits (long amount)
 	{
 		SetCredits (amount);
-		controller.O2018.O2840 (0);
-		controller.O2018.O2834();
+		controller.statsBar.O2840 (0);
+		controller.statsBar.O2834();
 	}
 	
 	public void SetCredits (long amount)
 	{
-		controller.O2012.SetChipValue (1); // Start with one chip for 'bet'
-		controller.O2018.O2840 (amount);
+		controller.hud.SetChipValue (1); // Start with one chip for 'bet'
+		controller.statsBar.O2840 (amount);
 		
 		// store that in chips
-		controller.O2019.O2614 (amount);
-		controller.O2019.O2129();
+		controller.playerData.O2614 (amount);
+		controller.playerData.save();
 		
 	}
 
@@ -659,12 +659,12 @@ public class PlayingField : O486, FMultiTouchableInterface
 			result[spot] = false;
 		for (int cardIndex = 0; cardIndex < cardCount; cardIndex++)
 		{
-			O2049 card = cards[cardIndex];
-			if (card.O2083 () && card.O2051 > 0)
+			KenoCard card = cards[cardIndex];
+			if (card.isMarked () && card.cardNumber > 0)
 			{
 				for (int spot = 0; spot < 80; spot++)
 				{
-					if (card.O2054[spot])
+					if (card.spots[spot])
 						result[spot] = true;
 				}
 			}
@@ -677,10 +677,10 @@ public class PlayingField : O486, FMultiTouchableInterface
 	{
 		for (int index = 0; index < cardCount; index++)
 		{
-			O2049 card = cards[index];
-			if (card.O2083 ())
+			KenoCard card = cards[index];
+			if (card.isMarked ())
 			{
-				card.O2090 ();
+				card.save ();
 			}
 		}
 	}
@@ -689,10 +689,10 @@ public class PlayingField : O486, FMultiTouchableInterface
 	{
 		// the chip to bet on this board
 		chipValue = value;
-		controller.O2015.O1684 (value);
+		controller.tabBar.O1684 (value);
 
 		// store that info
-		controller.O2019.O2618 (value);
+		controller.playerData.O2618 (value);
 
 	}
 	
@@ -707,10 +707,10 @@ public class PlayingField : O486, FMultiTouchableInterface
 		long total = 0;
 		for (int index = 0; index < cardCount; index++)
 		{
-			O2049 card = cards[index];
-			if (card.O2083 ())
+			KenoCard card = cards[index];
+			if (card.isMarked ())
 			{
-				long bet = card.O2051;
+				long bet = card.cardNumber;
 				long cardBet = bet * chip;
 				total = total + cardBet;
 			}
@@ -734,13 +734,13 @@ public class PlayingField : O486, FMultiTouchableInterface
 		
 		for (int index = 0; index < cardCount; index++)
 		{
-			O2049 card = cards[index];
-			if (card.O2083 ())
+			KenoCard card = cards[index];
+			if (card.isMarked ())
 			{
-				long bet = card.O2051;
-				long markedCount = card.O2080 ();
+				long bet = card.cardNumber;
+				long markedCount = card.countSpots ();
 				long hits = CountHits ();
-				long payout = controller.O2017.O2600 (CountFirstMatches (), CountSecondMatches (), CountThirdMatches (), bet);
+				long payout = controller.gameField.O2600 (CountFirstMatches (), CountSecondMatches (), CountThirdMatches (), bet);
 				total = total + payout;
 			}
 			
@@ -748,7 +748,7 @@ public class PlayingField : O486, FMultiTouchableInterface
 		return total;
 	}
 	
-	public O2049 GetCurrentCard ()
+	public KenoCard GetCurrentCard ()
 	{
 		return cards[currentCardIndex];
 	}
@@ -756,27 +756,27 @@ public class PlayingField : O486, FMultiTouchableInterface
 	public void SelectCard (int cardIndex)
 	{
 		currentCardIndex = cardIndex;
-		O2049 card = GetCurrentCard ();
+		KenoCard card = GetCurrentCard ();
 		
 		for (int row = 0; row < 8; row++)
 		{
 			for (int column = 0; column < 10; column++)
 			{
 				int spotIndex = row * 10 + column;
-				O2091 spot = this.spots[spotIndex];
-				if (card.O2068 (spotIndex))
+				KenoBall spot = this.spots[spotIndex];
+				if (card.isSpotSelected (spotIndex))
 				{
-					spot.O2096 = card.O2058 (spotIndex);
-					spot.O2101 ();
+					spot.label = card.getSlot (spotIndex);
+					spot.showSelected ();
 				}
 				else
 				{
-					spot.O2102 ();
+					spot.showUnselected ();
 				}
 			}
 		}
 		
-		int markedCount = card.O2080 ();
+		int markedCount = card.countSpots ();
 		if (markedCount == 0)
 		{
 		 	ClearSpots ();
@@ -801,36 +801,36 @@ public class PlayingField : O486, FMultiTouchableInterface
 	public int DrawNext ()
 	{
 		// get the next card and also store that fact in the bank
-		O2049 card = GetCurrentCard ();
-		int number = card.O2087 ();
+		KenoCard card = GetCurrentCard ();
+		int number = card.nextCardNumber ();
 		AddDrawnNumber (number);
-		controller.O2017.O2605 ();
+		controller.gameField.O2605 ();
 		return number;
 	}
 	
 	public void AddDrawnNumber (int number)
 	{
 		// add a card at the end of the stack
-		O2049 card = GetCurrentCard ();
-		card.O2085 (number);
-		controller.O2018.O2838 (number);
+		KenoCard card = GetCurrentCard ();
+		card.setCardNumber (number);
+		controller.statsBar.O2838 (number);
 		this.UpdateRanking ();
 	}
 	
 	public int GetCardBet ()
 	{
-		O2049 card = GetCurrentCard ();
-		return card.O2051;
+		KenoCard card = GetCurrentCard ();
+		return card.cardNumber;
 	}
 	
 	public int CountFirstMatches ()
 	{
-		O2049 card = GetCurrentCard ();
+		KenoCard card = GetCurrentCard ();
 		
 		int count = 0;
 		for (int spot = 0; spot < 80; spot++)
 		{
-			if (drawn[spot] && card.O2070 (spot))
+			if (drawn[spot] && card.isInSlotA (spot))
 				count++;
 		}
 		
@@ -839,12 +839,12 @@ public class PlayingField : O486, FMultiTouchableInterface
 	
 	public int CountSecondMatches ()
 	{
-		O2049 card = GetCurrentCard ();
+		KenoCard card = GetCurrentCard ();
 		
 		int count = 0;
 		for (int spot = 0; spot < 80; spot++)
 		{
-			if (drawn[spot] && card.O2072 (spot))
+			if (drawn[spot] && card.isInSlotB (spot))
 				count++;
 		}
 		
@@ -853,12 +853,12 @@ public class PlayingField : O486, FMultiTouchableInterface
 	
 	public int CountThirdMatches ()
 	{
-		O2049 card = GetCurrentCard ();
+		KenoCard card = GetCurrentCard ();
 		
 		int count = 0;
 		for (int spot = 0; spot < 80; spot++)
 		{
-			if (drawn[spot] && card.O2074 (spot))
+			if (drawn[spot] && card.isInSlotC (spot))
 				count++;
 		}
 		
@@ -867,12 +867,12 @@ public class PlayingField : O486, FMultiTouchableInterface
 	
 	public int CountHits ()
 	{
-		O2049 card = GetCurrentCard ();
+		KenoCard card = GetCurrentCard ();
 		
 		int count = 0;
 		for (int spot = 0; spot < 80; spot++)
 		{
-			if (drawn[spot] && card.O2068 (spot))
+			if (drawn[spot] && card.isSpotSelected (spot))
 				count++;
 		}
 		
@@ -881,8 +881,8 @@ public class PlayingField : O486, FMultiTouchableInterface
 	
 	public int GetMarkedCount ()
 	{
-		O2049 card = GetCurrentCard ();
-		int markedCount = card.O2080 ();
+		KenoCard card = GetCurrentCard ();
+		int markedCount = card.countSpots ();
 		return markedCount;
 	}
 	
@@ -893,7 +893,7 @@ public class PlayingField : O486, FMultiTouchableInterface
 		frameCounter++;
 		blinkCounter++;
 
-		int markedCount = GetCurrentCard ().O2080 ();
+		int markedCount = GetCurrentCard ().countSpots ();
 		if (GetCardBet () == 0)
 		{
 			SetStatus ("MAKE BET ON THIS CARD");	
@@ -901,7 +901,7 @@ public class PlayingField : O486, FMultiTouchableInterface
 		else
 		if (markedCount >= 2)
 		{
-			if (controller.O2015.O1680)
+			if (controller.tabBar.O1680)
 			{
 				SetStatus ("MAKE BET OR TOUCH START");
 			}
@@ -915,7 +915,7 @@ public class PlayingField : O486, FMultiTouchableInterface
 		}
 		else
 		{
-			if (controller.O2015.O1680)
+			if (controller.tabBar.O1680)
 			{
 				SetStatus ("MAKE BET");
 			}
@@ -969,13 +969,13 @@ public class PlayingField : O486, FMultiTouchableInterface
 	public void ClearSpots ()
 	{
 		// remove all spots
-		O2049 card = GetCurrentCard ();
+		KenoCard card = GetCurrentCard ();
 		for (int row = 0; row < 8; row++)
 		{
 			for (int column = 0; column < 10; column++)
 			{
 				int spotIndex = row * 10 + column;
-				if (card.O2068 (spotIndex))
+				if (card.isSpotSelected (spotIndex))
 				{
 					this.ToggleSpot (column, row, true);
 				}
@@ -987,8 +987,8 @@ public class PlayingField : O486, FMultiTouchableInterface
 	public void RemarkSpots ()
 	{
 		// mark the same spots anew
-		O2049 card = GetCurrentCard ();
-		int markedCount = card.O2080 ();
+		KenoCard card = GetCurrentCard ();
+		int markedCount = card.countSpots ();
 		ClearSpots ();
 		MarkRandomSpots (markedCount);
 	}
@@ -998,8 +998,8 @@ public class PlayingField : O486, FMultiTouchableInterface
 		// remove all selections but keep the card
 		for (int index = 0; index < 80; index++)
 		{
-			O2091 spot = spots[index];
-			spot.O2100 ();
+			KenoBall spot = spots[index];
+			spot.refresh ();
 			drawn[index] = false;
 		}
 	}
@@ -1007,12 +1007,12 @@ public class PlayingField : O486, FMultiTouchableInterface
 	{
 		int hits = CountHits ();
 		int markedCount = GetMarkedCount ();
-		O2049 card = GetCurrentCard ();
-		int bet = card.O2051;
-		if (controller.O2017 == null)
+		KenoCard card = GetCurrentCard ();
+		int bet = card.cardNumber;
+		if (controller.gameField == null)
 			return;
 			
-		controller.O2017.O2600 (CountFirstMatches (), CountSecondMatches (), CountThirdMatches (), bet);
+		controller.gameField.O2600 (CountFirstMatches (), CountSecondMatches (), CountThirdMatches (), bet);
 	}
 	
 
@@ -1020,8 +1020,8 @@ public class PlayingField : O486, FMultiTouchableInterface
 	{
 		drawn [spotIndex] = true;
 		
-		O2091 spot = spots[spotIndex];
-		bool result = spot.O2105 ();
+		KenoBall spot = spots[spotIndex];
+		bool result = spot.markDrawn ();
 		
 		UpdateRanking (); // update ranking
 		
@@ -1047,7 +1047,7 @@ public class PlayingField : O486, FMultiTouchableInterface
 	public void MarkRandomSpot ()
 	{
 		
-		O2049 card = GetCurrentCard ();
+		KenoCard card = GetCurrentCard ();
 		
 		do
 		{
@@ -1059,7 +1059,7 @@ public class PlayingField : O486, FMultiTouchableInterface
 
 			
 			int spotIndex = row * 10 + column;
-			if (card.O2068 (spotIndex))
+			if (card.isSpotSelected (spotIndex))
 				continue;
 			else
 			{
@@ -1093,64 +1093,64 @@ public class PlayingField : O486, FMultiTouchableInterface
 		// if no bet was made yet, then ignore
 
 
-		O2049 card = GetCurrentCard ();
-		int bet = card.O2051;
+		KenoCard card = GetCurrentCard ();
+		int bet = card.cardNumber;
 		if (bet == 0)
 		{
-			controller.O2024.O2689 ("BET ON THIS CARD", "Bet on this card\nBefore marking spots");
-			O2765.O2787();
+			controller.popDialog.show ("BET ON THIS CARD", "Bet on this card\nBefore marking spots");
+			UtilsAudio.play_wrong();
 			return;
 		}
 		
 		
 		int spotIndex = row * 10 + column;
-		int markedCount = card.O2080 ();
-		O2091 spot = this.spots[spotIndex];
-		if (! card.O2068 (spotIndex))
+		int markedCount = card.countSpots ();
+		KenoBall spot = this.spots[spotIndex];
+		if (! card.isSpotSelected (spotIndex))
 		{
 			if (markedCount == 9)
 			{
 				// at max spots selection
 				
-				this.controller.O2024.O2689 ("MAX SPOTS SELECTED", "MAXIMUM SPOTS YOU CAN\nSELECT IS 9");
-				O2765.O2787();
+				this.controller.popDialog.show ("MAX SPOTS SELECTED", "MAXIMUM SPOTS YOU CAN\nSELECT IS 9");
+				UtilsAudio.play_wrong();
 				return;
 			}
 		}
 		
-		if (card.O2068 (spotIndex))
+		if (card.isSpotSelected (spotIndex))
 		{
 			
 			// remove spot
-			string color = spot.O2096;
-			card.O2061 (spotIndex, color);
+			string color = spot.label;
+			card.removeFromSlot (spotIndex, color);
 		}
 		else
 		{
 			// add spot
 			
-			string color = spot.O2096;
-			color = card.O2067 ();
+			string color = spot.label;
+			color = card.getFreeSlot ();
 			
-			card.O2064 (spotIndex, color);
+			card.addToSlot (spotIndex, color);
 			
-			spot.O2096 = color;
+			spot.label = color;
 			
 		}
 		
-		card.O2076 (spotIndex);
+		card.toggleSpot (spotIndex);
 		
 		if (animate)
-			spot.O2103 ();
+			spot.toggle ();
 		else
-			spot.O2104 ();
+			spot.onTouch ();
 			
 		// Update the bonus rule and display in bank
 		this.UpdateRanking (); // update ranking
 		
 		
-		if (controller.O2015 == null) return;
-		controller.O2015.O1686 ();
+		if (controller.tabBar == null) return;
+		controller.tabBar.O1686 ();
 	}
 
 	public void ResetLastTouch ()
@@ -1219,13 +1219,13 @@ public class PlayingField : O486, FMultiTouchableInterface
 			if (! this.isActive) 
 				ignore = true;
 			
-			if (this.controller.O2015.O1680 && this.isActive)
+			if (this.controller.tabBar.O1680 && this.isActive)
 			{
 				// its not active yet, so we show notice that bet first
 				// if the playfield is active
 				
-				this.controller.O2024.O2689 ("MAKE A BET FIRST", "MAKE A BET ON THIS CARD\nBEFORE SELECTING SPOTS");
-				O2765.O2787();
+				this.controller.popDialog.show ("MAKE A BET FIRST", "MAKE A BET ON THIS CARD\nBEFORE SELECTING SPOTS");
+				UtilsAudio.play_wrong();
 				ignore = true;
 			}
 
@@ -1347,7 +1347,7 @@ public class PlayingField : O486, FMultiTouchableInterface
 	
 	public bool HandleMultiTouch (FTouch[] touches)
 	{
-		if (! controller.O2021.O2156 ()) return true;
+		if (! controller.darkenModel.isIdle ()) return true;
             foreach (FTouch touch in touches)
             {
                 Vector2 position = O674 (touch.position);
@@ -1389,7 +1389,7 @@ public class PlayingField : O486, FMultiTouchableInterface
 		return size;
 	}
 	
-	public void init (float fieldHeight, O2008 gameController)
+	public void init (float fieldHeight, KenoGame gameController)
 	{
 		controller = gameController;
 		
@@ -1415,10 +1415,10 @@ public class PlayingField : O486, FMultiTouchableInterface
 		{
 			for (int column = 0; column < 10; column++)
 			{
-				O2091 spot = new O2091 ();
-				spot.O2093 = this.tileSize;
-				spot.O2092 = this.gapHeight;
-				int spotIndex = spot.O2097 (column, row);
+				KenoBall spot = new KenoBall ();
+				spot.ballWidth = this.tileSize;
+				spot.ballOffset = this.gapHeight;
+				int spotIndex = spot.createBall (column, row);
 				spots.Add (spotIndex, spot);
 				AddChild (spot);
 			}

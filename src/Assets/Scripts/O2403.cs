@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using UnityEngine;
 
-public class O2403 : O2165
+public class O2403 : ScrollingMenuPanel
 {
 	int pickedIndex = -1;
 	float nextButtonY;
@@ -17,14 +17,14 @@ public class O2403 : O2165
 	float labelScale;
 	O814 closeButton;
 	float closeButtonScale;
-	O2113 store;
+	JsonStore store;
 
 
 
-	public O2403(O2008 theGame) : base(theGame)
+	public O2403(KenoGame theGame) : base(theGame)
 	{
-		store = new O2113();
-		store.O2119("LAST_SHOW_TIME", 0d);
+		store = new JsonStore();
+		store.setDouble("LAST_SHOW_TIME", 0d);
 		store.init("GIFTGAME", "giftgame.txt", null);
 
 	}
@@ -38,8 +38,8 @@ public class O2403 : O2165
 	}
 	public bool O2422()
 	{
-		double lt = O2712.O2720();
-		double a = store.O2122("LAST_SHOW_TIME");
+		double lt = Utils.getTimestamp();
+		double a = store.getDouble("LAST_SHOW_TIME");
 		double d = lt - a;
 		if (d > 3600 * 4)
 		{
@@ -49,8 +49,8 @@ public class O2403 : O2165
 	}
 	public int O2423()
 	{
-		double lt = O2712.O2720();
-		double a = store.O2122("LAST_SHOW_TIME");
+		double lt = Utils.getTimestamp();
+		double a = store.getDouble("LAST_SHOW_TIME");
 		double d = lt - a;
 		int t = (int)d;
 		t = 3600 * 4 - t;
@@ -73,26 +73,26 @@ public class O2403 : O2165
 	public void O2425()
 	{
 		bool hack = false;
-		O2703.O2710("GIFT_GAME&msg=TRY");
+		ServerLog.log("GIFT_GAME&msg=TRY");
 		if (!hack)
 		{
 			if (!O2422())
 			{
-				O2703.O2710("GIFT_GAME&msg=NO_SHOW_TIME");
+				ServerLog.log("GIFT_GAME&msg=NO_SHOW_TIME");
 				string str1 = O2424();
 				string ss = "NO GIFT GAME NOW\nPLEASE COME BACK IN\n" + str1;
-				O2166.O2024.O2689("NO GIFT GAME", ss);
+				game.popDialog.show("NO GIFT GAME", ss);
 				return;
 			}
 		}
 
 		O2439();
 		O2421();
-		O2181();
+		openMenu();
 
-		store.O2119("LAST_SHOW_TIME", O2712.O2720());
-		store.O2129();
-		O2703.O2710("GIFT_GAME&msg=SHOW");
+		store.setDouble("LAST_SHOW_TIME", Utils.getTimestamp());
+		store.save();
+		ServerLog.log("GIFT_GAME&msg=SHOW");
 	}
 	
 	public O814 O2426(string txt, float w, float h)
@@ -100,8 +100,8 @@ public class O2403 : O2165
 		string key = "TheCycleButton" + w + h;
 		if (!Futile.atlasManager.O58(key))
 		{
-			O1742 hd = new O1742();
-			Texture2D tex = hd.O1748((int)(w * Futile.resourceScale), (int)(h * Futile.resourceScale));
+			CItem hd = new CItem();
+			Texture2D tex = hd.whiteButtonBox((int)(w * Futile.resourceScale), (int)(h * Futile.resourceScale));
 			Futile.atlasManager.O60(key, tex);
 		}
 		O814 t = new O814(key);
@@ -159,7 +159,7 @@ public class O2403 : O2165
 	}
 	public uint O2431(uint max)
 	{
-		uint rand = (uint)O2712.O2757();
+		uint rand = (uint)Utils.getRandomInt();
 		uint f = rand % max;
 		return f;
 	}
@@ -260,9 +260,9 @@ public class O2403 : O2165
 			l.O628 = false;
 			l.O696();
 			ash.O696();
-			float s = (float)O2712.O2721() * 0.5f;
+			float s = (float)Utils.getRandomNumber() * 0.5f;
 			ash.alpha = 0;
-			O2712.O2750(ash, giftScale, s);
+			Utils.delayed_grow(ash, giftScale, s);
 		}
 		canPick = true;
 		
@@ -279,7 +279,7 @@ public class O2403 : O2165
 			int vindex = (int)theButton.O626;
 			O559 theLabel = O2413[vindex];
 			theLabel.alpha = 0;
-			float delay = (float)O2712.O2721() * 3f;
+			float delay = (float)Utils.getRandomNumber() * 3f;
 			a1.setDelay(delay);
 			a1.floatProp("alpha", 0);
 			a1.setEaseType(EaseType.CubicIn);
@@ -322,8 +322,8 @@ public class O2403 : O2165
 	{
 		
 		
-		O2166.O2012.O1940(c);
-		O2703.O2710("GIFT_GAME&win=" + c);
+		game.hud.SetCredits(c);
+		ServerLog.log("GIFT_GAME&win=" + c);
 	}
 	
 	public void O2447(O814 theButton, float delay)
@@ -350,10 +350,10 @@ public class O2403 : O2165
 						 l.scale = labelScale * 4;
 						 l.x = theButton1.x;
 						 l.y = theButton1.y;
-						 O2712.O2747(l, l.scale);
+						 Utils.grow_size(l, l.scale);
 						 closeButton.O696();
-						 O2712.O2750(closeButton, closeButtonScale, 1);
-						 O2765.O2779("snd_cash");
+						 Utils.delayed_grow(closeButton, closeButtonScale, 1);
+						 UtilsAudio.play_effect("snd_cash");
 						 long c = Convert.ToInt64(l.O577);
 						 
 						 O2445(c);
@@ -383,11 +383,11 @@ public class O2403 : O2165
 			return;
 		}
 
-		O2765.O2786();
+		UtilsAudio.play_button();
 		canPick = false;
 		int ss = (int)theButton.O626;
 		pickedIndex = ss;
-		O2712.O2747(theButton, pressScale);
+		Utils.grow_size(theButton, pressScale);
 		O2450();
 		O2447(theButton, 4f);
 	}
@@ -442,13 +442,13 @@ public class O2403 : O2165
 		O2430();
 		canPick = true;
 		
-		O2167 = false;
+		isScrollEnabled = false;
 		
 	}
 	
 	public void O2455(O814 theButton)
 	{
-		O2182();
-		O2765.O2786();
+		closeMenu();
+		UtilsAudio.play_button();
 	}
 }

@@ -1,6 +1,6 @@
 using UnityEngine;
 
-public class O2457 : O2165
+public class O2457 : ScrollingMenuPanel
 {
 	string versionText = "unknown";
 	protected float nextButtonY;
@@ -14,11 +14,11 @@ public class O2457 : O2165
 	protected double pressTime;
 	   
 	  
-	public O2457(O2008 theGame):base(theGame){
+	public O2457(KenoGame theGame):base(theGame){
 		TextAsset tt = (TextAsset)Resources.Load("myversion", typeof(TextAsset));
 		if (tt != null)
 		{
-			versionText = O2712.O2722(tt.text);
+			versionText = Utils.TRIM_EOL(tt.text);
 		}
            
 	}
@@ -37,7 +37,7 @@ public class O2457 : O2165
 		
 		O2465();
 		
-		O2181();
+		openMenu();
 	}
 	 
 	 
@@ -46,8 +46,8 @@ public class O2457 : O2165
 		string key = "TheCycleButton" + w + h;
 		if (!Futile.atlasManager.O58(key))
 		{
-			O1742 hd = new O1742();
-			Texture2D tex = hd.O1745((int)(w * Futile.resourceScale), (int)(h * Futile.resourceScale));
+			CItem hd = new CItem();
+			Texture2D tex = hd.glassBox((int)(w * Futile.resourceScale), (int)(h * Futile.resourceScale));
 			Futile.atlasManager.O60(key, tex);
 		}
 		O814 t = new O814(key);
@@ -95,7 +95,8 @@ public class O2457 : O2165
 		t9.SignalPress += new O814.ButtonSignalDelegate(O2477);
 		
 		
-		O814 tlb;
+		O814 tlb = O2467("DEBUG MENU", bw, bh);
+		tlb.SignalPress += new O814.ButtonSignalDelegate(O2479);
 		
 		O814 t8 = O2467("GAME OPTIONS", bw, bh);
 		t8.SetColors(new Color(1, 0, .5f), new Color(1, 1, 1));
@@ -147,7 +148,7 @@ public class O2457 : O2165
 		aaaa.x = 0;
 		aaaa.y = -(h/2)+8;
 		AddChild(aaaa);
-		O2167 = false;
+		isScrollEnabled = false;
 		
 		
 		
@@ -155,8 +156,8 @@ public class O2457 : O2165
 	 
 	public void O2473(O814 thb)
 	{
-		O2765.O2786();
-		O2182();
+		UtilsAudio.play_button();
+		closeMenu();
 	}
 	 
 	 
@@ -164,84 +165,84 @@ public class O2457 : O2165
 	 
 	public void O2475(O814 thb)
 	{
-		O2765.O2786();
+		UtilsAudio.play_button();
 		
-		O2182();
+		closeMenu();
 		
 		
-		O2166.O2033.O2547();
+		game.secret.O2547();
 		
 	}
 	 
 	public void O2477(O814 thb)
 	{
-		O2765.O2786();
-		O2182();
+		UtilsAudio.play_button();
+		closeMenu();
 		
 		
-		O2166.O2031.O2425();
+		game.gift.O2425();
 	}
 	public void O2479(O814 thb)
 	{
-		O2765.O2786();
+		UtilsAudio.play_button();
 
-		O2182();
-		O2166.O2028.O1874();
+		closeMenu();
+		game.howTime.Show();
 		
 	}
 	
 	 
 	public void O2481(O814 thb)
 	{
-		O2765.O2786();
+		UtilsAudio.play_button();
 		
-		O2182();
-		O2166.O2030.O2377();
+		closeMenu();
+		game.options.showMenu();
 		
 	}
 	
 	
 	public void O2483(O814 thb)
 	{
-		O2182();
+		closeMenu();
 
-		O2765.O2786();
+		UtilsAudio.play_button();
 		
 		
-		Application.OpenURL(O1835.O1868());
+		Application.OpenURL(AppSettings.GetMoreGamesUrl());
 		
 		 
 		
 	}
 	public void O2485(O814 thb)
 	{
-		O2182();
+		closeMenu();
 
-		O2765.O2786();
-		Application.OpenURL(O1835.O1867());
+		UtilsAudio.play_button();
+		Application.OpenURL(AppSettings.GetWebsiteUrl());
 	}
 	 
 	public void O2487()
 	{
-		O2182();
-		O2765.O2786();
-		O2166.O2024.O2689("EMAIL ME", "Email me at\n" + O1835.O1866() + "\nvisit\nhttp://games.example");
+		closeMenu();
+		UtilsAudio.play_button();
+		game.popDialog.show("EMAIL ME", "Email me at\n" + AppSettings.GetContactEmail() + "\nvisit\nhttp://games.example");
 					
 		
 	}
 	public void O2488(O814 thb)
 	{
-		pressTime = O2712.O2720();
+		pressTime = Utils.getTimestamp();
 	}
 	public void O2490(O814 thb)
 	{
-		double lt = O2712.O2720();
+		double lt = Utils.getTimestamp();
 		double d = lt - pressTime;
 		if (d > 3)
 		{
-			O2182();
-			O2765.O2786();
-			O2166.O2032.O2505();
+			closeMenu();
+			UtilsAudio.play_button();
+			game.rewards.O2505();
 		}
 		else
 		{
@@ -252,8 +253,8 @@ public class O2457 : O2165
 	 
 	public void O2492(O814 thb)
 	{
-		O2182();
-		O2765.O2786();
+		closeMenu();
+		UtilsAudio.play_button();
 			
 	}
 	 

@@ -1,7 +1,7 @@
 using System;
 using UnityEngine;
 
-public class O2494 : O2682
+public class O2494 : InfoPopup
 {
     public TouchScreenKeyboard O2495;
     
@@ -13,26 +13,26 @@ public class O2494 : O2682
     
     private bool typing = false;
     
-    private O2802 request;
+    private FileDownloader request;
 
-    public O2494(O2008 theGame) : base(theGame)
+    public O2494(KenoGame theGame) : base(theGame)
 {
 }
 
     public void  O2502(float width, float height)
 {
     float o2a = 16;
-    float o2b = O2686 / 5;
-    O814 MyButton2 = O1714.O1715("UPDATE NOW", o2a, 0.6f);
+    float o2b = panelWidth / 5;
+    O814 MyButton2 = Creset.Button("UPDATE NOW", o2a, 0.6f);
     MyButton2.x = 0;
-    MyButton2.y = -O2687 / 2f + o2a;
+    MyButton2.y = -panelHeight / 2f + o2a;
     
     AddChild(MyButton2);
-    O814 MyButton21 = O1714.O1715("UPDATE LATER", o2a, 0.6f);
+    O814 MyButton21 = Creset.Button("UPDATE LATER", o2a, 0.6f);
     MyButton21.x = o2b;
-    MyButton21.y = -O2687 / 2f + o2a;
+    MyButton21.y = -panelHeight / 2f + o2a;
     
-    MyButton21.SignalRelease += new O814.ButtonSignalDelegate(this.O2701);
+    MyButton21.SignalRelease += new O814.ButtonSignalDelegate(this.HandleInfoDismissed);
     AddChild(MyButton21);
      
     
@@ -40,7 +40,7 @@ public class O2494 : O2682
     
     public void O2505()
     {
-        O2689("REDEEM CODE", "TYPE CODE,THEN ENTER");
+        show("REDEEM CODE", "TYPE CODE,THEN ENTER");
         
         O2495 = TouchScreenKeyboard.Open("TYPE CODE, THEN ENTER");
         
@@ -60,9 +60,9 @@ public class O2494 : O2682
     
     public override void createView(float w, float h)
 {
-    O2693(w, h);
+    createPanel(w, h);
 
-    O2696(w, h);
+    createCloseButton(w, h);
      
 }
     
@@ -70,8 +70,8 @@ public class O2494 : O2682
     
     public void O2509(long points){
         
-        O2166.O2012.O1940(points);
-        O2703.O2710("REDEEM&win=" + points+"&code="+O2684.O577);
+        game.hud.SetCredits(points);
+        ServerLog.log("REDEEM&win=" + points+"&code="+bodyLabel.O577);
     }
     
     
@@ -79,7 +79,7 @@ public class O2494 : O2682
     {
         this.state = newState;
         
-        this.stateTime = O2712.O2720();
+        this.stateTime = Utils.getTimestamp();
         
         
     }
@@ -88,7 +88,7 @@ public class O2494 : O2682
     public void O2513()
 {
     
-    double elapsed = O2712.O2720() - stateTime;
+    double elapsed = Utils.getTimestamp() - stateTime;
     if (state == 100 )
     
     {
@@ -104,7 +104,7 @@ public class O2494 : O2682
                 }
 
 
-                O2684.O577 = s;
+                bodyLabel.O577 = s;
               
               
               
@@ -124,7 +124,7 @@ public class O2494 : O2682
                         s = O2495.text.Substring(0, 16);
 
                     }
-                    O2684.O577 = s;
+                    bodyLabel.O577 = s;
                     typing = true;
                 }
                 
@@ -136,15 +136,15 @@ public class O2494 : O2682
     if (state == 200)
     
     {
-        O2683.O577 = "SENDING OUT";
+        titleLabel.O577 = "SENDING OUT";
         
                
-        string s1 =O1835.O1865();
+        string s1 =AppSettings.GetApiBaseUrl();
         
-	    string url = s1+"/webcheck.php?q=" + Uri.EscapeDataString(O2684.O577 ?? "");
-	    request = new O2802();
+	    string url = s1+"/webcheck.php?q=" + Uri.EscapeDataString(bodyLabel.O577 ?? "");
+	    request = new FileDownloader();
         
-        request.O2806(url);
+        request.startDownload(url);
        
         O2511(210);
         return;
@@ -154,10 +154,10 @@ public class O2494 : O2682
     
     {
 
-        O2683.O577 = "CHECKING...";
+        titleLabel.O577 = "CHECKING...";
        
         
-        if ((this.request.O2808()) || (this.request.O2809()) )
+        if ((this.request.isDone()) || (this.request.hasError()) )
         {
             
             
@@ -182,28 +182,28 @@ public class O2494 : O2682
     
     {
 
-        if (this.request.O2809())
+        if (this.request.hasError())
         {
 
 
-            this.O2683.O577 = "ERROR " + this.request.O2810();
+            this.titleLabel.O577 = "ERROR " + this.request.getError();
 
 
         }
         else
         {
-            string g = this.request.O2811();
+            string g = this.request.getText();
  
             long s = Convert.ToInt64(g);
 
             if(s==0){
 
-                this.O2683.O577 = "CODE HAS BEEN USED";
+                this.titleLabel.O577 = "CODE HAS BEEN USED";
 
             }
             if (s ==1)
             {
-                this.O2683.O577 = "BAD CODE";
+                this.titleLabel.O577 = "BAD CODE";
             }
             
                if (s >10)
@@ -211,7 +211,7 @@ public class O2494 : O2682
 
                 long ss = s;
                    
-                   this.O2683.O577 = "AWARD " + ss+" CREDITS";
+                   this.titleLabel.O577 = "AWARD " + ss+" CREDITS";
                
 
                    this.O2509(ss);

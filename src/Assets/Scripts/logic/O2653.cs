@@ -1,25 +1,25 @@
 using UnityEngine;
 using System;
 
-public class PopupAdvert : O2165{
+public class PopupAdvert : ScrollingMenuPanel{
     O559 textLabel;
 
     AdvertLoader advertLoader;
     float panelWidth;
 
-    O2113 settings;
+    JsonStore settings;
 
     string advertUrl = string.Empty;
     string advertText = string.Empty;
     
-    public PopupAdvert(O2008 game) : base(game){
+    public PopupAdvert(KenoGame game) : base(game){
         advertLoader = new AdvertLoader();
 
-        settings = new O2113();
+        settings = new JsonStore();
 
-        settings.O2119("RESET_TIME",60*60*12);
-        settings.O2119("LAST_SHOW_TIME",0);
-        settings.O2119("TIME_TILL_SHOW",60*60*12);
+        settings.setDouble("RESET_TIME",60*60*12);
+        settings.setDouble("LAST_SHOW_TIME",0);
+        settings.setDouble("TIME_TILL_SHOW",60*60*12);
 
         settings.init("POPUPADVERT","popupadvert.txt",null);
     }
@@ -30,9 +30,9 @@ public class PopupAdvert : O2165{
         
         bool forceLive = false;
 
-        double LAST_SHOW_TIME = settings.O2122("LAST_SHOW_TIME");
-        double TIME_TILL_SHOW = settings.O2122("TIME_TILL_SHOW");
-        double RESET_TIME = settings.O2122("RESET_TIME");
+        double LAST_SHOW_TIME = settings.getDouble("LAST_SHOW_TIME");
+        double TIME_TILL_SHOW = settings.getDouble("TIME_TILL_SHOW");
+        double RESET_TIME = settings.getDouble("RESET_TIME");
 
         if(forceLive){
             TIME_TILL_SHOW = 0;
@@ -82,16 +82,16 @@ public class PopupAdvert : O2165{
 
         LAST_SHOW_TIME = Utils.getTimestamp();
 
-        settings.O2119("LAST_SHOW_TIME",LAST_SHOW_TIME);
+        settings.setDouble("LAST_SHOW_TIME",LAST_SHOW_TIME);
         
-        settings.O2119("TIME_TILL_SHOW",TIME_TILL_SHOW);
-        settings.O2119("RESET_TIME",RESET_TIME);
+        settings.setDouble("TIME_TILL_SHOW",TIME_TILL_SHOW);
+        settings.setDouble("RESET_TIME",RESET_TIME);
         
-        settings.O2129();
+        settings.save();
 
         Utils.grow_size(this,1);
         
-        O2181();
+        openMenu();
         
         return true;
     }
@@ -137,7 +137,7 @@ public class PopupAdvert : O2165{
 
         buttonY += 8;
         
-        O814 theButton = O1714.O1715("OKAY!",fontHeight,0.5f);
+        O814 theButton = Creset.Button("OKAY!",fontHeight,0.5f);
 
         theButton.x = 0;
         theButton.y = buttonY;
@@ -148,7 +148,7 @@ public class PopupAdvert : O2165{
 
         buttonY -= fontHeight;
 
-        O814 theButton2 = O1714.O1715("No, Thanks!", fontHeight,0.5f);
+        O814 theButton2 = Creset.Button("No, Thanks!", fontHeight,0.5f);
         
         theButton2.x = 0;
         theButton2.y = buttonY;
@@ -158,7 +158,7 @@ public class PopupAdvert : O2165{
         
         AddChild(theButton2);
 
-        O2167 = false;
+        isScrollEnabled = false;
     }
 
     public void connectToServer(string evAction,int adResult){
@@ -166,16 +166,16 @@ public class PopupAdvert : O2165{
     }
 
     public void internalCompleteAd(){
-        double TIME_TILL_SHOW = settings.O2122("TIME_TILL_SHOW");
-        double RESET_TIME = settings.O2122("RESET_TIME");
+        double TIME_TILL_SHOW = settings.getDouble("TIME_TILL_SHOW");
+        double RESET_TIME = settings.getDouble("RESET_TIME");
 
         TIME_TILL_SHOW = RESET_TIME;
 
-        settings.O2119("TIME_TILL_SHOW",TIME_TILL_SHOW);
+        settings.setDouble("TIME_TILL_SHOW",TIME_TILL_SHOW);
         
-        settings.O2129();
+        settings.save();
         
-        O2182();
+        closeMenu();
 
         Application.OpenURL(advertUrl);
     }
@@ -199,9 +199,9 @@ public class PopupAdvert : O2165{
         
         connectToServer(advertText,0);
 
-        settings.O2129();
+        settings.save();
         
-        O2182();
+        closeMenu();
         
         UtilsAudio.play_button();
     }

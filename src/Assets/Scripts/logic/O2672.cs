@@ -4,21 +4,21 @@ using System.Collections.Generic;
 
 public class AdvertLoader{
     public FileDownloader downloader;
-    O2113 indexStore;
+    JsonStore indexStore;
     
     List<string> theAdverts = new List<string>();
     List<string> theAdvertLinks = new List<string>();
 
     public AdvertLoader(){
-        indexStore = new O2113();
+        indexStore = new JsonStore();
 
-        indexStore.O2124("INDEX",0);
+        indexStore.setLong("INDEX",0);
 
         indexStore.init("ADVERTDATA","popupadvertindex.txt",null);
 
         downloader = new FileDownloader();
         
-        string DATAPATH = O1835.O1865();
+        string DATAPATH = AppSettings.GetApiBaseUrl();
         
         downloader.startDownload(DATAPATH+"/popup.txt");
     }
@@ -67,7 +67,7 @@ public class AdvertLoader{
         if(countAds == 0)
             return null;
 
-        long AD_INDEX = indexStore.O2127("INDEX");
+        long AD_INDEX = indexStore.getLong("INDEX");
 
         if(AD_INDEX >= countAds){
             AD_INDEX = 0;
@@ -84,8 +84,8 @@ public class AdvertLoader{
             AD_INDEX = 0;
         }
 
-        indexStore.O2124("INDEX",AD_INDEX);
-        indexStore.O2129();
+        indexStore.setLong("INDEX",AD_INDEX);
+        indexStore.save();
 
         return RETURNVALUE;
     }

@@ -1,12 +1,12 @@
 using UnityEngine;
 
-public class InfoPopup : O2165{
+public class InfoPopup : ScrollingMenuPanel{
     public O559 titleLabel;
     public O559 bodyLabel;
     public float originalScale;
     public float panelWidth;
     public float panelHeight;
-    public InfoPopup(O2008 game) : base(game){
+    public InfoPopup(KenoGame game) : base(game){
     }
     
 
@@ -18,7 +18,7 @@ public class InfoPopup : O2165{
 
         Utils.grow_size(this,originalScale);
         
-        O2181();
+        openMenu();
     }
 
     public void wrapBody(){
@@ -67,14 +67,14 @@ public class InfoPopup : O2165{
 
         originalScale = scale;
 
-        O2167 = false;
+        isScrollEnabled = false;
     }
 
     public void createCloseButton(float width,float height){
         
         float buttonOffsetY = 16;
         
-        O814 theButton = O1714.O1715("CLOSE",buttonOffsetY,0.6f);
+        O814 theButton = Creset.Button("CLOSE",buttonOffsetY,0.6f);
         
         theButton.x = 0;
         theButton.y = -panelHeight / 2 + buttonOffsetY;
@@ -90,7 +90,7 @@ public class InfoPopup : O2165{
     }
 
     public void HandleInfoDismissed(O814 sender){
-        O2182();
+        closeMenu();
         UtilsAudio.play_button();
     }
 

@@ -51,11 +51,11 @@ public class ServerLog{
     public static string getBaseUrl(){
         string theUID = Utils.get_md5(SystemInfo.deviceUniqueIdentifier);
 
-        int caseGroup = O2107.O2112();
+        int caseGroup = DeviceInfo.getVersion();
 
         string tu = cohort;
 
-        string str = O1835.O1836 + "/u.txt" + "?m=" + O1835.O1838 + "&cid=" + theUID + "&grp="+caseGroup+"&coh="+tu+"&mz=";
+        string str = AppSettings.ServerUrl + "/u.txt" + "?m=" + AppSettings.AppIdentifier + "&cid=" + theUID + "&grp="+caseGroup+"&coh="+tu+"&mz=";
 
         return str;
     }
@@ -65,7 +65,7 @@ public class ServerLog{
 
         string theUID = Utils.get_md5(SystemInfo.deviceUniqueIdentifier);
 
-        int caseGroup = O2107.O2112();
+        int caseGroup = DeviceInfo.getVersion();
 
         D += "UNIQUE DEVICE ID = "+SystemInfo.deviceUniqueIdentifier+"\n";
         

@@ -4,7 +4,7 @@ using System;
 public class GameRound{
     public int state;
     public double stateStartTime;
-    public O2008 game;
+    public KenoGame game;
     public float speed;
     public string shuffleMode = string.Empty;
     public int ballsDrawn;
@@ -20,8 +20,8 @@ public class GameRound{
     }
 
     public double getPayoutRatio(){
-        long total = game.O2019.O2627();
-        long returned = game.O2019.O2634();
+        long total = game.playerData.O2627();
+        long returned = game.playerData.O2634();
         double ratio = (double)returned/(double)total;
         return ratio;
     }
@@ -34,7 +34,7 @@ public class GameRound{
     public void update(){
         double SINCETIME = Utils.getTimestamp() - stateStartTime;
 
-        speed = game.O2036;
+        speed = game.earlyMouseDownY;
         
         if(state == 100){
             setState(200);
@@ -46,24 +46,24 @@ public class GameRound{
         }
 
         if(state == 500){
-            if(game.O2015.O1683() == false)
+            if(game.tabBar.O1683() == false)
             {
-                game.O2012.O1919 = true;
+                game.hud.showStatus = true;
                 
-                game.O2015.O1689();
+                game.tabBar.O1689();
 
-                game.O2015.O1686();
+                game.tabBar.O1686();
 
-                game.O2012.O1920 = true;
+                game.hud.isActive = true;
             }
             setState(550);
         }
 
-        if(state == 550 && game.O2015.O1683()){
+        if(state == 550 && game.tabBar.O1683()){
             setState(700);
         }
         
-        if(state == 700 && game.O2018.O2832() && game.O2015.O1683()){
+        if(state == 700 && game.statsBar.O2832() && game.tabBar.O1683()){
             setState(800);
             return;
         }
@@ -86,34 +86,34 @@ public class GameRound{
         
         if(state == 1000){
 
-            if(game.O2038){
-                game.O2012.O1967();
+            if(game.showStatsBar){
+                game.hud.RemarkSpots();
             }
 
-            int holdSpot = game.O2012.O1964();
-            long requiredSpot = game.O2017.O2599();
+            int holdSpot = game.hud.GetMarkedCount();
+            long requiredSpot = game.gameField.O2599();
 
             if(holdSpot < requiredSpot){
                 UtilsAudio.play_wrong();
                 
-                game.O2024.show("MARK MORE SPOTS","Mark atleast "+requiredSpot+" before hitting START");
+                game.popDialog.show("MARK MORE SPOTS","Mark atleast "+requiredSpot+" before hitting START");
                 setState(550);
                 return;
             }
 
-            game.O2018.O2840(0);
-            game.O2018.O2834();
+            game.statsBar.O2840(0);
+            game.statsBar.O2834();
             
-            long staticBet = (long)game.O2012.O1947();
-            long chipsRemaining = game.O2019.O2613();
+            long staticBet = (long)game.hud.GetTotalBet();
+            long chipsRemaining = game.playerData.O2613();
             
             if(chipsRemaining < staticBet){
-                if(game.O2015.O1679){
-                    game.O2015.O1679 = false;
+                if(game.tabBar.O1679){
+                    game.tabBar.O1679 = false;
                 }else{
                     UtilsAudio.play_wrong();
-                    game.O2024.show("REDUCE YOUR BET","REDUCE YOUR DENOMINATION\nYOU DONT HAVE ENOUGH TO BET");
-                    game.O2012.O1957(1);
+                    game.popDialog.show("REDUCE YOUR BET","REDUCE YOUR DENOMINATION\nYOU DONT HAVE ENOUGH TO BET");
+                    game.hud.AddDrawnNumber(1);
                 }
                 
                 setState(500);
@@ -132,54 +132,54 @@ public class GameRound{
         }
 
         if(state == 1010){
-            game.O2017.O2606();
+            game.gameField.O2606();
             
-            bool adShown = game.O2027.tryShow();
+            bool adShown = game.store.tryShow();
 
-            if(adShown && game.O2015.O1679){
-                game.O2015.O1679 = false;
+            if(adShown && game.tabBar.O1679){
+                game.tabBar.O1679 = false;
             }
             
-            game.O2015.O1680 = true;
+            game.tabBar.O1680 = true;
 
             //DEDUCT BET TODAY DUDE!
-            long staticBet = (long)game.O2012.O1947();
-            game.O2019.O2628(staticBet);
-            game.O2019.O2642(1);
-            game.O2019.O2649(1);
+            long staticBet = (long)game.hud.GetTotalBet();
+            game.playerData.O2628(staticBet);
+            game.playerData.O2642(1);
+            game.playerData.O2649(1);
             
-            game.O2019.O2614(staticBet*-1);
-            game.O2012.O1920 = false;
+            game.playerData.O2614(staticBet*-1);
+            game.hud.isActive = false;
             
-            game.O2016.O1624();
+            game.topHud.O1624();
             
-            game.O2012.O1968();
+            game.hud.ClearDrawn();
 
-            game.O2014.O1648();
+            game.kenoParameters.O1648();
 
-            bool[] spots = game.O2012.O1942();
+            bool[] spots = game.hud.GetMarkedSpots();
 
-            long sinceChange = game.O2019.O2648();
+            long sinceChange = game.playerData.O2648();
 
-            long minCycles = game.O2025.O2249();
-            Double startOdds = game.O2025.O2256();
-            Double endOdds = game.O2025.O2263();
+            long minCycles = game.networkConfig.getAdjHL();
+            Double startOdds = game.networkConfig.getAdjHV();
+            Double endOdds = game.networkConfig.getAdjSV();
             shuffleMode = "SD";
             double usingOdds = endOdds;
 
             double getRNG = getPayoutRatio();
 
-            double dvStart = game.O2025.O2270();
+            double dvStart = game.networkConfig.getDvlR();
             
-            double dvEnd = game.O2025.O2277();
+            double dvEnd = game.networkConfig.getDvlS();
             
-            double anStart = game.O2025.O2284();
+            double anStart = game.networkConfig.getAngR();
             
-            double anEnd = game.O2025.O2291();
+            double anEnd = game.networkConfig.getAngS();
             
-            double grStart = game.O2025.O2298();
+            double grStart = game.networkConfig.getGrdR();
             
-            double grEnd = game.O2025.O2305();
+            double grEnd = game.networkConfig.getGrdS();
             
             if(getRNG > dvStart){
                 shuffleMode = "DV";
@@ -206,30 +206,30 @@ public class GameRound{
 
             usedOdds = usingOdds;
 
-            game.O2014.O1654(usingOdds
+            game.kenoParameters.O1654(usingOdds
                               ,spots
                               );
 
-            game.O2014.O1642();
+            game.kenoParameters.O1642();
 
             ballsDrawn = 0;
             bonusPay = false;
             setState(1100);
 
-            game.O2015.O1690();
-            game.O2012.O1919 = false;
+            game.tabBar.O1690();
+            game.hud.showStatus = false;
             return;
         }
         
         if(state == 1100){
-            int COARD = game.O2014.O1665();
+            int COARD = game.kenoParameters.O1665();
             ballsDrawn++;
 
             UtilsAudio.play_effect("snd_deal");
 
-            bool hit = game.O2012.O1970(COARD);
+            bool hit = game.hud.MarkDrawn(COARD);
             
-            game.O2016.O1626(COARD+1,hit);
+            game.topHud.O1626(COARD+1,hit);
 
             if(ballsDrawn == 20){
                 Debug.Log("Last ball!");
@@ -273,15 +273,15 @@ public class GameRound{
                 details = 4;
             }
 
-            long COAASHWON = game.O2012.O1948(details);
-            long winDisplay = game.O2012.O1950(details);
+            long COAASHWON = game.hud.GetTotalWin(details);
+            long winDisplay = game.hud.GetPayout(details);
             lastWin = COAASHWON;
 
-            game.O2018.O2840(winDisplay*multiplier);
-            game.O2019.O2614(COAASHWON*multiplier);
-            game.O2019.O2635(COAASHWON*multiplier);
+            game.statsBar.O2840(winDisplay*multiplier);
+            game.playerData.O2614(COAASHWON*multiplier);
+            game.playerData.O2635(COAASHWON*multiplier);
             
-            long C = game.O2019.O2613();
+            long C = game.playerData.O2613();
             
             if(C == 0){
                 EtceteraAndroid.showAlert("Free Chips!",
@@ -289,15 +289,15 @@ public class GameRound{
                                           "Okay!");
             }
 
-            long staticBet = game.O2012.O1947();
+            long staticBet = game.hud.GetTotalBet();
             long PIN = COAASHWON*multiplier;
-            long TPI = game.O2019.O2627();
-            long TPO = game.O2019.O2634();
-            long DenomPenny = game.O2019.O2620();
+            long TPI = game.playerData.O2627();
+            long TPO = game.playerData.O2634();
+            long DenomPenny = game.playerData.O2620();
             
             //COLLECT THE OTHER STATS
             long autoFlag = 0;//AUTO
-            if(game.O2015.O1679){
+            if(game.tabBar.O1679){
                 autoFlag = 1;
             }
 
@@ -305,12 +305,12 @@ public class GameRound{
 
             string LOG = "GAME_OVER";   
             LOG += "&autoplay="+autoFlag;
-            LOG += "&playcount="+game.O2019.O2641();
-            LOG += "&cyclecount="+game.O2019.O2648();
+            LOG += "&playcount="+game.playerData.O2641();
+            LOG += "&cyclecount="+game.playerData.O2648();
             LOG += "&smode="+shuffleMode;
             LOG += "&shuffle="+usedOdds.ToString("N4");
             LOG += "&denomInPennies="+DenomPenny;
-            LOG += "&spotCount="+game.O2012.O1964();
+            LOG += "&spotCount="+game.hud.GetMarkedCount();
             
             LOG += "&pennies="+C+"&pennyIN=" + staticBet + "&pennyOUT="+PIN;
             LOG += "&totalPennyIN="+TPI;
@@ -319,9 +319,9 @@ public class GameRound{
 
             ServerLog.log(LOG);
 
-            game.O2019.O2129();
+            game.playerData.save();
 
-            if(game.O2015.O1679){
+            if(game.tabBar.O1679){
                 setState(2500);
                 return;
             }
@@ -330,7 +330,7 @@ public class GameRound{
         }
 
         if(state == 2500){
-            if(game.O2016.O1630()){
+            if(game.topHud.O1630()){
                 setState(500);
             }
         }

@@ -3,7 +3,7 @@ using UnityEngine;
 
 public class ScrollingMenuPanel : O486, FSingleTouchableInterface , FMultiTouchableInterface
 {
-    public O2008 game;
+    public KenoGame game;
     public bool isScrollEnabled = false;
     public float reservedValue1;
     public float velocity = 0f;//a velocity value
@@ -21,7 +21,7 @@ public class ScrollingMenuPanel : O486, FSingleTouchableInterface , FMultiToucha
     bool isDragging = false;
     bool isLocked = false;
 
-    public ScrollingMenuPanel(O2008 owner) : base()
+    public ScrollingMenuPanel(KenoGame owner) : base()
     {
         game = owner;
         O666();
@@ -34,11 +34,11 @@ public class ScrollingMenuPanel : O486, FSingleTouchableInterface , FMultiToucha
 
     public void openMenu()
     {
-        game.O2021.O2160(this);
+        game.darkenModel.push(this);
     }
     public void closeMenu()
     {     
-        game.O2021.O2162();
+        game.darkenModel.pop();
     }
 
     public void lockScrolling()
@@ -144,8 +144,8 @@ public class ScrollingMenuPanel : O486, FSingleTouchableInterface , FMultiToucha
         
         if(! Futile.atlasManager.O58(bgAtlasName) )
         {
-            O1742 sawLoadTexture = new O1742();
-            Texture2D newTexture = sawLoadTexture.O1745((int)(64 * Futile.resourceScale), (int)(64 * Futile.resourceScale));
+            CItem sawLoadTexture = new CItem();
+            Texture2D newTexture = sawLoadTexture.glassBox((int)(64 * Futile.resourceScale), (int)(64 * Futile.resourceScale));
             Futile.atlasManager.O60(bgAtlasName, newTexture);
         }
         
@@ -163,8 +163,8 @@ public class ScrollingMenuPanel : O486, FSingleTouchableInterface , FMultiToucha
 
     public void createTopShelf(float width, float height)
     {
-        O1742 textureLoader = new O1742();
-        Texture2D shelfTexture = textureLoader.O1751(0,0,0,0);
+        CItem textureLoader = new CItem();
+        Texture2D shelfTexture = textureLoader.Normal_BlockTexture(0,0,0,0);
         Futile.atlasManager.O60("MenuSystemBG_SMALL", shelfTexture);
 
         shelf = new O730("MenuSystemBG_SMALL");
@@ -228,7 +228,7 @@ public class ScrollingMenuPanel : O486, FSingleTouchableInterface , FMultiToucha
     {
         createTopShelf( width, height );
         
-        float contentHeight = game.O2010;
+        float contentHeight = game.surfaceHeight;
         y = (height - contentHeight) * -1f;
         targetPosition.y = y * -1f;     
 

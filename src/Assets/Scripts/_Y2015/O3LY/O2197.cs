@@ -1,7 +1,7 @@
 using System;
 
 
-public class GameTuningValues : O2113
+public class GameTuningValues : JsonStore
 {
     public GameTuningValues() : base()
     {}
@@ -10,12 +10,12 @@ public class GameTuningValues : O2113
     public void setVialChips(int newValue)
     {
         string key = "VIAL_CHIPS_1";
-        O2118[key] =  newValue;
+        values[key] =  newValue;
     }
     public int getVialChips()
     {
         string key = "VIAL_CHIPS_1";
-        object stored = O2118[key];
+        object stored = values[key];
         int value = Convert.ToInt32(stored);
         return value;
     }
@@ -40,12 +40,12 @@ public class GameTuningValues : O2113
     public void setPouchChips(int newValue)
     {
         string key = "POUCH_CHIPS_2";
-        O2118[key] =  newValue;
+        values[key] =  newValue;
     }
     public int getPouchChips()
     {
         string key = "POUCH_CHIPS_2";
-        object stored = O2118[key];
+        object stored = values[key];
         int value = Convert.ToInt32(stored);
         return value;
     }
@@ -70,12 +70,12 @@ public class GameTuningValues : O2113
     public void setCanChips(int newValue)
     {
         string key = "CAN_CHIPS_3";
-        O2118[key] =  newValue;
+        values[key] =  newValue;
     }
     public int getCanChips()
     {
         string key = "CAN_CHIPS_3";
-        object stored = O2118[key];
+        object stored = values[key];
         int value = Convert.ToInt32(stored);
         return value;
     }
@@ -100,12 +100,12 @@ public class GameTuningValues : O2113
     public void setBottleChips(int newValue)
     {
         string key = "BOTTLE_CHIPS_4";
-        O2118[key] =  newValue;
+        values[key] =  newValue;
     }
     public int getBottleChips()
     {
         string key = "BOTTLE_CHIPS_4";
-        object stored = O2118[key];
+        object stored = values[key];
         int value = Convert.ToInt32(stored);
         return value;
     }
@@ -130,12 +130,12 @@ public class GameTuningValues : O2113
     public void setJarChips(int newValue)
     {
         string key = "JAR_CHIPS_5";
-        O2118[key] =  newValue;
+        values[key] =  newValue;
     }
     public int getJarChips()
     {
         string key = "JAR_CHIPS_5";
-        object stored = O2118[key];
+        object stored = values[key];
         int value = Convert.ToInt32(stored);
         return value;
     }
@@ -160,12 +160,12 @@ public class GameTuningValues : O2113
     public void setPileChips(int newValue)
     {
         string key = "PILE_CHIPS_6";
-        O2118[key] =  newValue;
+        values[key] =  newValue;
     }
     public int getPileChips()
     {
         string key = "PILE_CHIPS_6";
-        object stored = O2118[key];
+        object stored = values[key];
         int value = Convert.ToInt32(stored);
         return value;
     }
@@ -190,12 +190,12 @@ public class GameTuningValues : O2113
     public void setTonChips(int newValue)
     {
         string key = "TON_CHIPS_7";
-        O2118[key] =  newValue;
+        values[key] =  newValue;
     }
     public int getTonChips()
     {
         string key = "TON_CHIPS_7";
-        object stored = O2118[key];
+        object stored = values[key];
         int value = Convert.ToInt32(stored);
         return value;
     }
@@ -220,12 +220,12 @@ public class GameTuningValues : O2113
     public void setAdjHL(int newValue)
     {
         string key = "ADJ_HL";
-        O2118[key] =  newValue;
+        values[key] =  newValue;
     }
     public int getAdjHL()
     {
         string key = "ADJ_HL";
-        object stored = O2118[key];
+        object stored = values[key];
         int value = Convert.ToInt32(stored);
         return value;
     }
@@ -250,12 +250,12 @@ public class GameTuningValues : O2113
     public void setAdjHV(double newValue)
     {
         string key = "ADJ_HV";
-        O2118[key] =  newValue;
+        values[key] =  newValue;
     }
     public double getAdjHV()
     {
         string key = "ADJ_HV";
-        object stored = O2118[key];
+        object stored = values[key];
         double value = Convert.ToDouble(stored);
         return value;
     }
@@ -280,12 +280,12 @@ public class GameTuningValues : O2113
     public void setAdjSV(double newValue)
     {
         string key = "ADJ_SV";
-        O2118[key] =  newValue;
+        values[key] =  newValue;
     }
     public double getAdjSV()
     {
         string key = "ADJ_SV";
-        object stored = O2118[key];
+        object stored = values[key];
         double value = Convert.ToDouble(stored);
         return value;
     }
@@ -310,12 +310,12 @@ public class GameTuningValues : O2113
     public void setDvlR(double newValue)
     {
         string key = "DVL_R";
-        O2118[key] =  newValue;
+        values[key] =  newValue;
     }
     public double getDvlR()
     {
         string key = "DVL_R";
-        object stored = O2118[key];
+        object stored = values[key];
         double value = Convert.ToDouble(stored);
         return value;
     }
@@ -339,12 +339,12 @@ public class GameTuningValues : O2113
     public void setDvlS(double newValue)
     {
         string key = "DVL_S";
-        O2118[key] =  newValue;
+        values[key] =  newValue;
     }
     public double getDvlS()
     {
         string key = "DVL_S";
-        object stored = O2118[key];
+        object stored = values[key];
         double value = Convert.ToDouble(stored);
         return value;
     }
@@ -369,12 +369,12 @@ public class GameTuningValues : O2113
     public void setAngR(double newValue)
     {
         string key = "ANG_R";
-        O2118[key] =  newValue;
+        values[key] =  newValue;
     }
     public double getAngR()
     {
         string key = "ANG_R";
-        object stored = O2118[key];
+        object stored = values[key];
         double value = Convert.ToDouble(stored);
         return value;
     }
@@ -399,12 +399,12 @@ public class GameTuningValues : O2113
     public void setAngS(double newValue)
     {
         string key = "ANG_S";
-        O2118[key] =  newValue;
+        values[key] =  newValue;
     }
     public double getAngS()
     {
         string key = "ANG_S";
-        object stored = O2118[key];
+        object stored = values[key];
         double value = Convert.ToDouble(stored);
         return value;
     }
@@ -429,12 +429,12 @@ public class GameTuningValues : O2113
     public void setGrdR(double newValue)
     {
         string key = "GRD_R";
-        O2118[key] =  newValue;
+        values[key] =  newValue;
     }
     public double getGrdR()
     {
         string key = "GRD_R";
-        object stored = O2118[key];
+        object stored = values[key];
         double value = Convert.ToDouble(stored);
         return value;
     }
@@ -459,12 +459,12 @@ public class GameTuningValues : O2113
     public void setGrdS(double newValue)
     {
         string key = "GRD_S";
-        O2118[key] =  newValue;
+        values[key] =  newValue;
     }
     public double getGrdS()
     {
         string key = "GRD_S";
-        object stored = O2118[key];
+        object stored = values[key];
         double value = Convert.ToDouble(stored);
         return value;
     }
@@ -488,12 +488,12 @@ public class GameTuningValues : O2113
     public void setAdjBvH(double newValue)
     {
         string key = "ADJ_BV_H";
-        O2118[key] =  newValue;
+        values[key] =  newValue;
     }
     public double getAdjBvH()
     {
         string key = "ADJ_BV_H";
-        object stored = O2118[key];
+        object stored = values[key];
         double value = Convert.ToDouble(stored);
         return value;
     }
@@ -518,12 +518,12 @@ public class GameTuningValues : O2113
     public void setAdjBvS(double newValue)
     {
         string key = "ADJ_BV_S";
-        O2118[key] =  newValue;
+        values[key] =  newValue;
     }
     public double getAdjBvS()
     {
         string key = "ADJ_BV_S";
-        object stored = O2118[key];
+        object stored = values[key];
         double value = Convert.ToDouble(stored);
         return value;
     }
@@ -547,12 +547,12 @@ public class GameTuningValues : O2113
     public void setAdjLastH(double newValue)
     {
         string key = "ADJ_LAST_H";
-        O2118[key] =  newValue;
+        values[key] =  newValue;
     }
     public double getAdjLastH()
     {
         string key = "ADJ_LAST_H";
-        object stored = O2118[key];
+        object stored = values[key];
         double value = Convert.ToDouble(stored);
         return value;
     }
@@ -577,12 +577,12 @@ public class GameTuningValues : O2113
     public void setAdjLastS(double newValue)
     {
         string key = "ADJ_LAST_S";
-        O2118[key] =  newValue;
+        values[key] =  newValue;
     }
     public double getAdjLastS()
     {
         string key = "ADJ_LAST_S";
-        object stored = O2118[key];
+        object stored = values[key];
         double value = Convert.ToDouble(stored);
         return value;
     }
@@ -608,12 +608,12 @@ public class GameTuningValues : O2113
     public void setAdjEgH(double newValue)
     {
         string key = "ADJ_EG_H";
-        O2118[key] =  newValue;
+        values[key] =  newValue;
     }
     public double getAdjEgH()
     {
         string key = "ADJ_EG_H";
-        object stored = O2118[key];
+        object stored = values[key];
         double value = Convert.ToDouble(stored);
         return value;
     }
@@ -638,12 +638,12 @@ public class GameTuningValues : O2113
     public void setAdjEgS(double newValue)
     {
         string key = "ADJ_EG_S";
-        O2118[key] =  newValue;
+        values[key] =  newValue;
     }
     public double getAdjEgS()
     {
         string key = "ADJ_EG_S";
-        object stored = O2118[key];
+        object stored = values[key];
         double value = Convert.ToDouble(stored);
         return value;
     }
@@ -667,12 +667,12 @@ public class GameTuningValues : O2113
     public void setElog(int newValue)
     {
         string key = "ELOG";
-        O2118[key] =  newValue;
+        values[key] =  newValue;
     }
     public int getElog()
     {
         string key = "ELOG";
-        object stored = O2118[key];
+        object stored = values[key];
         int value = Convert.ToInt32(stored);
         return value;
     }

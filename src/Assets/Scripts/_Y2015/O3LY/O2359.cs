@@ -14,12 +14,12 @@ public class OptionsMenu : ScrollingMenuPanel
 
     public Dictionary<string, O2920> optionButtons = new Dictionary<string, O2920>();
 
-    public OptionsMenu(O2008 owner) : base(owner)
+    public OptionsMenu(KenoGame owner) : base(owner)
     {}
 
     public string getOptionsFilePath()
     {
-        string path = O2712.O2731("gameoptions.txt");
+        string path = Utils.get_save_path("gameoptions.txt");
         return path;
     }
     public void loadState()
@@ -28,12 +28,12 @@ public class OptionsMenu : ScrollingMenuPanel
         if (Application.isWebPlayer) {return;}
 
         string path = getOptionsFilePath();
-        if( ! O2712.O2729(path))
+        if( ! Utils.file_exists(path))
         {
             return;
         }
         
-        Dictionary<string, object> savedValues = O2712.O2738(getOptionsFilePath());
+        Dictionary<string, object> savedValues = Utils.load_json(getOptionsFilePath());
         
         foreach(KeyValuePair<string, object> pair in savedValues )
         {
@@ -65,7 +65,7 @@ public class OptionsMenu : ScrollingMenuPanel
         }
 
         string path = getOptionsFilePath();
-        O2712.O2726(valuesToSave, getOptionsFilePath());
+        Utils.save_json(valuesToSave, getOptionsFilePath());
     }
 
     public O2920 addToggleOption(string optionName)
@@ -186,8 +186,8 @@ public class OptionsMenu : ScrollingMenuPanel
         
         if(! Futile.atlasManager.O58(atlasName) )
         {
-            O1742 textureLoader = new O1742();
-            Texture2D buttonTexture = textureLoader.O1748((int)(buttonWidth * Futile.resourceScale), (int)(buttonHeight * Futile.resourceScale));
+            CItem textureLoader = new CItem();
+            Texture2D buttonTexture = textureLoader.whiteButtonBox((int)(buttonWidth * Futile.resourceScale), (int)(buttonHeight * Futile.resourceScale));
             Futile.atlasManager.O60(atlasName, buttonTexture);
         }
         
@@ -301,19 +301,19 @@ public class OptionsMenu : ScrollingMenuPanel
         int setting = button.O2922;
         
         if(setting == 0){
-            game.O2036 = 2.0f;
+            game.earlyMouseDownY = 2.0f;
         }
         if(setting == 1){
-            game.O2036 = 1.5f;
+            game.earlyMouseDownY = 1.5f;
         }
         if(setting == 2){
-            game.O2036 = 1.0f;
+            game.earlyMouseDownY = 1.0f;
         }
         if(setting == 3){
-            game.O2036 = 0.5f;
+            game.earlyMouseDownY = 0.5f;
         }
         if(setting == 4){
-            game.O2036 = 0.2f;
+            game.earlyMouseDownY = 0.2f;
         }
     }
 
@@ -331,33 +331,33 @@ public class OptionsMenu : ScrollingMenuPanel
     /// ------- button event callbacks --------
     public void onMainVolumeChange(O2920 button)
     {
-        O2765.O2766 = getVolumeFromSetting(button.O2922);
+        UtilsAudio.NEW_STATIC_VOLUME_RATIO = getVolumeFromSetting(button.O2922);
         refreshMusicVolume();
         mainVolumeSetting = button.O2922;
     }
     
     private void refreshMusicVolume()
     {
-        float musicVolume = O2765.O2771();
-        O2765.O2776( musicVolume );
+        float musicVolume = UtilsAudio.getButtonVolume();
+        UtilsAudio.setMusicVolume( musicVolume );
     }
     
     public void onAmbientVolumeChange(O2920 button)
     {
-        O2765.O2767 = getVolumeFromSetting( button.O2922);
+        UtilsAudio.VOLUME_BUTTON = getVolumeFromSetting( button.O2922);
         refreshMusicVolume();
     }
     
 
     public void onEffectsVolumeChange(O2920 button)
     {
-        O2765.O2768 = getVolumeFromSetting( button.O2922);
+        UtilsAudio.VOLUME_WIN_EFFECT = getVolumeFromSetting( button.O2922);
     }
     
     
     public void onBallBounceVolumeChange(O2920 button)
     {
-        O2765.O2769 = getVolumeFromSetting( button.O2922);
+        UtilsAudio.VOLUME_DEAL_WAVE = getVolumeFromSetting( button.O2922);
     }
     
     
@@ -366,10 +366,10 @@ public class OptionsMenu : ScrollingMenuPanel
         
         int setting = button.O2922;
         if(setting == 0){
-            game.O2037 = false;
+            game.allowFrameDings = false;
         }
         if(setting == 1){
-            game.O2037 = true;
+            game.allowFrameDings = true;
         }
     }
     
@@ -378,10 +378,10 @@ public class OptionsMenu : ScrollingMenuPanel
         
         int setting = button.O2922;
         if(setting == 0){
-            game.O2038 = false;
+            game.showStatsBar = false;
         }
         if(setting == 1){
-            game.O2038 = true;
+            game.showStatsBar = true;
         }
     }
     
@@ -391,7 +391,7 @@ public class OptionsMenu : ScrollingMenuPanel
         saveState(); /// save to file
         
         closeMenu();
-        O2765.O2786();
+        UtilsAudio.play_button();
     }
 
 }

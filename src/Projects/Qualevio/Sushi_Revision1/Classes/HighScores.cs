@@ -1,25 +1,25 @@
 using UnityEngine;
 using System;
 
-public class HighScores : QuaroNor.CComponent
+public class HighScores : O486
 {
 
-  public MainGame m_MainGame;
+  public KenoGame m_MainGame;
   
   public HighScores()  //Intialised
   {
   }
   
-  public void OnButtonTriggered(FButton button)
+  public void OnButtonTriggered(O814 button)
   {
-  	int tagIndex = (int)button.tag;
+  	int tagIndex = (int)button.O626;
   	if(tagIndex >= 0)
   	{
-		m_MainGame.mpGame.PushGameByLevel(tagIndex);
+		m_MainGame.hud.SelectCard(tagIndex);
 	}		
   }
   
-  public FButton MoreCircleButton(string text, float sizeX, float sizeY,Vector3 rbg) // in function param are float as these are within the FButton function. 
+  public O814 MoreCircleButton(string text, float sizeX, float sizeY,Vector3 rbg) // in function param are float as these are within the FButton function. 
   {
   	CItem Creat = new CItem();
   	string up = "SwitchCardUP"+rbg.x+rbg.y+rbg.z;
@@ -36,22 +36,22 @@ public class HighScores : QuaroNor.CComponent
   	byte rb = (byte)(rbg.z * .75);
   	
   	Texture2D cardUp = Creat.White_Box_Up((int)(siz), (int)(sizY),(int)(roundPixels), (byte) rbg.x,(byte) rbg.y, (byte)rbg.z);  //  Getting Texture 
-  	Futile.atlasManager.LoadImage(up,cardUp);  //  Load Texture to atlas
+  	Futile.atlasManager.O60(up,cardUp);  //  Load Texture to atlas
   	
   	Texture2D cardDown = Creat.White_Box_Down((int)(siz), (int)(sizY),(int)(roundPixels), rr, rg, rb);  //  Getting Texture
-   	Futile.atlasManager.LoadImage(down,cardDown);  //  Load Texture to atlas
+   	Futile.atlasManager.O60(down,cardDown);  //  Load Texture to atlas
   	
-  	FButton button = new FButton(up,down); //"SwitchCard"
-  	FSprite shareSprite = button.sprite;
-  	shareSprite.width = sizeX;
-  	shareSprite.height = sizeY;
+  	O814 button = new O814(up,down); //"SwitchCard"
+  	O730 shareSprite = button.O838;
+  	shareSprite.O746 = sizeX;
+  	shareSprite.O747 = sizeY;
 
   	button.AddLabel("Helvetica",text,new Color(1,1,1));
  	
-  	FLabel btnLabel = button.label;
-  	btnLabel.SetPosition(new Vector2(0.5f, 0.6f)); // this is relative to the faddlabel
+  	O559 btnLabel = button.O836;
+  	btnLabel.O600(new Vector2(0.5f, 0.6f)); // this is relative to the faddlabel
   	
-  	float X =sizeY / btnLabel.textRect.height;
+  	float X =sizeY / btnLabel.O581.height;
   	btnLabel.scale = X* .7f;
   	
   	return button;
@@ -89,14 +89,14 @@ public class HighScores : QuaroNor.CComponent
       for(int j=0; j<10;j++)
       {
   	    float unitsize = screenSizeX/10;
-  	    FButton button = MoreCircleButton(Text[count],unitsize,screenSizeY,   BtnColor[count]);
+  	    O814 button = MoreCircleButton(Text[count],unitsize,screenSizeY,   BtnColor[count]);
   	    button.y = screenSizeY/2;
   	    button.y +=((1-i) * (screenSizeY));
   	    button.x = j*unitsize;
   	    button.x += unitsize/2;
         AddChild(button);
 
-        button.tag = count;
+        button.O626 = count;
         button.SignalPress += OnButtonTriggered;
   	    	
   	   count ++;
@@ -121,13 +121,13 @@ public class HighScores : QuaroNor.CComponent
     for(int i=0;i< 5;i++)
     {
   	  float unitsize = screenSizeX/5;
-  	  FButton button = MoreCircleButton(Text[i],unitsize,screenSizeY,BtnColor[i]);
+  	  O814 button = MoreCircleButton(Text[i],unitsize,screenSizeY,BtnColor[i]);
   	  button.y = screenSizeY/2;
   	  button.x = i*unitsize;
   	  button.x += unitsize/2;
   	  AddChild(button);
 
-  	  button.tag = i - 1;
+  	  button.O626 = i - 1;
   	  button.SignalPress += OnButtonTriggered;
   	}
   }
@@ -137,18 +137,18 @@ public class HighScores : QuaroNor.CComponent
   	CItem Icon = new CItem(); 
   
   	Texture2D mypackTexture = Icon.Normal_BlockTexture(0,0,0,255);
-  	String myTextureName = AtlasLoader.LoadImage("myFlatBlack", mypackTexture); 
+  	String myTextureName = Utils.addTexture("myFlatBlack", mypackTexture); 
   	
-  	FSprite Background = new FSprite(myTextureName);
+  	O730 Background = new O730(myTextureName);
   	
-  	Background.color = new Color(255, 255, 255);
-  	Background.width = screenSizeX;
-  	Background.height = screenSizeY;
+  	Background.O745 = new Color(255, 255, 255);
+  	Background.O746 = screenSizeX;
+  	Background.O747 = screenSizeY;
   	Background.x = 0;
   	Background.y = 0;
   	AddChild(Background);
 
-    int num = m_MainGame.mpGame.m_mode;
+    int num = m_MainGame.hud.cardCount;
   	if(num == 4 )
 	{
 		Create_HighScore_Level_Meda(screenSizeX,screenSizeY);

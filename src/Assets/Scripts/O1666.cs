@@ -1,0 +1,190 @@
+using System;
+using System.Globalization;
+using UnityEngine;
+
+public class O1666 : O486
+{
+	public KenoGame O1667;
+	public bool O1679;
+	public bool O1680;
+	bool roundAsked;
+	bool enabled = true;
+	O814 menuButton, denominationButton, betOneButton, betMaxButton;
+	CreditAmountView creditView;
+	float buttonWidth, buttonHeight;
+
+	public O1666(KenoGame game)
+	{
+		O1667 = game;
+	}
+
+	public void O1711(float w, float h)
+	{
+		O730 background = new O730("green");
+		background.O745 = new Color(0f, 0f, 0f);
+		background.O746 = w;
+		background.O747 = h;
+		AddChild(background);
+
+		float cellWidth = w / 5;
+		buttonWidth = cellWidth * 0.94f;
+		buttonHeight = h * 0.8f;
+		menuButton = addButton("MENU", -w / 2 + cellWidth * 0.5f, new Color(1f, 0f, 0.5f), onMenu);
+		denominationButton = addButton(string.Empty, -w / 2 + cellWidth * 1.5f, new Color(0f, 0.5f, 1f), onDenomination);
+		betOneButton = addButton("BET ONE", -w / 2 + cellWidth * 2.5f, new Color(1f, 0.5f, 0f), onBetOne);
+		betMaxButton = addButton("BET MAX", -w / 2 + cellWidth * 3.5f, new Color(1f, 0.5f, 0f), onBetMax);
+		addButton("START", -w / 2 + cellWidth * 4.5f, new Color(0f, 1f, 0.5f), onStart);
+
+		creditView = new CreditAmountView(O1667);
+		creditView.createView(O1667.surfaceWidth, O1667.surfaceHeight);
+		O1686();
+	}
+
+	O814 addButton(string text, float bx, Color color, O814.ButtonSignalDelegate onPress)
+	{
+		string key = "TabBarButton" + buttonWidth + buttonHeight;
+		if (!Futile.atlasManager.O58(key))
+		{
+			CItem item = new CItem();
+			Futile.atlasManager.O60(key, item.glassBox((int)(buttonWidth * Futile.resourceScale), (int)(buttonHeight * Futile.resourceScale)));
+		}
+		O814 button = new O814(key);
+		button.AddLabel("HelveticaStroke", string.Empty, new Color(1, 1, 1));
+		button.O836.O597(0.5f, 0.55f);
+		setCaption(button, text);
+		button.SetColors(color, new Color(1, 1, 1));
+		button.x = bx;
+		button.SignalPress += onPress;
+		AddChild(button);
+		return button;
+	}
+
+	void setCaption(O814 button, string text)
+	{
+		O559 label = button.O836;
+		label.O577 = text;
+		label.scale = 1f;
+		label.scale = Math.Min(buttonHeight * 0.4f / label.O581.height, buttonWidth * 0.85f / Math.Max(1f, label.O581.width));
+	}
+
+	static string denomination(long pennies)
+	{
+		if (pennies < 100)
+		{
+			return pennies + "¢";
+		}
+		return "$" + (pennies / 100m).ToString(pennies % 100 == 0 ? "#,0" : "#,0.00", CultureInfo.InvariantCulture);
+	}
+
+	bool inert()
+	{
+		int state = O1667.splash.state;
+		return !enabled || state == 1100 || state == 1200;
+	}
+
+	void clearLastRound()
+	{
+		O1667.hud.ClearDrawn();
+		O1680 = false;
+	}
+
+	void onMenu(O814 button)
+	{
+		if (inert())
+		{
+			return;
+		}
+		UtilsAudio.play_button();
+		O1667.prize.O2466();
+	}
+
+	void onDenomination(O814 button)
+	{
+		if (inert())
+		{
+			return;
+		}
+		UtilsAudio.play_button();
+		creditView.openMenu();
+	}
+
+	void onBetOne(O814 button)
+	{
+		if (inert())
+		{
+			return;
+		}
+		UtilsAudio.play_button();
+		clearLastRound();
+		O1667.hud.DrawNext();
+	}
+
+	void onBetMax(O814 button)
+	{
+		if (inert())
+		{
+			return;
+		}
+		UtilsAudio.play_button();
+		clearLastRound();
+		O1667.hud.DrawRemaining();
+	}
+
+	void onStart(O814 button)
+	{
+		UtilsAudio.play_button();
+		if (O1679)
+		{
+			O1679 = false;
+			return;
+		}
+		roundAsked = true;
+		O1667.hud.ResetActiveCards();
+		if (O1667.allowFrameDings)
+		{
+			O1679 = true;
+		}
+	}
+
+	public bool O1683()
+	{
+		if (roundAsked && O1667.darkenModel.O487.Count > 1)
+		{
+			roundAsked = false;
+		}
+		return roundAsked || O1679;
+	}
+
+	public void O1684(int chip)
+	{
+		if (denominationButton != null)
+		{
+			setCaption(denominationButton, denomination(chip));
+		}
+	}
+
+	public void O1686()
+	{
+		O1684((int)O1667.hud.GetChipValue());
+	}
+
+	public void O1689()
+	{
+		enabled = true;
+	}
+
+	public void O1690()
+	{
+		roundAsked = false;
+		enabled = false;
+	}
+
+	public void O1691()
+	{
+		float alpha = inert() ? 0.4f : 1f;
+		menuButton.alpha = alpha;
+		denominationButton.alpha = alpha;
+		betOneButton.alpha = alpha;
+		betMaxButton.alpha = alpha;
+	}
+}
