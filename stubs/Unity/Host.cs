@@ -31,6 +31,7 @@ public class EngineHost
 		Futile.pixelHeight = pixelHeight;
 		Go.Reset();
 		TouchScreenKeyboard.current = null;
+		StoreBilling.away = false;
 		Time.deltaTime = 0f;
 		Time.time = 0f;
 		behaviours.Add(behaviour);
@@ -106,12 +107,14 @@ public class EngineHost
 
 	public void Pause()
 	{
+		StoreBilling.away = true;
 		CallAll("OnApplicationFocus", false);
 		CallAll("OnApplicationPause", true);
 	}
 
 	public void Resume()
 	{
+		StoreBilling.away = false;
 		CallAll("OnApplicationPause", false);
 		CallAll("OnApplicationFocus", true);
 	}

@@ -6,11 +6,24 @@ public static class StoreBilling
 	// Test-only switch; nothing in the game, the host or the player sets it.
 	public static bool answerPaid = false;
 
+	// Set by the host while the app is paused: a purchase made then gets no answer; the next query on resume finds it if paid.
+	public static bool away = false;
+
+	static readonly List<string> paidWhileAway = new List<string>();
+
 	static readonly List<string> answerProducts = new List<string>();
 	static readonly List<bool> answerPaidFlags = new List<bool>();
 
 	public static void purchaseProduct(string productId)
 	{
+		if (away)
+		{
+			if (answerPaid)
+			{
+				paidWhileAway.Add(productId);
+			}
+			return;
+		}
 		answerProducts.Add(productId);
 		answerPaidFlags.Add(answerPaid);
 	}
@@ -32,16 +45,8 @@ public static class StoreBilling
 
 	public static List<string> takePurchasesMadeAway()
 	{
-		List<string> paidProducts = new List<string>();
-		for (int i = answerProducts.Count - 1; i >= 0; i--)
-		{
-			if (answerPaidFlags[i])
-			{
-				paidProducts.Insert(0, answerProducts[i]);
-				answerProducts.RemoveAt(i);
-				answerPaidFlags.RemoveAt(i);
-			}
-		}
+		List<string> paidProducts = new List<string>(paidWhileAway);
+		paidWhileAway.Clear();
 		return paidProducts;
 	}
 }

@@ -35,6 +35,8 @@ public sealed class GameRun : IDisposable
 		StoreBilling.answerPaid = false;
 		host.Start(main);
 		host.Wait(0.2);
+		if (server != null)
+			Assert.True(WaitFor(() => Field(game.inputManager, "verifyRequest") == null && typeof(JsonStore).GetField("loader", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(game.networkConfig) == null), "the server did not answer");
 	}
 
 	public static string NewFolder()
@@ -84,7 +86,7 @@ public sealed class GameRun : IDisposable
 	{
 		while (game.darkenModel.O487.Count > 1 && host.TapText("CLOSE"))
 			host.Wait(0.1);
-		host.Wait(0.8);
+		Assert.True(WaitFor(game.darkenModel.isIdle), "a dialog is still open");
 	}
 
 	// The centre of spot n (1..80) of the card, in screen points.

@@ -1,0 +1,123 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+public class MenuTests
+{
+	static GameRun Start(string data = null)
+	{
+		GameRun run = new GameRun(data: data);
+		run.CloseDialogs();
+		return run;
+	}
+
+	static void Choose(GameRun run, string item)
+	{
+		run.Tap("MENU");
+		run.host.Wait(0.5);
+		run.Tap(item);
+		run.host.Wait(0.6);
+	}
+
+	static void TapAt(GameRun run, O603 node)
+	{
+		float x = 0, y = 0;
+		for (O603 n = node; n != null; n = n.container)
+		{
+			x = x * n.O630 + n.x;
+			y = y * n.O631 + n.y;
+		}
+		run.host.Tap(x + Futile.screen.O381 / 2f, y + Futile.screen.O382 / 2f);
+	}
+
+	[Fact]
+	public void MoreGamesAndTipsOpenTheirUrlsAndEmailShowsTheAddress()
+	{
+		using (GameRun run = Start())
+		{
+			Choose(run, "MORE GAMES");
+			Assert.Equal(new[] { AppSettings.GetMoreGamesUrl() }, Application.openedUrls);
+			Choose(run, "TIPS & HELP");
+			Assert.Equal(new[] { AppSettings.GetMoreGamesUrl(), AppSettings.GetWebsiteUrl() }, Application.openedUrls);
+			Choose(run, "EMAIL ME!");
+			Assert.True(run.Shows("EMAIL ME"));
+			Assert.Contains(run.Texts(), text => text.Contains(AppSettings.GetContactEmail()));
+			Assert.Equal(2, Application.openedUrls.Count);
+		}
+	}
+
+	[Fact]
+	public void AGiftPickAddsItsChipsAndTheNextTryWithinFourHoursIsRefused()
+	{
+		string data;
+		using (GameRun run = Start())
+		{
+			data = run.data;
+			long before = run.game.playerData.O2613();
+			Choose(run, "FREE GIFT GAME!");
+			TapAt(run, run.game.gift.O2414[7]);
+			O559 prize = run.game.gift.O2413[7];
+			long chips = long.Parse(prize.O577);
+			Assert.True(run.WaitFor(() => run.game.playerData.O2613() != before, 9));
+			Assert.Equal(before + chips, run.game.playerData.O2613());
+			Assert.True(prize.O628 && prize.alpha > 0);
+			Assert.True(run.WaitFor(() => run.Shows("CLOSE")));
+			run.CloseDialogs();
+			Choose(run, "FREE GIFT GAME!");
+			Assert.True(run.Shows("NO GIFT GAME"));
+			Assert.Equal(before + chips, run.game.playerData.O2613());
+		}
+		using (GameRun run = new GameRun(data: data))
+		{
+			Assert.False(run.Shows("FREE GIFT!"));
+			Choose(run, "FREE GIFT GAME!");
+			Assert.True(run.Shows("NO GIFT GAME"));
+		}
+	}
+
+	[Fact]
+	public void OptionsSetInThePanelAreSavedOnCloseAndComeBackAtTheNextStart()
+	{
+		Dictionary<string, int> expected = new Dictionary<string, int>
+		{
+			{ "GAME SPEED", 2 }, { "MAIN VOLUME", 0 }, { "EFFECTS VOLUME", 0 }, { "AMBIENT VOLUME", 3 },
+			{ "BALL BOUNCE VOLUME", 3 }, { "AUTO PLAY", 0 }, { "AUTOMATIC QUIK PICK", 1 },
+		};
+		string data;
+		using (GameRun run = Start())
+		{
+			data = run.data;
+			Assert.False(run.Shows("MAIN VOLUME IS OFF"));
+			Choose(run, "GAME OPTIONS");
+			foreach (string caption in new[] { "NORMAL", "OFF", "LOUDEST", "LOUDEST" })
+				run.Tap(caption);
+			string file = Path.Combine(data, "gameoptions.txt");
+			Assert.False(File.Exists(file));
+			run.Tap("CLOSE");
+			Assert.True(File.Exists(file));
+			Dictionary<string, object> saved = (Dictionary<string, object>)O1581.O1582(File.ReadAllText(file));
+			Assert.Equal(expected, saved.ToDictionary(pair => pair.Key, pair => Convert.ToInt32(pair.Value)));
+		}
+		using (GameRun run = new GameRun(data: data))
+		{
+			Assert.Equal(expected, run.game.options.optionButtons.ToDictionary(pair => pair.Key, pair => pair.Value.O2922));
+			Assert.True(run.Shows("MAIN VOLUME IS OFF"));
+		}
+	}
+
+	[Fact]
+	public void DebugMenuShowsTheDeviceReportUntilClosed()
+	{
+		using (GameRun run = Start())
+		{
+			Choose(run, "DEBUG MENU");
+			Func<bool> report = () => run.Texts().Any(text => text.StartsWith("DEBUG MENU") && text.Contains("UNIQUE DEVICE ID = " + SystemInfo.deviceUniqueIdentifier));
+			Assert.True(report());
+			run.Tap("CLOSE");
+			Assert.False(report());
+		}
+	}
+}
