@@ -38,7 +38,11 @@ public class MenuTests
 	{
 		using (GameRun run = Start())
 		{
-			Choose(run, "MORE GAMES");
+			run.Tap("MENU");
+			run.host.Wait(0.5);
+			Assert.True(run.Shows("1.0"));
+			run.Tap("MORE GAMES");
+			run.host.Wait(0.6);
 			Assert.Equal(new[] { AppSettings.GetMoreGamesUrl() }, Application.openedUrls);
 			Choose(run, "TIPS & HELP");
 			Assert.Equal(new[] { AppSettings.GetMoreGamesUrl(), AppSettings.GetWebsiteUrl() }, Application.openedUrls);
