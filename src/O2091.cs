@@ -117,7 +117,7 @@ public class KenoBall : O486 {
 	
 		showFlat = false;
 
-		whiteblue.O531 ("kenoFlatBlue");
+		whiteblue.O531 ("whiteblue");
 		labelStroke.O628 = true;
 		labelStroke.O580 = new Color(1, 1, 0);
 		whiteball.O628 = false;

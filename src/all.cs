@@ -452,9 +452,15 @@ public class SaveFileSerializer
         System.Runtime.Serialization.Formatters.Binary.BinaryFormatter myBinaryFormatter = new System.Runtime.Serialization.Formatters.Binary.BinaryFormatter();
         myBinaryFormatter.Binder = new SaveFileBinder();
 			
-        object obj = myBinaryFormatter.Deserialize(myFileStream);
-        myFileStream.Close();
-        return obj;
+        try
+        {
+            object obj = myBinaryFormatter.Deserialize(myFileStream);
+            return obj;
+        }
+        finally
+        {
+            myFileStream.Close();
+        }
     }
     private static void Prepare ()
     {

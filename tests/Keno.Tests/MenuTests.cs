@@ -120,6 +120,12 @@ public class MenuTests
 			Choose(run, "DEBUG MENU");
 			Func<bool> report = () => run.Texts().Any(text => text.StartsWith("DEBUG MENU") && text.Contains("UNIQUE DEVICE ID = " + SystemInfo.deviceUniqueIdentifier));
 			Assert.True(report());
+			float y = run.game.howTime.y;
+			run.game.howTime.isScrollEnabled = true;
+			run.game.howTime.HandleMultiTouch(new[] { new FTouch { phase = TouchPhase.Began } });
+			run.game.howTime.HandleMultiTouch(new[] { new FTouch { phase = TouchPhase.Moved, position = new Vector2(0, 100) } });
+			Assert.Equal(y, run.game.howTime.y);
+			run.game.howTime.isScrollEnabled = false;
 			run.Tap("CLOSE");
 			Assert.False(report());
 		}

@@ -44,6 +44,20 @@ public class RuleTests
 	}
 
 	[Fact]
+	public void ShuffleGivesEveryOrderAlike()
+	{
+		Utils.init();
+		int[] counts = new int[6];
+		for (int round = 0; round < 6000; round++)
+		{
+			var list = new System.Collections.Generic.List<int> { 0, 1, 2 };
+			Utils.randomSort(list);
+			counts[list[0] * 2 + (list[1] > list[2] ? 1 : 0)]++;
+		}
+		Assert.All(counts, count => Assert.InRange(count, 850, 1150));
+	}
+
+	[Fact]
 	public void FetchedValuesOverrideTheirKeysAndKeepTheOtherDefaults()
 	{
 		GameTuningValues store = new GameTuningValues();
@@ -105,5 +119,16 @@ public class RuleTests
 				Assert.Equal(x == 0 && y == 3 ? new Color32(255, 0, 0, 128) : blue, Pixel(texture, x, y));
 		Assert.Equal(0, new StarlingTexture(-3, 4).GetTexture().width);
 		Assert.Equal(0, new StarlingTexture(3, 0).GetTexture().height);
+	}
+
+	[Fact]
+	public void FramedBoxBordersAreEvenOnEverySide()
+	{
+		Texture2D box = new CItem().framedBox(40, 30, 0, 0, 229);
+		for (int y = 0; y < 30; y++)
+			for (int x = 0; x < 40; x++)
+				Assert.Equal(box.GetPixel32(x, y), box.GetPixel32(39 - x, 29 - y));
+		Assert.Equal(new Color32(0, 0, 0, 255), box.GetPixel32(11, 15));
+		Assert.Equal(new Color32(0, 0, 229, 255), box.GetPixel32(12, 15));
 	}
 }

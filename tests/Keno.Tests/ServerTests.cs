@@ -18,7 +18,8 @@ public class ServerTests
 		{
 			run.CloseDialogs();
 			string[] code = ServerLine(run, "codes.txt", ' ');
-			foreach ((string typed, string title, long award) in new[] { (code[0], "AWARD " + code[1] + " CREDITS", long.Parse(code[1])), (code[0], "CODE HAS BEEN USED", 0), ("NOSUCHCODE", "BAD CODE", 0L) })
+			File.AppendAllText(Path.Combine(run.serverData, "codes.txt"), "\nNOTANUMBER n/a\n");
+			foreach ((string typed, string title, long award) in new[] { (code[0], "AWARD " + code[1] + " CREDITS", long.Parse(code[1])), (code[0], "CODE HAS BEEN USED", 0), ("NOSUCHCODE", "BAD CODE", 0L), ("NOTANUMBER", "ERROR", 0L) })
 			{
 				long before = run.game.playerData.O2613();
 				run.Tap("MENU");

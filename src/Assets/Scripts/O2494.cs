@@ -194,7 +194,12 @@ public class O2494 : InfoPopup
         {
             string g = this.request.getText();
  
-            long s = Convert.ToInt64(g);
+            long s;
+            if (!long.TryParse(g, out s))
+            {
+                s = -1;
+                this.titleLabel.O577 = "ERROR";
+            }
 
             if(s==0){
 

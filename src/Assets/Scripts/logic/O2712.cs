@@ -236,7 +236,7 @@ public static class Utils{
 
             float tW = label.O581.width * label.scale;
             
-            if(tW > maxWidth){
+            if(tW > maxWidth && cachedText.Length > 0){
                 finalText += cachedText +"\n";
                 cachedText = S;
             }else{
@@ -254,13 +254,18 @@ public static class Utils{
     }
 
     public static void randomSort<T>(List<T> list){
-        list.Sort(Utils.RandomComparison<T>);
+        list.Shuffle();
         
     }
 
     public static void Shuffle<T>(this List<T> list)
     {
-        list.Sort(Utils.RandomComparison<T>); 
+        for(int i = list.Count - 1; i > 0; i--){
+            int j = (int)(theProcessor.O2910() % (uint)(i + 1));
+            T t = list[i];
+            list[i] = list[j];
+            list[j] = t;
+        }
         
     }
     

@@ -88,14 +88,14 @@ public class ScrollingMenuPanel : O486, FSingleTouchableInterface , FMultiToucha
                 
                 velocitySampleIndex = 0;
                 
-                isDragging = true;
+                isDragging = !isLocked;
                 
             }
             else if (a.phase == TouchPhase.Moved)
             {
                 if(!isDragging) 
                 {
-                    return true; 
+                    continue; 
                 }
                 
                 Vector2 touchDelta = new Vector2();
@@ -125,7 +125,7 @@ public class ScrollingMenuPanel : O486, FSingleTouchableInterface , FMultiToucha
 
                         
             } 
-            else if (a.phase == TouchPhase.Ended)
+            else if (a.phase == TouchPhase.Ended || a.phase == TouchPhase.Canceled)
             {
                 isDragging = false;
                 

@@ -386,7 +386,7 @@ public class CItem
   		add = add + border;
   		StarlingTexture mpTextureFill = new StarlingTexture(x - (add * 2), y - (add * 2));
   		mpTextureFill.SetPixelsMatt(r,g,b,255);
-  		mpTextureFrame.AppendTexture(mpTextureFill, add + border,add + border);
+  		mpTextureFrame.AppendTexture(mpTextureFill, add,add);
   		
   		mpTexture = mpTextureFrame.GetTexture();
   		mpTexture.filterMode = FilterMode.Bilinear;
