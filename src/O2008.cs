@@ -4,7 +4,7 @@ public class KenoGame {
 
 	public float surfaceWidth;
 	public float surfaceHeight;
-	public O486 frame;
+	public FContainer frame;
 	public PlayingField hud;
 	public GameRound splash;
 	public O1634 kenoParameters;
@@ -41,40 +41,40 @@ public class KenoGame {
 	public void showLogo(float logoFraction) {
 		float z = surfaceHeight * logoFraction;
 
-		O730 kenologo = new O730("kenologo");
-		float scale = z / kenologo.O747;
+		FSprite kenologo = new FSprite("kenologo");
+		float scale = z / kenologo.height;
 		scale *= 1.5f;
 		kenologo.scale = scale;
 
-		O730 v4x = new O730("4x");
-		scale = z / v4x.O747;
+		FSprite v4x = new FSprite("4x");
+		scale = z / v4x.height;
 		scale *= 0.8f;
 		v4x.scale = scale;
 
-		float w = v4x.O746 + kenologo.O746;
+		float w = v4x.width + kenologo.width;
 		
-		kenologo.O763 (new Vector2(0f, 0.5f));
+		kenologo.SetAnchor (new Vector2(0f, 0.5f));
 		kenologo.x = surfaceWidth / 2f - w / 2f;
 		kenologo.y = surfaceHeight - z / 2f;
 		frame.AddChild(kenologo);
 		
-		v4x.O763 (new Vector2(0f, 0.5f));
-		v4x.x = surfaceWidth / 2f - w / 2f + kenologo.O746;
+		v4x.SetAnchor (new Vector2(0f, 0.5f));
+		v4x.x = surfaceWidth / 2f - w / 2f + kenologo.width;
 		v4x.y = surfaceHeight - z / 2f;
 		frame.AddChild(v4x);
 	}
 	
 	public void addShaderSample() {
-		O414 mat = O414.O429 ("Quill", Shader.Find ("Futile/Quill"));
-		O730 green = new O730("green");
-		green.O518 = mat;
+		FShader mat = FShader.CreateShader ("Quill", Shader.Find ("Futile/Quill"));
+		FSprite green = new FSprite("green");
+		green.shader = mat;
 		green.alpha = 1f;
-		green.O746 = 500f;
-		green.O747 = 500f;
+		green.width = 500f;
+		green.height = 500f;
 		green.x = 0f;
 		green.y = 0f;
-		green.O629 = 100f;
-		frame.O490 = true;
+		green.sortZ = 100f;
+		frame.shouldSortByZ = true;
 		frame.AddChild(green);
 	}
 	
@@ -115,7 +115,7 @@ public class KenoGame {
 		frame.AddChild (topHud);
 		
 		// game_field
-		float gameFieldWidth = surfaceWidth - (hud.background.O746 + side);
+		float gameFieldWidth = surfaceWidth - (hud.background.width + side);
 		gameField = new O2591();
 		gameField.O2607 (gameFieldWidth, frame_height);
 		gameField.x = 0;
@@ -149,7 +149,7 @@ public class KenoGame {
 			frame.AddChild (autoHud);
 		}
 		
-		hud.O696();
+		hud.MoveToFront();
 		hud.SelectCard (0);
 
 		darkenModel = new DarkenModel ();

@@ -286,7 +286,7 @@ public class KenoCard {
 		var dict = new Dictionary<string, object>();     
 		using (var sr = new StreamReader(filePath)) {
 			var text = sr.ReadToEnd();
-			dict = O1581.O1582(text) as Dictionary<string, object>;
+			dict = MiniJSON.Json.Deserialize(text) as Dictionary<string, object>;
 			sr.Close ();
 		}
 		for ( int i = 0; i < 80; i++ ) {
@@ -329,7 +329,7 @@ public class KenoCard {
 			dict.Add ("SLOT_C_" + i, jackInSlotC);
 		}
 		
-		var text = O1581.O1584(dict);
+		var text = MiniJSON.Json.Serialize(dict);
 		using (var sw = new StreamWriter(filePath)) {
 			sw.WriteLine(text);
 			sw.Close ();

@@ -3,8 +3,8 @@ using UnityEngine;
 public class KenoApp {
 
 	private KenoGame game;
-	private O730 background;
-	private O766 stage;
+	private FSprite background;
+	private FStage stage;
 	
 	public KenoApp() {}
 
@@ -12,27 +12,27 @@ public class KenoApp {
     public void initFutile() {
 		Utils.init();
 		
-		O466 config = new O466(true, true, false, false);
-		config.O481 (480.0f,	1.000f, 1.000f, "_Scale1");
-		config.O481 (960.0f,	2.000f, 2.000f, "_Scale2");
-		config.O481 (1024.0f,	2.000f, 2.000f, "_Scale2");
-		config.O481 (1280.0f,	2.000f, 2.000f, "_Scale2");
-		config.O481 (2048.0f,	4.000f, 4.000f, "_Scale4");
-		config.O468 = new Vector2(0.5f, 0.5f);
-		config.O475 = new Color(0f, 0.24f, 0f);
+		FutileParams config = new FutileParams(true, true, false, false);
+		config.AddResolutionLevel (480.0f,	1.000f, 1.000f, "_Scale1");
+		config.AddResolutionLevel (960.0f,	2.000f, 2.000f, "_Scale2");
+		config.AddResolutionLevel (1024.0f,	2.000f, 2.000f, "_Scale2");
+		config.AddResolutionLevel (1280.0f,	2.000f, 2.000f, "_Scale2");
+		config.AddResolutionLevel (2048.0f,	4.000f, 4.000f, "_Scale4");
+		config.origin = new Vector2(0.5f, 0.5f);
+		config.backgroundColor = new Color(0f, 0.24f, 0f);
 		
 		Futile.instance.Init (config);
 		
-		Futile.atlasManager.O73 ("Sprite_Atlas");
-		Futile.atlasManager.O73 ("Sprite1_Atlas");
-		Futile.atlasManager.O73 ("Font_Atlas");
-		Futile.atlasManager.O73 ("Helvetica_Atlas");
-		Futile.atlasManager.O87 ("Helvetica", "Helvetica", "Helvetica", 0, 0);
-		Futile.atlasManager.O73 ("HelveticaStroke_Atlas");
-		Futile.atlasManager.O87 ("HelveticaStroke", "HelveticaStroke", "HelveticaStroke", 0, 0);
-		Futile.atlasManager.O73 ("HelveticaItalic_Atlas");
-		Futile.atlasManager.O87 ("HelveticaItalic", "HelveticaItalic", "HelveticaItalic", 0, 0);
-		Futile.atlasManager.O100();
+		Futile.atlasManager.LoadAtlas ("Sprite_Atlas");
+		Futile.atlasManager.LoadAtlas ("Sprite1_Atlas");
+		Futile.atlasManager.LoadAtlas ("Font_Atlas");
+		Futile.atlasManager.LoadAtlas ("Helvetica_Atlas");
+		Futile.atlasManager.LoadFont ("Helvetica", "Helvetica", "Helvetica", 0, 0);
+		Futile.atlasManager.LoadAtlas ("HelveticaStroke_Atlas");
+		Futile.atlasManager.LoadFont ("HelveticaStroke", "HelveticaStroke", "HelveticaStroke", 0, 0);
+		Futile.atlasManager.LoadAtlas ("HelveticaItalic_Atlas");
+		Futile.atlasManager.LoadFont ("HelveticaItalic", "HelveticaItalic", "HelveticaItalic", 0, 0);
+		Futile.atlasManager.LogAllElementNames();
 
 		Screen.sleepTimeout = SleepTimeout.NeverSleep;
 		
@@ -42,24 +42,24 @@ public class KenoApp {
 	public void start() {
 		initFutile ();
 
-		float width = Futile.screen.O381;
-		float height = Futile.screen.O382;
+		float width = Futile.screen.width;
+		float height = Futile.screen.height;
 
-		O486 frame = new O486();
+		FContainer frame = new FContainer();
 		stage.AddChild(frame);
 		
-		background = new O730("black");
-		float scaleX = width / background.O746;
-		float scaleY = height / background.O747;
-		background.O630 = scaleX;
-		background.O631 = scaleY;
+		background = new FSprite("black");
+		float scaleX = width / background.width;
+		float scaleY = height / background.height;
+		background.scaleX = scaleX;
+		background.scaleY = scaleY;
 		frame.AddChild(background);
 		
-		float startX = -background.O746 / 2;
-		float startY = background.O747 / 2;
-		O486 frame2 = new O486();
-		frame2.O630 = 1f;
-		frame2.O631 = 1f;
+		float startX = -background.width / 2;
+		float startY = background.height / 2;
+		FContainer frame2 = new FContainer();
+		frame2.scaleX = 1f;
+		frame2.scaleY = 1f;
 		frame2.x = startX;
 		frame2.y = -startY;
 		frame.AddChild(frame2);

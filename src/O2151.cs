@@ -2,9 +2,9 @@ using System;
 using System.Collections.Generic;
 using UnityEngine;
 
-public class DarkenModel : O486 {
+public class DarkenModel : FContainer {
 	private List<ScrollingMenuPanel> events;		// events
-	private O730 blocker;
+	private FSprite blocker;
 	private float targetAlpha, currentAlpha;
 
 	public DarkenModel() {
@@ -22,17 +22,17 @@ public class DarkenModel : O486 {
 		if ( blocker == null ) {
 			CItem blockerTexture = new CItem ();
 			Texture2D shadeBlockerTexture = blockerTexture.Normal_BlockTexture (0, 0, 0, 180);
-			Futile.atlasManager.O60 ("SHADE_BLOCKER_TEXTURE_SMALL", shadeBlockerTexture);
-			blocker = new O730 ("SHADE_BLOCKER_TEXTURE_SMALL");
-			blocker.O763 (new Vector2(0f, 0f));
-			blocker.O746 = width;
-			blocker.O747 = height;
+			Futile.atlasManager.LoadAtlasFromTexture ("SHADE_BLOCKER_TEXTURE_SMALL", shadeBlockerTexture);
+			blocker = new FSprite ("SHADE_BLOCKER_TEXTURE_SMALL");
+			blocker.SetAnchor (new Vector2(0f, 0f));
+			blocker.width = width;
+			blocker.height = height;
 		}
 	}
 	
 	public void push(ScrollingMenuPanel dialogEvent) {
 		targetAlpha = 1;
-		if ( O487.Count == 0 ) {
+		if ( childNodes.Count == 0 ) {
 			AddChild (blocker);		// blocker
 		}
 		events.Add (dialogEvent);
@@ -42,11 +42,11 @@ public class DarkenModel : O486 {
 	}
 	
 	public void pop() {
-		ScrollingMenuPanel dialogEvent = O1410.Pop<ScrollingMenuPanel>(events);
+		ScrollingMenuPanel dialogEvent = ListUtil.Pop<ScrollingMenuPanel>(events);
 		dialogEvent.unlockScrolling();
 		
-		O498 (dialogEvent);
-		if ( O487.Count == 1 ) {		// last is the blocker
+		RemoveChild (dialogEvent);
+		if ( childNodes.Count == 1 ) {		// last is the blocker
 			targetAlpha = 0;
 			currentAlpha = 1;
 		}
@@ -63,8 +63,8 @@ public class DarkenModel : O486 {
 		float diff = (float)Math.Abs(slewDelta);
 		if (diff < 0.01f) {
 			currentAlpha = targetAlpha;		// end
-			if ( targetAlpha == 0 && O487.Count == 1 ) {		// last is the blocker
-				O498 (blocker);
+			if ( targetAlpha == 0 && childNodes.Count == 1 ) {		// last is the blocker
+				RemoveChild (blocker);
 			}
 			slewDelta = 0;		// last
 		}

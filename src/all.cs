@@ -128,7 +128,7 @@ public class DebugMenuView : ScrollingMenuPanel
 
 		float targetY;
 		targetY = this.y;
-		this.y = -Futile.screen.O382 / 2;
+		this.y = -Futile.screen.height / 2;
 		
 		var config = new TweenConfig ();
 		config.floatProp ("y", targetY , false);
@@ -162,9 +162,9 @@ public class DebugMenuView : ScrollingMenuPanel
 		this.x = width / 2;
 		this.y = height / 2;
 		
-		O730 background;
+		FSprite background;
 		background = createBackground (width, height);
-		background.O745 = new Color (0.0f, 0.6f, 0.0f);
+		background.color = new Color (0.0f, 0.6f, 0.0f);
 		
 		float buttonHeight;
 		string debugText;
@@ -173,9 +173,9 @@ public class DebugMenuView : ScrollingMenuPanel
 		
 		debugText = BuildDebugText ();
 		
-		O559 textLabel;
+		FLabel textLabel;
 		
-		textLabel = new O559 ("HelveticaStroke", "M");
+		textLabel = new FLabel ("HelveticaStroke", "M");
 		float lineCount;
 		float lineHeight;
 		float textScale;
@@ -183,22 +183,22 @@ public class DebugMenuView : ScrollingMenuPanel
 		lineCount = 32.0f;
 		lineHeight = height / lineCount;
 		
-		textScale = lineHeight / textLabel.O581.height;
+		textScale = lineHeight / textLabel.textRect.height;
 		
 		textLabel.scale = textScale;
-		textLabel.O597 (0, 1);
+		textLabel.SetAnchor (0, 1);
 		textLabel.x = -(width / 2);
 		textLabel.y = height / 2;
 		
 		this.AddChild (textLabel);
-		textLabel.O577 = debugText;
+		textLabel.text = debugText;
 		
 
-		O814 closeButton;
+		FButton closeButton;
 		closeButton = Creset.Button ("CLOSE", buttonHeight, 0.6f);
 		closeButton.x = 0;
 		closeButton.y = -viewHeight / 2 + buttonHeight;
-		closeButton.SignalRelease += new O814.ButtonSignalDelegate (OnCloseReleased);
+		closeButton.SignalRelease += new FButton.ButtonSignalDelegate (OnCloseReleased);
 
 		this.AddChild (closeButton);
 		
@@ -206,7 +206,7 @@ public class DebugMenuView : ScrollingMenuPanel
 		isScrollEnabled = false;
 	}
 	
-	public void OnCloseReleased (O814 button)
+	public void OnCloseReleased (FButton button)
 	{
 		closeMenu();
 		UtilsAudio.play_button();
@@ -233,9 +233,9 @@ public class CreditAmountView : ScrollingMenuPanel
 	{
 		base.createView (width, height);
 		
-		O730 background;
+		FSprite background;
 		background = createBackground (width, height);
-		background.O745 = new Color (0.0f, 0.6f, 0.0f);
+		background.color = new Color (0.0f, 0.6f, 0.0f);
 		
 		
 		background.x = width / 2;
@@ -250,13 +250,13 @@ public class CreditAmountView : ScrollingMenuPanel
 		footerHeight = height * 0.2f;
 		margin = width * 0.1f;
 		
-		O559 title = new O559 ("HelveticaStroke", "CREDIT AMOUNT");
-		float titleScale = titleHeight / title.O581.height;
+		FLabel title = new FLabel ("HelveticaStroke", "CREDIT AMOUNT");
+		float titleScale = titleHeight / title.textRect.height;
 		title.scale = titleScale * 0.6f;
-		title.O580 = new Color (1.0f, 1.0f, 1.0f);
+		title.color = new Color (1.0f, 1.0f, 1.0f);
 		title.y = height - titleHeight / 2;
 		title.x = width / 2;
-		title.O597 (0.5f, 0.7f);
+		title.SetAnchor (0.5f, 0.7f);
 		AddChild (title);
 		
 		string[] labels = new string[16];
@@ -289,18 +289,18 @@ public class CreditAmountView : ScrollingMenuPanel
 		{
 			for (int column = 0; column < 4; column++)
 			{
-				O814 amountButton = Creset.SwitchButton (labels[index], cellWidth - paddingX * 2, cellHeight - paddingY * 2, new Vector3 (220f, 220f, 0f));
-				amountButton.O877 (0f, 0f);
+				FButton amountButton = Creset.SwitchButton (labels[index], cellWidth - paddingX * 2, cellHeight - paddingY * 2, new Vector3 (220f, 220f, 0f));
+				amountButton.SetAnchor (0f, 0f);
 				amountButton.x = cellWidth * column;
 				amountButton.y = cellHeight * (3 - row);
 				amountButton.x += margin;
 				amountButton.y += footerHeight;
 				amountButton.x += paddingX;
 				amountButton.y += paddingY;
-				amountButton.O626 = index;
-				amountButton.O836.O580 = new Color (0.0f, 0.0f, 0.0f);
-				amountButton.SignalPress += new O814.ButtonSignalDelegate (OnAmountPressed);
-				amountButton.SignalRelease += new O814.ButtonSignalDelegate (OnAmountReleased);
+				amountButton.data = index;
+				amountButton.label.color = new Color (0.0f, 0.0f, 0.0f);
+				amountButton.SignalPress += new FButton.ButtonSignalDelegate (OnAmountPressed);
+				amountButton.SignalRelease += new FButton.ButtonSignalDelegate (OnAmountReleased);
 				AddChild (amountButton);
 				index++;
 			}
@@ -309,35 +309,35 @@ public class CreditAmountView : ScrollingMenuPanel
 		float buttonHeight;
 		
 		buttonHeight = footerHeight * 0.5f;
-		O814 moreCreditsButton;
+		FButton moreCreditsButton;
 		moreCreditsButton = Creset.Button ("GET MORE CREDITS!", buttonHeight, 0.5f);
 		moreCreditsButton.x = width/2;
 		moreCreditsButton.y = footerHeight/2;
-		moreCreditsButton.O877 (0.5f, 0.5f);
-		moreCreditsButton.SignalPress += new O814.ButtonSignalDelegate (OnMoreCreditsPressed);
-		moreCreditsButton.SignalRelease += new O814.ButtonSignalDelegate (OnMoreCreditsReleased);
+		moreCreditsButton.SetAnchor (0.5f, 0.5f);
+		moreCreditsButton.SignalPress += new FButton.ButtonSignalDelegate (OnMoreCreditsPressed);
+		moreCreditsButton.SignalRelease += new FButton.ButtonSignalDelegate (OnMoreCreditsReleased);
 		AddChild (moreCreditsButton);
 	}
 	
-	public void OnMoreCreditsPressed (O814 button)
+	public void OnMoreCreditsPressed (FButton button)
 	{
 		UtilsAudio.play_button();
 	}
 	
-	public void OnMoreCreditsReleased (O814 button)
+	public void OnMoreCreditsReleased (FButton button)
 	{
 		game.darkenModel.pop();
 		game.secret.O2547();
 
 	}
 	
-	public void OnAmountPressed (O814 button)
+	public void OnAmountPressed (FButton button)
 	{
 
 		int amountIndex;
 		int chipValue;
 		
-		amountIndex = (int)button.O626;
+		amountIndex = (int)button.data;
 		chipValue = 1; 
 
 		if (amountIndex == 0)
@@ -410,7 +410,7 @@ public class CreditAmountView : ScrollingMenuPanel
 		UtilsAudio.play_button();
 	}
 	
-	public void OnAmountReleased (O814 button)
+	public void OnAmountReleased (FButton button)
 	{
 		game.darkenModel.pop();
 	}
@@ -578,17 +578,17 @@ public  class InstallView : InfoPopup
 		}
 	}
 }
-public class PlayingField : O486, FMultiTouchableInterface
+public class PlayingField : FContainer, FMultiTouchableInterface
 {
 	private List<KenoCard> cards = new List<KenoCard>();
 	public string statusText = string.Empty;
 	public int blinkCounter = 128;
-	public O730 background;
+	public FSprite background;
 	public KenoGame controller;
 	private int currentCardIndex;
 	public int cardCount = 1;
 	private int frameCounter;
-	public O559 statusLabel;
+	public FLabel statusLabel;
 	public bool showStatus;
 	public bool isActive;
 	public float gapHeight;
@@ -608,9 +608,9 @@ public class PlayingField : O486, FMultiTouchableInterface
 		controller = gameController;
 		chipValue = 1;
 		SetStatus ("MARK SPOTS OR TOUCH START");
-		statusLabel = new O559 ("Helvetica", this.statusText);
-		statusLabel.O600 (new Vector2 (0.5f, 0.6f)); 
-		statusLabel.O580 = new Color (1.0f, 1.0f, 1.0f);
+		statusLabel = new FLabel ("Helvetica", this.statusText);
+		statusLabel.SetAnchor (new Vector2 (0.5f, 0.6f)); 
+		statusLabel.color = new Color (1.0f, 1.0f, 1.0f);
 		showStatus = true;
 		isActive = true;
 		
@@ -934,7 +934,7 @@ public class PlayingField : O486, FMultiTouchableInterface
 		
 		if (! showStatus)
 		{
-			this.statusLabel.O577 = string.Empty;
+			this.statusLabel.text = string.Empty;
 			this.blinkCounter = 128;
 			return;
 		}
@@ -955,18 +955,18 @@ public class PlayingField : O486, FMultiTouchableInterface
 			float labelScale;
 			
 			this.statusLabel.scale = 1.0f;
-			this.statusLabel.O577 = text;
+			this.statusLabel.text = text;
 			
 					
-			labelScale = this.tileSize / statusLabel.O581.height;
+			labelScale = this.tileSize / statusLabel.textRect.height;
 			this.statusLabel.scale = labelScale * 0.45f;
 			if (blinkCounter < 128)
 			{
-				this.statusLabel.O580 = new Color (1.0f, 1.0f, 0.0f);
+				this.statusLabel.color = new Color (1.0f, 1.0f, 0.0f);
 			}
 			else
 			{
-				this.statusLabel.O580 = new Color (1.0f, 1.0f, 1.0f);
+				this.statusLabel.color = new Color (1.0f, 1.0f, 1.0f);
 			}
 		}
 	}
@@ -1307,7 +1307,7 @@ public class PlayingField : O486, FMultiTouchableInterface
 		
 		// if this view is not active, simply disregard everything
 		if (! this.isActive) return false;
-		Vector2 position = O674 (touch.position);
+		Vector2 position = GlobalToLocal (touch.position);
 		
 		this.ResetLastTouch ();
 		
@@ -1323,7 +1323,7 @@ public class PlayingField : O486, FMultiTouchableInterface
 	{
 		// if this view is not active, simply disregard everything
 		if (! this.isActive) return;
-		Vector2 position = O674 (touch.position);
+		Vector2 position = GlobalToLocal (touch.position);
 		this.TrackTouch (position, false);
 			
 
@@ -1335,7 +1335,7 @@ public class PlayingField : O486, FMultiTouchableInterface
 		this.lastRow = -1;
 		this.lastTouchX = -1.0f;
 		this.lastTouchY = -1.0f;
-		Vector2 position = O674 (touch.position);
+		Vector2 position = GlobalToLocal (touch.position);
 		this.TrackTouch (position, false);
 
 			
@@ -1356,7 +1356,7 @@ public class PlayingField : O486, FMultiTouchableInterface
 		if (! controller.darkenModel.isIdle ()) return true;
             foreach (FTouch touch in touches)
             {
-                Vector2 position = O674 (touch.position);
+                Vector2 position = GlobalToLocal (touch.position);
                 if (touch.phase == TouchPhase.Began)
                 {
                     this.ResetLastTouch ();
@@ -1399,23 +1399,23 @@ public class PlayingField : O486, FMultiTouchableInterface
 	{
 		controller = gameController;
 		
-		background = new O730 ("green");
-		background.O745 = new Color (0, 0, 0);
+		background = new FSprite ("green");
+		background.color = new Color (0, 0, 0);
 		
-		background.O763 (new Vector2 (0f, 0f));
+		background.SetAnchor (new Vector2 (0f, 0f));
 		
 		CalculateTileSize (fieldHeight);
 
 		float fieldWidth = 10 * this.tileSize;
 		
-		background.O746 = fieldWidth;
-		background.O747 = fieldHeight;
+		background.width = fieldWidth;
+		background.height = fieldHeight;
 		
 		
 		
 		AddChild (background);
 		
-		O666 ();
+		EnableMultiTouch ();
 		
 		for (int row = 0; row < 8; row++)
 		{
@@ -1430,14 +1430,14 @@ public class PlayingField : O486, FMultiTouchableInterface
 			}
 		}
 		
-		statusLabel.x = background.O746/2;
-		statusLabel.y = background.O747/2;
+		statusLabel.x = background.width/2;
+		statusLabel.y = background.height/2;
 				
-		float labelScale = this.tileSize / statusLabel.O581.height;
+		float labelScale = this.tileSize / statusLabel.textRect.height;
 		
 		
-		statusLabel.O630 = labelScale * 0.55f;
-		statusLabel.O631 = labelScale * 0.55f;
+		statusLabel.scaleX = labelScale * 0.55f;
+		statusLabel.scaleY = labelScale * 0.55f;
 		AddChild (statusLabel);
 
 		SelectCard(0);
@@ -1448,7 +1448,7 @@ public class PlayingField : O486, FMultiTouchableInterface
 }
 public class FloatingSprite
 {
-	public O730 sprite;
+	public FSprite sprite;
 	public Vector2 position;
 	public float targetScale;
 	public float riseDistance;
@@ -1460,7 +1460,7 @@ public class FloatingSprite
 	
 	private void Hide ()
 	{
-		this.sprite.O628 = false;
+		this.sprite.isVisible = false;
 	}
 	
 	private void FadeOut ()
@@ -1476,7 +1476,7 @@ public class FloatingSprite
 
 	public void Stop ()
 	{
-		this.sprite.O628 = false;
+		this.sprite.isVisible = false;
 	}
 
 	public void Play ()
@@ -1486,7 +1486,7 @@ public class FloatingSprite
 		this.sprite.y = position.y;
 		this.sprite.scale = targetScale * 1.5f;
 		this.sprite.alpha = 1;
-		this.sprite.O628 = true;
+		this.sprite.isVisible = true;
 
 		var config = new TweenConfig();
 		config.floatProp ("scale", targetScale, false);

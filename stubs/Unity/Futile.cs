@@ -9,20 +9,20 @@ public class Futile
 	public static Futile instance = new Futile();
 	public static FAtlasManager atlasManager = new FAtlasManager();
 	public static FScreen screen = new FScreen();
-	public static O766 stage = new O766();
+	public static FStage stage = new FStage();
 	public static float resourceScale = 1f;
 
 	internal static int pixelWidth = 1280;
 	internal static int pixelHeight = 800;
 
-	private static List<KeyValuePair<O603, Action>> updateListeners = new List<KeyValuePair<O603, Action>>();
+	private static List<KeyValuePair<FNode, Action>> updateListeners = new List<KeyValuePair<FNode, Action>>();
 	private static Dictionary<int, FSingleTouchableInterface> touchTakers = new Dictionary<int, FSingleTouchableInterface>();
 
-	public void Init(O466 config)
+	public void Init(FutileParams config)
 	{
 		float longest = Math.Max(pixelWidth, pixelHeight);
-		O466.Level level = null;
-		foreach (O466.Level candidate in config.levels)
+		FutileParams.Level level = null;
+		foreach (FutileParams.Level candidate in config.levels)
 		{
 			if (candidate.maxLength >= longest)
 			{
@@ -35,24 +35,24 @@ public class Futile
 		float displayScale = level == null ? 1f : level.displayScale;
 		resourceScale = level == null ? 1f : level.resourceScale;
 		screen = new FScreen();
-		screen.O385 = pixelWidth;
-		screen.O386 = pixelHeight;
-		screen.O381 = pixelWidth / displayScale;
-		screen.O382 = pixelHeight / displayScale;
+		screen.pixelWidth = pixelWidth;
+		screen.pixelHeight = pixelHeight;
+		screen.width = pixelWidth / displayScale;
+		screen.height = pixelHeight / displayScale;
 		atlasManager = new FAtlasManager();
-		stage = new O766();
+		stage = new FStage();
 		updateListeners.Clear();
 		touchTakers.Clear();
 	}
 
-	internal static void AddUpdateListener(O603 node, Action listener)
+	internal static void AddUpdateListener(FNode node, Action listener)
 	{
-		updateListeners.Add(new KeyValuePair<O603, Action>(node, listener));
+		updateListeners.Add(new KeyValuePair<FNode, Action>(node, listener));
 	}
 
 	internal static void RunUpdateListeners()
 	{
-		foreach (KeyValuePair<O603, Action> entry in updateListeners.ToArray())
+		foreach (KeyValuePair<FNode, Action> entry in updateListeners.ToArray())
 		{
 			if (entry.Key.isOnStage)
 				entry.Value();
@@ -60,29 +60,29 @@ public class Futile
 	}
 
 	// Nodes on stage that are visible through all their parents, in draw order.
-	internal static List<O603> VisibleNodes()
+	internal static List<FNode> VisibleNodes()
 	{
-		List<O603> nodes = new List<O603>();
+		List<FNode> nodes = new List<FNode>();
 		CollectVisible(stage, nodes);
 		return nodes;
 	}
 
-	private static void CollectVisible(O603 node, List<O603> nodes)
+	private static void CollectVisible(FNode node, List<FNode> nodes)
 	{
-		if (!node.O628)
+		if (!node.isVisible)
 			return;
 		nodes.Add(node);
-		O486 container = node as O486;
+		FContainer container = node as FContainer;
 		if (container == null)
 			return;
-		List<O603> children = container.O490 ? container.O487.OrderBy(child => child.O629).ToList() : new List<O603>(container.O487);
-		foreach (O603 child in children)
+		List<FNode> children = container.shouldSortByZ ? container.childNodes.OrderBy(child => child.sortZ).ToList() : new List<FNode>(container.childNodes);
+		foreach (FNode child in children)
 			CollectVisible(child, nodes);
 	}
 
 	private static bool IsReachable(object touchable)
 	{
-		O603 node = touchable as O603;
+		FNode node = touchable as FNode;
 		return node != null && node.isOnStage && node.IsVisibleOnStage();
 	}
 
@@ -97,7 +97,7 @@ public class Futile
 			if (touch.phase == TouchPhase.Began)
 			{
 				touchTakers.Remove(touch.fingerId);
-				List<O603> nodes = VisibleNodes();
+				List<FNode> nodes = VisibleNodes();
 				for (int i = nodes.Count - 1; i >= 0; i--)
 				{
 					FSingleTouchableInterface candidate = nodes[i] as FSingleTouchableInterface;
@@ -125,7 +125,7 @@ public class Futile
 					taker.HandleSingleTouchCanceled(touch);
 			}
 		}
-		List<O603> all = VisibleNodes();
+		List<FNode> all = VisibleNodes();
 		for (int i = all.Count - 1; i >= 0; i--)
 		{
 			FMultiTouchableInterface multi = all[i] as FMultiTouchableInterface;
@@ -137,10 +137,10 @@ public class Futile
 
 public class FScreen
 {
-	public float O381;
-	public float O382;
-	public float O385;
-	public float O386;
+	public float width;
+	public float height;
+	public float pixelWidth;
+	public float pixelHeight;
 }
 
 internal class FAtlasElement
@@ -154,12 +154,12 @@ public class FAtlasManager
 {
 	private Dictionary<string, FAtlasElement> elements = new Dictionary<string, FAtlasElement>();
 
-	public bool O58(string name)
+	public bool DoesContainElementWithName(string name)
 	{
 		return elements.ContainsKey(name);
 	}
 
-	public void O60(string name, Texture2D tex)
+	public void LoadAtlasFromTexture(string name, Texture2D tex)
 	{
 		if (elements.ContainsKey(name))
 			return;
@@ -171,15 +171,15 @@ public class FAtlasManager
 	}
 
 	// The game's art atlases and fonts are not here: their elements fall back to the placeholder.
-	public void O73(string atlas)
+	public void LoadAtlas(string atlas)
 	{
 	}
 
-	public void O87(string name, string element, string config, float ox, float oy)
+	public void LoadFont(string name, string element, string config, float ox, float oy)
 	{
 	}
 
-	public void O100()
+	public void LogAllElementNames()
 	{
 	}
 
@@ -196,7 +196,7 @@ public class FAtlasManager
 	}
 }
 
-public class O466
+public class FutileParams
 {
 	internal class Level
 	{
@@ -207,14 +207,14 @@ public class O466
 	}
 
 	internal List<Level> levels = new List<Level>();
-	public Vector2 O468 = new Vector2(0.5f, 0.5f);
-	public Color O475 = new Color(0f, 0f, 0f);
+	public Vector2 origin = new Vector2(0.5f, 0.5f);
+	public Color backgroundColor = new Color(0f, 0f, 0f);
 
-	public O466(bool landscapeLeft, bool landscapeRight, bool portrait, bool portraitUpsideDown)
+	public FutileParams(bool landscapeLeft, bool landscapeRight, bool portrait, bool portraitUpsideDown)
 	{
 	}
 
-	public void O481(float maxLength, float displayScale, float resourceScale, string suffix)
+	public void AddResolutionLevel(float maxLength, float displayScale, float resourceScale, string suffix)
 	{
 		Level level = new Level();
 		level.maxLength = maxLength;
@@ -225,14 +225,14 @@ public class O466
 	}
 }
 
-public class O414
+public class FShader
 {
 	private string name;
 	private Shader shader;
 
-	public static O414 O429(string name, Shader shader)
+	public static FShader CreateShader(string name, Shader shader)
 	{
-		O414 result = new O414();
+		FShader result = new FShader();
 		result.name = name;
 		result.shader = shader;
 		return result;
@@ -259,24 +259,24 @@ public interface FMultiTouchableInterface
 	bool HandleMultiTouch(FTouch[] touches);
 }
 
-public class O603
+public class FNode
 {
 	public float x;
 	public float y;
-	public float O630 = 1f;
-	public float O631 = 1f;
-	public object O626;
-	public bool O628 = true;
-	public float O629;
+	public float scaleX = 1f;
+	public float scaleY = 1f;
+	public object data;
+	public bool isVisible = true;
+	public float sortZ;
 	private float alphaValue = 1f;
-	internal O486 parent;
+	internal FContainer parent;
 	internal bool singleTouch;
 	internal bool multiTouch;
 
 	public float scale
 	{
-		get { return O630; }
-		set { O630 = value; O631 = value; }
+		get { return scaleX; }
+		set { scaleX = value; scaleY = value; }
 	}
 
 	public float alpha
@@ -285,7 +285,7 @@ public class O603
 		set { alphaValue = Math.Max(0f, Math.Min(1f, value)); }
 	}
 
-	public O486 container
+	public FContainer container
 	{
 		get { return parent; }
 	}
@@ -294,7 +294,7 @@ public class O603
 	{
 		get
 		{
-			O603 node = this;
+			FNode node = this;
 			while (node.parent != null)
 				node = node.parent;
 			return node == Futile.stage;
@@ -303,35 +303,35 @@ public class O603
 
 	internal bool IsVisibleOnStage()
 	{
-		for (O603 node = this; node != null; node = node.parent)
+		for (FNode node = this; node != null; node = node.parent)
 		{
-			if (!node.O628)
+			if (!node.isVisible)
 				return false;
 		}
 		return true;
 	}
 
-	public void O696()
+	public void MoveToFront()
 	{
 		if (parent != null)
 			parent.AddChild(this);
 	}
 
-	public Vector2 O729()
+	public Vector2 GetPosition()
 	{
 		return new Vector2(x, y);
 	}
 
-	public Vector2 O674(Vector2 global)
+	public Vector2 GlobalToLocal(Vector2 global)
 	{
-		List<O603> chain = new List<O603>();
-		for (O603 node = this; node != null; node = node.parent)
+		List<FNode> chain = new List<FNode>();
+		for (FNode node = this; node != null; node = node.parent)
 			chain.Add(node);
 		Vector2 point = global;
 		for (int i = chain.Count - 1; i >= 0; i--)
 		{
-			O603 node = chain[i];
-			point = new Vector2((point.x - node.x) / node.O630, (point.y - node.y) / node.O631);
+			FNode node = chain[i];
+			point = new Vector2((point.x - node.x) / node.scaleX, (point.y - node.y) / node.scaleY);
 		}
 		return point;
 	}
@@ -339,17 +339,17 @@ public class O603
 	internal Vector2 LocalToGlobal(Vector2 local)
 	{
 		Vector2 point = local;
-		for (O603 node = this; node != null; node = node.parent)
-			point = new Vector2(point.x * node.O630 + node.x, point.y * node.O631 + node.y);
+		for (FNode node = this; node != null; node = node.parent)
+			point = new Vector2(point.x * node.scaleX + node.x, point.y * node.scaleY + node.y);
 		return point;
 	}
 
-	public void O664()
+	public void EnableSingleTouch()
 	{
 		singleTouch = true;
 	}
 
-	public void O666()
+	public void EnableMultiTouch()
 	{
 		multiTouch = true;
 	}
@@ -360,49 +360,49 @@ public class O603
 	}
 }
 
-public class O486 : O603
+public class FContainer : FNode
 {
-	public List<O603> O487 = new List<O603>();
-	public bool O490;
+	public List<FNode> childNodes = new List<FNode>();
+	public bool shouldSortByZ;
 
-	public void AddChild(O603 node)
+	public void AddChild(FNode node)
 	{
 		if (node.parent != null)
-			node.parent.O487.Remove(node);
+			node.parent.childNodes.Remove(node);
 		node.parent = this;
-		O487.Add(node);
+		childNodes.Add(node);
 	}
 
-	public void O498(O603 node)
+	public void RemoveChild(FNode node)
 	{
 		if (node.parent != this)
 			return;
-		O487.Remove(node);
+		childNodes.Remove(node);
 		node.parent = null;
 	}
 
-	public O603 O502(int index)
+	public FNode GetChildAt(int index)
 	{
-		return O487[index];
+		return childNodes[index];
 	}
 }
 
-public class O766 : O486
+public class FStage : FContainer
 {
 }
 
-public class O730 : O603
+public class FSprite : FNode
 {
-	public Color O745 = new Color(1f, 1f, 1f);
-	public O414 O518;
+	public Color color = new Color(1f, 1f, 1f);
+	public FShader shader;
 	protected float baseWidth;
 	protected float baseHeight;
 	private string element;
 	private Vector2 anchor = new Vector2(0.5f, 0.5f);
 
-	public O730(string elementName)
+	public FSprite(string elementName)
 	{
-		O531(elementName);
+		SetElementByName(elementName);
 	}
 
 	public string elementName
@@ -415,24 +415,24 @@ public class O730 : O603
 		get { return new Rect(-anchor.x * baseWidth, -anchor.y * baseHeight, baseWidth, baseHeight); }
 	}
 
-	public float O746
+	public float width
 	{
-		get { return baseWidth * Math.Abs(O630); }
-		set { O630 = value / baseWidth; }
+		get { return baseWidth * Math.Abs(scaleX); }
+		set { scaleX = value / baseWidth; }
 	}
 
-	public float O747
+	public float height
 	{
-		get { return baseHeight * Math.Abs(O631); }
-		set { O631 = value / baseHeight; }
+		get { return baseHeight * Math.Abs(scaleY); }
+		set { scaleY = value / baseHeight; }
 	}
 
-	public void O763(Vector2 anchor)
+	public void SetAnchor(Vector2 anchor)
 	{
 		this.anchor = anchor;
 	}
 
-	public void O531(string elementName)
+	public void SetElementByName(string elementName)
 	{
 		FAtlasElement found = Futile.atlasManager.GetElement(elementName);
 		element = elementName;
@@ -441,42 +441,42 @@ public class O730 : O603
 	}
 }
 
-public class O1073 : O730
+public class FSliceSprite : FSprite
 {
-	public O1073(string element, float width, float height, float left, float top, float right, float bottom) : base(element)
+	public FSliceSprite(string element, float width, float height, float left, float top, float right, float bottom) : base(element)
 	{
 		baseWidth = width;
 		baseHeight = height;
 	}
 }
 
-public class O559 : O603
+public class FLabel : FNode
 {
 	private const float GlyphWidth = 0.6f * 32f;
 	private const float LineHeight = 32f;
-	private string text;
+	private string textValue;
 	private float anchorX = 0.5f;
 	private float anchorY = 0.5f;
 	private string fontName;
-	public Color O580 = new Color(1f, 1f, 1f);
+	public Color color = new Color(1f, 1f, 1f);
 
-	public O559(string fontName, string text)
+	public FLabel(string fontName, string text)
 	{
 		this.fontName = fontName;
-		O577 = text;
+		this.text = text;
 	}
 
-	public string O577
+	public string text
 	{
-		get { return text; }
-		set { text = value ?? string.Empty; }
+		get { return textValue; }
+		set { textValue = value ?? string.Empty; }
 	}
 
-	public Rect O581
+	public Rect textRect
 	{
 		get
 		{
-			string[] lines = text.Split('\n');
+			string[] lines = textValue.Split('\n');
 			int longest = 0;
 			foreach (string line in lines)
 				longest = Math.Max(longest, line.TrimEnd('\r').Length);
@@ -486,87 +486,87 @@ public class O559 : O603
 		}
 	}
 
-	public void O597(float ax, float ay)
+	public void SetAnchor(float ax, float ay)
 	{
 		anchorX = ax;
 		anchorY = ay;
 	}
 
-	public void O600(Vector2 anchor)
+	public void SetAnchor(Vector2 anchor)
 	{
-		O597(anchor.x, anchor.y);
+		SetAnchor(anchor.x, anchor.y);
 	}
 }
 
-public class O814 : O486, FSingleTouchableInterface
+public class FButton : FContainer, FSingleTouchableInterface
 {
-	public delegate void ButtonSignalDelegate(O814 button);
+	public delegate void ButtonSignalDelegate(FButton button);
 
 	public event ButtonSignalDelegate SignalPress;
 	public event ButtonSignalDelegate SignalRelease;
 
-	public O730 O838;
-	public O559 O836;
+	public FSprite sprite;
+	public FLabel label;
 	private string upElement;
 	private string downElement;
 	private Color upColor = new Color(1f, 1f, 1f);
 	private Color downColor = new Color(1f, 1f, 1f);
 
-	public O814(string upElement) : this(upElement, upElement)
+	public FButton(string upElement) : this(upElement, upElement)
 	{
 	}
 
-	public O814(string upElement, string downElement)
+	public FButton(string upElement, string downElement)
 	{
 		this.upElement = upElement;
 		this.downElement = downElement;
-		O838 = new O730(upElement);
-		AddChild(O838);
-		O664();
+		sprite = new FSprite(upElement);
+		AddChild(sprite);
+		EnableSingleTouch();
 	}
 
-	public O559 AddLabel(string font, string text, Color color)
+	public FLabel AddLabel(string font, string text, Color color)
 	{
-		if (O836 != null)
-			O498(O836);
-		O836 = new O559(font, text);
-		O836.O580 = color;
-		AddChild(O836);
+		if (label != null)
+			RemoveChild(label);
+		label = new FLabel(font, text);
+		label.color = color;
+		AddChild(label);
 		PlaceLabel();
-		return O836;
+		return label;
 	}
 
 	public void SetColors(Color up, Color down)
 	{
 		upColor = up;
 		downColor = down;
-		O838.O745 = up;
+		sprite.color = up;
 	}
 
-	public void O877(float ax, float ay)
+	public void SetAnchor(float ax, float ay)
 	{
-		O838.O763(new Vector2(ax, ay));
+		sprite.SetAnchor(new Vector2(ax, ay));
 		PlaceLabel();
 	}
 
 	private void PlaceLabel()
 	{
-		if (O836 == null)
+		if (label == null)
 			return;
-		Rect rect = O838.textureRect;
-		O836.x = O838.x + (rect.x + rect.width / 2f) * O838.O630;
-		O836.y = O838.y + (rect.y + rect.height / 2f) * O838.O631;
+		Rect rect = sprite.textureRect;
+		label.x = sprite.x + (rect.x + rect.width / 2f) * sprite.scaleX;
+		label.y = sprite.y + (rect.y + rect.height / 2f) * sprite.scaleY;
 	}
 
 	private bool IsInside(FTouch touch)
 	{
-		return O838.textureRect.Contains(O838.O674(touch.position));
+		return sprite.textureRect.Contains(sprite.GlobalToLocal(touch.position));
 	}
 
 	private void ShowPressed(bool pressed)
 	{
-		O838.O531(pressed ? downElement : upElement);
-		O838.O745 = pressed ? downColor : upColor;
+		sprite.SetElementByName(pressed ? downElement : upElement);
+		sprite.color = pressed ? downColor : upColor;
 	}
 
 	public bool HandleSingleTouchBegan(FTouch touch)
@@ -597,32 +597,32 @@ public class O814 : O486, FSingleTouchableInterface
 	}
 }
 
-public static class O1106
+public static class FSoundManager
 {
 	private static AudioSource music = new AudioSource();
 
-	public static AudioSource O1121(string id)
+	public static AudioSource PlaySound(string id)
 	{
 		AudioSource source = new AudioSource();
 		source.clip = id;
 		return source;
 	}
 
-	public static void O1123(string id, float volume)
+	public static void PlaySound(string id, float volume)
 	{
 	}
 
-	public static void O1128(string id, float volume)
+	public static void PlayMusic(string id, float volume)
 	{
 	}
 
-	public static AudioSource O1135()
+	public static AudioSource GetMusicSource()
 	{
 		return music;
 	}
 }
 
-public static class O1410
+public static class ListUtil
 {
 	public static T Pop<T>(List<T> list)
 	{

@@ -128,20 +128,20 @@ public class EngineHost
 	public List<string> Show()
 	{
 		List<string> lines = new List<string>();
-		foreach (O559 label in VisibleLabels())
+		foreach (FLabel label in VisibleLabels())
 		{
 			Vector2 centre = Centre(label);
-			lines.Add(label.O577.Replace("\n", "\\n") + " @ " + Format(centre.x) + "," + Format(centre.y));
+			lines.Add(label.text.Replace("\n", "\\n") + " @ " + Format(centre.x) + "," + Format(centre.y));
 		}
 		return lines;
 	}
 
 	public Vector2? Find(string text)
 	{
-		List<O559> labels = VisibleLabels();
+		List<FLabel> labels = VisibleLabels();
 		for (int i = labels.Count - 1; i >= 0; i--)
 		{
-			if (labels[i].O577 == text)
+			if (labels[i].text == text)
 				return Centre(labels[i]);
 		}
 		return null;
@@ -166,29 +166,29 @@ public class EngineHost
 	private void Touch(float x, float y, TouchPhase phase)
 	{
 		FTouch touch = new FTouch();
-		touch.position = new Vector2(x - Futile.screen.O381 / 2f, y - Futile.screen.O382 / 2f);
+		touch.position = new Vector2(x - Futile.screen.width / 2f, y - Futile.screen.height / 2f);
 		touch.phase = phase;
 		touch.fingerId = 0;
 		nextTouches.Add(touch);
 	}
 
-	private static List<O559> VisibleLabels()
+	private static List<FLabel> VisibleLabels()
 	{
-		List<O559> labels = new List<O559>();
-		foreach (O603 node in Futile.VisibleNodes())
+		List<FLabel> labels = new List<FLabel>();
+		foreach (FNode node in Futile.VisibleNodes())
 		{
-			O559 label = node as O559;
-			if (label != null && label.O577.Length > 0)
+			FLabel label = node as FLabel;
+			if (label != null && label.text.Length > 0)
 				labels.Add(label);
 		}
 		return labels;
 	}
 
-	private static Vector2 Centre(O559 label)
+	private static Vector2 Centre(FLabel label)
 	{
-		Rect rect = label.O581;
+		Rect rect = label.textRect;
 		Vector2 stagePoint = label.LocalToGlobal(new Vector2(rect.x + rect.width / 2f, rect.y + rect.height / 2f));
-		return new Vector2(stagePoint.x + Futile.screen.O381 / 2f, stagePoint.y + Futile.screen.O382 / 2f);
+		return new Vector2(stagePoint.x + Futile.screen.width / 2f, stagePoint.y + Futile.screen.height / 2f);
 	}
 
 	private static string Format(float value)

@@ -84,7 +84,7 @@ public sealed class GameRun : IDisposable
 	// Closes the dialogs that are open, the topmost first.
 	public void CloseDialogs()
 	{
-		while (game.darkenModel.O487.Count > 1 && host.TapText("CLOSE"))
+		while (game.darkenModel.childNodes.Count > 1 && host.TapText("CLOSE"))
 			host.Wait(0.1);
 		Assert.True(WaitFor(game.darkenModel.isIdle), "a dialog is still open");
 	}

@@ -22,15 +22,15 @@ public class MenuTests
 		run.host.Wait(0.6);
 	}
 
-	static void TapAt(GameRun run, O603 node)
+	static void TapAt(GameRun run, FNode node)
 	{
 		float x = 0, y = 0;
-		for (O603 n = node; n != null; n = n.container)
+		for (FNode n = node; n != null; n = n.container)
 		{
-			x = x * n.O630 + n.x;
-			y = y * n.O631 + n.y;
+			x = x * n.scaleX + n.x;
+			y = y * n.scaleY + n.y;
 		}
-		run.host.Tap(x + Futile.screen.O381 / 2f, y + Futile.screen.O382 / 2f);
+		run.host.Tap(x + Futile.screen.width / 2f, y + Futile.screen.height / 2f);
 	}
 
 	[Fact]
@@ -63,11 +63,11 @@ public class MenuTests
 			long before = run.game.playerData.O2613();
 			Choose(run, "FREE GIFT GAME!");
 			TapAt(run, run.game.gift.O2414[7]);
-			O559 prize = run.game.gift.O2413[7];
-			long chips = long.Parse(prize.O577);
+			FLabel prize = run.game.gift.O2413[7];
+			long chips = long.Parse(prize.text);
 			Assert.True(run.WaitFor(() => run.game.playerData.O2613() != before, 9));
 			Assert.Equal(before + chips, run.game.playerData.O2613());
-			Assert.True(prize.O628 && prize.alpha > 0);
+			Assert.True(prize.isVisible && prize.alpha > 0);
 			Assert.True(run.WaitFor(() => run.Shows("CLOSE")));
 			run.CloseDialogs();
 			Choose(run, "FREE GIFT GAME!");
@@ -102,7 +102,7 @@ public class MenuTests
 			Assert.False(File.Exists(file));
 			run.Tap("CLOSE");
 			Assert.True(File.Exists(file));
-			Dictionary<string, object> saved = (Dictionary<string, object>)O1581.O1582(File.ReadAllText(file));
+			Dictionary<string, object> saved = (Dictionary<string, object>)MiniJSON.Json.Deserialize(File.ReadAllText(file));
 			Assert.Equal(expected, saved.ToDictionary(pair => pair.Key, pair => Convert.ToInt32(pair.Value)));
 		}
 		using (GameRun run = new GameRun(data: data))

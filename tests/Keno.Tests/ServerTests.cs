@@ -57,10 +57,10 @@ public class ServerTests
 	{
 		using (GameRun run = new GameRun(true))
 		{
-			Dictionary<string, object> config = (Dictionary<string, object>)O1581.O1582(File.ReadAllText(Path.Combine(run.serverData, "config.txt")));
+			Dictionary<string, object> config = (Dictionary<string, object>)MiniJSON.Json.Deserialize(File.ReadAllText(Path.Combine(run.serverData, "config.txt")));
 			Assert.NotEqual(250L, config["VIAL_CHIPS_1"]);
 			Assert.True(run.WaitFor(() => run.game.networkConfig.getVialChips() != 250));
-			Dictionary<string, object> saved = (Dictionary<string, object>)O1581.O1582(File.ReadAllText(Path.Combine(run.data, "networkconfig.txt")));
+			Dictionary<string, object> saved = (Dictionary<string, object>)MiniJSON.Json.Deserialize(File.ReadAllText(Path.Combine(run.data, "networkconfig.txt")));
 			foreach (KeyValuePair<string, object> pair in config)
 			{
 				Assert.Equal(Convert.ToDouble(pair.Value), Convert.ToDouble(run.game.networkConfig.values[pair.Key]));

@@ -127,16 +127,16 @@ public class StoreTests
 	{
 		using (GameRun run = new GameRun())
 		{
-			O730 sprite = new O730("green");
+			FSprite sprite = new FSprite("green");
 			Futile.stage.AddChild(sprite);
 			FloatingSprite floating = new FloatingSprite { sprite = sprite, position = new Vector2(40, 30), targetScale = 2f };
 			floating.Play();
-			Assert.True(sprite.O628);
+			Assert.True(sprite.isVisible);
 			Assert.Equal(3f, sprite.scale);
 			run.host.Wait(0.5);
 			Assert.Equal(2f, sprite.scale);
 			Assert.Equal(1f, sprite.alpha);
-			Assert.True(run.WaitFor(() => !sprite.O628, 5), "the sprite was not hidden");
+			Assert.True(run.WaitFor(() => !sprite.isVisible, 5), "the sprite was not hidden");
 			Assert.Equal(0f, sprite.alpha);
 			Assert.Equal(35f, sprite.y, 3);
 		}

@@ -2,12 +2,12 @@ using System;
 using System.Collections.Generic;
 using UnityEngine;
 
-public class O1615 : O486
+public class O1615 : FContainer
 {
 	const int Columns = 2;
 	const int Rows = 10;
 	KenoGame game;
-	List<O559> places = new List<O559>();
+	List<FLabel> places = new List<FLabel>();
 	int shown;
 	double lastBallTime;
 	bool settled = true;
@@ -19,11 +19,11 @@ public class O1615 : O486
 
 	public void O1631(float side, float height)
 	{
-		O730 background = new O730("green");
-		background.O745 = new Color(0.1f, 0.1f, 0.2f);
-		background.O763(new Vector2(0f, 0f));
-		background.O746 = side;
-		background.O747 = height;
+		FSprite background = new FSprite("green");
+		background.color = new Color(0.1f, 0.1f, 0.2f);
+		background.SetAnchor(new Vector2(0f, 0f));
+		background.width = side;
+		background.height = height;
 		AddChild(background);
 
 		float cellWidth = side / Columns;
@@ -32,9 +32,9 @@ public class O1615 : O486
 		{
 			for (int row = 0; row < Rows; row++)
 			{
-				O559 label = new O559("HelveticaStroke", "#80");
-				label.scale = Math.Min(cellHeight * 0.6f / label.O581.height, cellWidth * 0.9f / label.O581.width);
-				label.O577 = string.Empty;
+				FLabel label = new FLabel("HelveticaStroke", "#80");
+				label.scale = Math.Min(cellHeight * 0.6f / label.textRect.height, cellWidth * 0.9f / label.textRect.width);
+				label.text = string.Empty;
 				label.x = cellWidth * (column + 0.5f);
 				label.y = height - cellHeight * (row + 0.5f);
 				AddChild(label);
@@ -45,9 +45,9 @@ public class O1615 : O486
 
 	public void O1624()
 	{
-		foreach (O559 label in places)
+		foreach (FLabel label in places)
 		{
-			label.O577 = string.Empty;
+			label.text = string.Empty;
 		}
 		shown = 0;
 	}
@@ -60,9 +60,9 @@ public class O1615 : O486
 		{
 			return;
 		}
-		O559 label = places[shown++];
-		label.O577 = "#" + number;
-		label.O580 = hit ? new Color(1f, 1f, 0f) : new Color(1f, 1f, 1f);
+		FLabel label = places[shown++];
+		label.text = "#" + number;
+		label.color = hit ? new Color(1f, 1f, 0f) : new Color(1f, 1f, 1f);
 	}
 
 	public void O1629()

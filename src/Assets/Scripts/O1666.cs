@@ -2,14 +2,14 @@ using System;
 using System.Globalization;
 using UnityEngine;
 
-public class O1666 : O486
+public class O1666 : FContainer
 {
 	public KenoGame O1667;
 	public bool O1679;
 	public bool O1680;
 	bool roundAsked;
 	bool enabled = true;
-	O814 menuButton, denominationButton, betOneButton, betMaxButton;
+	FButton menuButton, denominationButton, betOneButton, betMaxButton;
 	CreditAmountView creditView;
 	float buttonWidth, buttonHeight;
 
@@ -20,10 +20,10 @@ public class O1666 : O486
 
 	public void O1711(float w, float h)
 	{
-		O730 background = new O730("green");
-		background.O745 = new Color(0f, 0f, 0f);
-		background.O746 = w;
-		background.O747 = h;
+		FSprite background = new FSprite("green");
+		background.color = new Color(0f, 0f, 0f);
+		background.width = w;
+		background.height = h;
 		AddChild(background);
 
 		float cellWidth = w / 5;
@@ -40,17 +40,17 @@ public class O1666 : O486
 		O1686();
 	}
 
-	O814 addButton(string text, float bx, Color color, O814.ButtonSignalDelegate onPress)
+	FButton addButton(string text, float bx, Color color, FButton.ButtonSignalDelegate onPress)
 	{
 		string key = "TabBarButton" + buttonWidth + buttonHeight;
-		if (!Futile.atlasManager.O58(key))
+		if (!Futile.atlasManager.DoesContainElementWithName(key))
 		{
 			CItem item = new CItem();
-			Futile.atlasManager.O60(key, item.glassBox((int)(buttonWidth * Futile.resourceScale), (int)(buttonHeight * Futile.resourceScale)));
+			Futile.atlasManager.LoadAtlasFromTexture(key, item.glassBox((int)(buttonWidth * Futile.resourceScale), (int)(buttonHeight * Futile.resourceScale)));
 		}
-		O814 button = new O814(key);
+		FButton button = new FButton(key);
 		button.AddLabel("HelveticaStroke", string.Empty, new Color(1, 1, 1));
-		button.O836.O597(0.5f, 0.55f);
+		button.label.SetAnchor(0.5f, 0.55f);
 		setCaption(button, text);
 		button.SetColors(color, new Color(1, 1, 1));
 		button.x = bx;
@@ -59,12 +59,12 @@ public class O1666 : O486
 		return button;
 	}
 
-	void setCaption(O814 button, string text)
+	void setCaption(FButton button, string text)
 	{
-		O559 label = button.O836;
-		label.O577 = text;
+		FLabel label = button.label;
+		label.text = text;
 		label.scale = 1f;
-		label.scale = Math.Min(buttonHeight * 0.4f / label.O581.height, buttonWidth * 0.85f / Math.Max(1f, label.O581.width));
+		label.scale = Math.Min(buttonHeight * 0.4f / label.textRect.height, buttonWidth * 0.85f / Math.Max(1f, label.textRect.width));
 	}
 
 	static string denomination(long pennies)
@@ -88,7 +88,7 @@ public class O1666 : O486
 		O1680 = false;
 	}
 
-	void onMenu(O814 button)
+	void onMenu(FButton button)
 	{
 		if (inert())
 		{
@@ -98,7 +98,7 @@ public class O1666 : O486
 		O1667.prize.O2466();
 	}
 
-	void onDenomination(O814 button)
+	void onDenomination(FButton button)
 	{
 		if (inert())
 		{
@@ -108,7 +108,7 @@ public class O1666 : O486
 		creditView.openMenu();
 	}
 
-	void onBetOne(O814 button)
+	void onBetOne(FButton button)
 	{
 		if (inert())
 		{
@@ -119,7 +119,7 @@ public class O1666 : O486
 		O1667.hud.DrawNext();
 	}
 
-	void onBetMax(O814 button)
+	void onBetMax(FButton button)
 	{
 		if (inert())
 		{
@@ -130,7 +130,7 @@ public class O1666 : O486
 		O1667.hud.DrawRemaining();
 	}
 
-	void onStart(O814 button)
+	void onStart(FButton button)
 	{
 		UtilsAudio.play_button();
 		if (O1679)
@@ -148,7 +148,7 @@ public class O1666 : O486
 
 	public bool O1683()
 	{
-		if (roundAsked && O1667.darkenModel.O487.Count > 1)
+		if (roundAsked && O1667.darkenModel.childNodes.Count > 1)
 		{
 			roundAsked = false;
 		}

@@ -10,12 +10,12 @@ public class O2403 : ScrollingMenuPanel
 	int columns = 6;
 	int rows = 5;
 	float pressScale;
-	public List<O559> O2413 = new List<O559>();
-	public List<O814> O2414 = new List<O814>();
+	public List<FLabel> O2413 = new List<FLabel>();
+	public List<FButton> O2414 = new List<FButton>();
 	bool canPick;
 	float giftScale;
 	float labelScale;
-	O814 closeButton;
+	FButton closeButton;
 	float closeButtonScale;
 	JsonStore store;
 
@@ -31,7 +31,7 @@ public class O2403 : ScrollingMenuPanel
 	public void O2421()
 	{
 		float h = y;
-		y = -Futile.screen.O382 / 2f;
+		y = -Futile.screen.height / 2f;
 		TweenConfig tc = new TweenConfig().floatProp("y", h);
 		tc.setEaseType(EaseType.BackOut);
 		Go.to(this, 0.5f, tc);
@@ -95,19 +95,19 @@ public class O2403 : ScrollingMenuPanel
 		ServerLog.log("GIFT_GAME&msg=SHOW");
 	}
 	
-	public O814 O2426(string txt, float w, float h)
+	public FButton O2426(string txt, float w, float h)
 	{
 		string key = "TheCycleButton" + w + h;
-		if (!Futile.atlasManager.O58(key))
+		if (!Futile.atlasManager.DoesContainElementWithName(key))
 		{
 			CItem hd = new CItem();
 			Texture2D tex = hd.whiteButtonBox((int)(w * Futile.resourceScale), (int)(h * Futile.resourceScale));
-			Futile.atlasManager.O60(key, tex);
+			Futile.atlasManager.LoadAtlasFromTexture(key, tex);
 		}
-		O814 t = new O814(key);
+		FButton t = new FButton(key);
 		t.AddLabel("HelveticaStroke", txt, new Color(1, 1, 1));
-		t.O836.scale = h / t.O836.O581.height * 0.4f;
-		t.O836.O597(0.5f, 0.55f);
+		t.label.scale = h / t.label.textRect.height * 0.4f;
+		t.label.SetAnchor(0.5f, 0.55f);
 		t.y = nextButtonY;
 		t.x = 0;
 		nextButtonY -= rowStep;
@@ -129,24 +129,24 @@ public class O2403 : ScrollingMenuPanel
 		{
 			for (int x = 0; x < columns; x++)
 			{
-				O559 l = new O559("HelveticaStroke", "1000");
-				l.scale = cellh / (float)(l.O581.height) * 0.3f;
+				FLabel l = new FLabel("HelveticaStroke", "1000");
+				l.scale = cellh / (float)(l.textRect.height) * 0.3f;
 				labelScale = l.scale;
 				
 				l.x = x * cellw + startx;
 				l.y = y * cellh + starty;
-				l.O628 = false;
+				l.isVisible = false;
 				
 				AddChild(l);
 				O2413.Add(l);
-				l.O580 = new Color(1, 1, 0);
-				l.O577 = "X";
+				l.color = new Color(1, 1, 0);
+				l.text = "X";
 				
-				O814 ash = new O814("gift");
-				ash.SignalPress += new O814.ButtonSignalDelegate(O2451);
-				ash.O626 = q;
+				FButton ash = new FButton("gift");
+				ash.SignalPress += new FButton.ButtonSignalDelegate(O2451);
+				ash.data = q;
 				q++;
-				giftScale = cellh / (ash.O838.O747);
+				giftScale = cellh / (ash.sprite.height);
 				ash.scale = giftScale;
 				pressScale = ash.scale;
 				ash.x = x * cellw + startx;
@@ -209,9 +209,9 @@ public class O2403 : ScrollingMenuPanel
 		for (int x = 0; x < O2413.Count; x++)
 		{
 			
-			O559 a = O2413[x];
+			FLabel a = O2413[x];
 			
-			a.O577 = l[x];
+			a.text = l[x];
 			
 		}
 		
@@ -229,11 +229,11 @@ public class O2403 : ScrollingMenuPanel
 		{
 			for (int x = 0; x < columns; x++)
 			{
-				O559 l = O2413[q];
-				l.scale = cellh / (float)(l.O581.height) * 0.3f;
+				FLabel l = O2413[q];
+				l.scale = cellh / (float)(l.textRect.height) * 0.3f;
 				l.x = x * cellw + startx;
 				l.y = y * cellh + starty;
-				O814 ash = O2414[q];
+				FButton ash = O2414[q];
 				q++;
 				ash.scale = giftScale;
 				ash.x = x * cellw + startx;
@@ -244,22 +244,22 @@ public class O2403 : ScrollingMenuPanel
 	}
 	public void O2439()
 	{
-		closeButton.O628 = false;
+		closeButton.isVisible = false;
 		
 		O2437();
 		O2438();
 		
 		for (int x = O2413.Count, q = 0; q < x; q++)
 		{
-			O814 ash = O2414[q];
-			O559 l = O2413[q];
+			FButton ash = O2414[q];
+			FLabel l = O2413[q];
 			ash.alpha = 0;
 			ash.scale = giftScale;
 			l.alpha = 0;
 			l.scale = labelScale;
-			l.O628 = false;
-			l.O696();
-			ash.O696();
+			l.isVisible = false;
+			l.MoveToFront();
+			ash.MoveToFront();
 			float s = (float)Utils.getRandomNumber() * 0.5f;
 			ash.alpha = 0;
 			Utils.delayed_grow(ash, giftScale, s);
@@ -268,16 +268,16 @@ public class O2403 : ScrollingMenuPanel
 		
 		
 	}
-	public void O2440(O559 l)
+	public void O2440(FLabel l)
 	{
 		
 	}
-	public void O2442(O814 theButton)
+	public void O2442(FButton theButton)
 	{
 		TweenConfig a1 = new TweenConfig();
 		{
-			int vindex = (int)theButton.O626;
-			O559 theLabel = O2413[vindex];
+			int vindex = (int)theButton.data;
+			FLabel theLabel = O2413[vindex];
 			theLabel.alpha = 0;
 			float delay = (float)Utils.getRandomNumber() * 3f;
 			a1.setDelay(delay);
@@ -309,7 +309,7 @@ public class O2403 : ScrollingMenuPanel
 		{
 			if (q != pickedIndex)
 			{
-				O559 l = O2413[q];
+				FLabel l = O2413[q];
 				TweenConfig a = new TweenConfig();
 				a.floatProp("alpha", 0);
 				a.setEaseType(EaseType.CubicIn);
@@ -326,10 +326,10 @@ public class O2403 : ScrollingMenuPanel
 		ServerLog.log("GIFT_GAME&win=" + c);
 	}
 	
-	public void O2447(O814 theButton, float delay)
+	public void O2447(FButton theButton, float delay)
 	{
-		O814 theButton1 = theButton;
-		theButton.O696();
+		FButton theButton1 = theButton;
+		theButton.MoveToFront();
 		TweenConfig a = new TweenConfig();
 		a.setDelay(delay);
 		a.floatProp("x", 0);
@@ -340,21 +340,21 @@ public class O2403 : ScrollingMenuPanel
 					 {
 						 
 						 theButton1.alpha = 1;
-						 theButton1.O628 = false;
+						 theButton1.isVisible = false;
 						 theButton1.scale = 0;
-						 int vindex = (int)theButton1.O626;
-						 O559 l = O2413[vindex];
-						 l.O580 = new Color(1, 1, 0);
-						 l.O628 = true;
+						 int vindex = (int)theButton1.data;
+						 FLabel l = O2413[vindex];
+						 l.color = new Color(1, 1, 0);
+						 l.isVisible = true;
 						 l.alpha = 1;
 						 l.scale = labelScale * 4;
 						 l.x = theButton1.x;
 						 l.y = theButton1.y;
 						 Utils.grow_size(l, l.scale);
-						 closeButton.O696();
+						 closeButton.MoveToFront();
 						 Utils.delayed_grow(closeButton, closeButtonScale, 1);
 						 UtilsAudio.play_effect("snd_cash");
-						 long c = Convert.ToInt64(l.O577);
+						 long c = Convert.ToInt64(l.text);
 						 
 						 O2445(c);
 					 });
@@ -366,17 +366,17 @@ public class O2403 : ScrollingMenuPanel
 		{
 			if (q != pickedIndex)
 			{
-				O814 a = O2414[q];
+				FButton a = O2414[q];
 				O2442(a);
-				O559 l = O2413[q];
-				l.O628 = true;
+				FLabel l = O2413[q];
+				l.isVisible = true;
 				l.alpha = 0;
-				l.O580 = new Color(1, 1, 1);
+				l.color = new Color(1, 1, 1);
 				
 			}
 		}
 	}
-	public void O2451(O814 theButton)
+	public void O2451(FButton theButton)
 	{
 		if (!canPick)
 		{
@@ -385,7 +385,7 @@ public class O2403 : ScrollingMenuPanel
 
 		UtilsAudio.play_button();
 		canPick = false;
-		int ss = (int)theButton.O626;
+		int ss = (int)theButton.data;
 		pickedIndex = ss;
 		Utils.grow_size(theButton, pressScale);
 		O2450();
@@ -419,14 +419,14 @@ public class O2403 : ScrollingMenuPanel
 		x = w / 2;
 		y = h / 2;
 		
-		O730 ash = createBackground(cw, ch);
-		ash.O745 = new Color(0, 0.6f, 0);
+		FSprite ash = createBackground(cw, ch);
+		ash.color = new Color(0, 0.6f, 0);
 		
 		nextButtonY = -(h / 2f);
 		nextButtonY += rowStep / 2f;
 		float tz = 8;
 		float tempoo = nextButtonY;
-		O814 MyButton2 = O2426("CLOSE", bw / 2, bh);
+		FButton MyButton2 = O2426("CLOSE", bw / 2, bh);
 		MyButton2.SetColors(new Color(1, 0, .5f), new Color(1, 1, 1));
 		MyButton2.x = -(cw / 2);
 		MyButton2.x += bw / 2 / 2;
@@ -435,7 +435,7 @@ public class O2403 : ScrollingMenuPanel
 		MyButton2.x = 0;
 		
 		
-		MyButton2.SignalPress += new O814.ButtonSignalDelegate(O2455);
+		MyButton2.SignalPress += new FButton.ButtonSignalDelegate(O2455);
 		
 		closeButton = MyButton2;
 		closeButtonScale = closeButton.scale;
@@ -446,7 +446,7 @@ public class O2403 : ScrollingMenuPanel
 		
 	}
 	
-	public void O2455(O814 theButton)
+	public void O2455(FButton theButton)
 	{
 		closeMenu();
 		UtilsAudio.play_button();

@@ -25,7 +25,7 @@ public class O2457 : ScrollingMenuPanel
 	public void O2465()
 	{
 		float h = y ;
-		y = -Futile.screen.O382 / 2f;
+		y = -Futile.screen.height / 2f;
 		TweenConfig tc=new TweenConfig().floatProp("y",h);
 		tc.setEaseType(EaseType.BackOut);
 		Go.to(this, 4f/10, tc);
@@ -41,20 +41,20 @@ public class O2457 : ScrollingMenuPanel
 	}
 	 
 	 
-	public O814 O2467(string txt, float w, float h)
+	public FButton O2467(string txt, float w, float h)
 	{
 		string key = "TheCycleButton" + w + h;
-		if (!Futile.atlasManager.O58(key))
+		if (!Futile.atlasManager.DoesContainElementWithName(key))
 		{
 			CItem hd = new CItem();
 			Texture2D tex = hd.glassBox((int)(w * Futile.resourceScale), (int)(h * Futile.resourceScale));
-			Futile.atlasManager.O60(key, tex);
+			Futile.atlasManager.LoadAtlasFromTexture(key, tex);
 		}
-		O814 t = new O814(key);
+		FButton t = new FButton(key);
 		t.AddLabel("HelveticaStroke", txt, new Color(1, 1, 1));
 		
-		t.O836.scale = h / t.O836.O581.height*0.4f;
-		t.O836.O597(0.5f, 0.55f);
+		t.label.scale = h / t.label.textRect.height*0.4f;
+		t.label.SetAnchor(0.5f, 0.55f);
 		t.y = nextButtonY;
 		t.x = 0;
 		nextButtonY -= rowStep;
@@ -85,35 +85,35 @@ public class O2457 : ScrollingMenuPanel
 		float mmh = (h - ch) / 2;
 		x = w / 2;
 		y = h / 2;
-		O1073 ash=createBackground(cw, ch);
-		ash.O745 = new Color(0, 0.6f, 0);
-		O814 t6 = O2467("GET MORE CREDITS", bw, bh);
+		FSliceSprite ash=createBackground(cw, ch);
+		ash.color = new Color(0, 0.6f, 0);
+		FButton t6 = O2467("GET MORE CREDITS", bw, bh);
 		t6.SetColors(new Color(0, 0.5f, 1), new Color(1, 1, 1));
-		t6.SignalPress += new O814.ButtonSignalDelegate(O2475);
-		O814 t9 = O2467("FREE GIFT GAME!", bw, bh);
+		t6.SignalPress += new FButton.ButtonSignalDelegate(O2475);
+		FButton t9 = O2467("FREE GIFT GAME!", bw, bh);
 		t9.SetColors(new Color(0, 1, 0.5f), new Color(1, 1, 1));
-		t9.SignalPress += new O814.ButtonSignalDelegate(O2477);
+		t9.SignalPress += new FButton.ButtonSignalDelegate(O2477);
 		
 		
-		O814 tlb = O2467("DEBUG MENU", bw, bh);
-		tlb.SignalPress += new O814.ButtonSignalDelegate(O2479);
+		FButton tlb = O2467("DEBUG MENU", bw, bh);
+		tlb.SignalPress += new FButton.ButtonSignalDelegate(O2479);
 		
-		O814 t8 = O2467("GAME OPTIONS", bw, bh);
+		FButton t8 = O2467("GAME OPTIONS", bw, bh);
 		t8.SetColors(new Color(1, 0, .5f), new Color(1, 1, 1));
 		
-		t8.SignalPress += new O814.ButtonSignalDelegate(O2481);
+		t8.SignalPress += new FButton.ButtonSignalDelegate(O2481);
 		
 		
-		O814 ttt2 = O2467("MORE GAMES", bw, bh);
+		FButton ttt2 = O2467("MORE GAMES", bw, bh);
 		ttt2.SetColors(new Color(.5f, 1, 0), new Color(1, 1, 1));
-		ttt2.SignalRelease += new O814.ButtonSignalDelegate(O2483);
+		ttt2.SignalRelease += new FButton.ButtonSignalDelegate(O2483);
 		
 		
 		
-		O814 ts = O2467("TIPS & HELP", bw, bh);
+		FButton ts = O2467("TIPS & HELP", bw, bh);
 		ts.SetColors(new Color(.5f, 0, 1), new Color(1, 1, 1));
 		
-		ts.SignalRelease += new O814.ButtonSignalDelegate(O2485);
+		ts.SignalRelease += new FButton.ButtonSignalDelegate(O2485);
 		 
 		 
 		 
@@ -122,7 +122,7 @@ public class O2457 : ScrollingMenuPanel
 		nextButtonY +=  rowStep/2f;
 		float tz = 8;
 		float tempoo = nextButtonY;
-		O814 TheMyButton2 = O2467("CLOSE", bw / 2, bh);
+		FButton TheMyButton2 = O2467("CLOSE", bw / 2, bh);
 		TheMyButton2.SetColors(new Color(1, 0, .5f), new Color(1, 1, 1));
 		TheMyButton2.x = -(cw/2);
 		TheMyButton2.x += bw / 2 / 2;
@@ -130,10 +130,10 @@ public class O2457 : ScrollingMenuPanel
 		TheMyButton2.y += tz;
 		
 		
-		TheMyButton2.SignalPress += new O814.ButtonSignalDelegate(O2492);
+		TheMyButton2.SignalPress += new FButton.ButtonSignalDelegate(O2492);
 		nextButtonY = tempoo;
 		
-		O814 p = O2467("EMAIL ME!", bw / 2, bh);
+		FButton p = O2467("EMAIL ME!", bw / 2, bh);
 		p.SetColors(new Color(0, 0.5f, 1), new Color(1, 1, 1));
 		p.x = (cw/2);
 		p.x -= bw / 2 / 2;
@@ -141,10 +141,10 @@ public class O2457 : ScrollingMenuPanel
 		p.y += tz;
 		
 		
-		p.SignalPress += new O814.ButtonSignalDelegate(O2488);
-		p.SignalRelease += new O814.ButtonSignalDelegate(O2490);
-		O559 aaaa = new O559("Helvetica", versionText);
-		aaaa.scale = 8f / aaaa.O581.height ;
+		p.SignalPress += new FButton.ButtonSignalDelegate(O2488);
+		p.SignalRelease += new FButton.ButtonSignalDelegate(O2490);
+		FLabel aaaa = new FLabel("Helvetica", versionText);
+		aaaa.scale = 8f / aaaa.textRect.height ;
 		aaaa.x = 0;
 		aaaa.y = -(h/2)+8;
 		AddChild(aaaa);
@@ -154,7 +154,7 @@ public class O2457 : ScrollingMenuPanel
 		
 	}
 	 
-	public void O2473(O814 thb)
+	public void O2473(FButton thb)
 	{
 		UtilsAudio.play_button();
 		closeMenu();
@@ -163,7 +163,7 @@ public class O2457 : ScrollingMenuPanel
 	 
 	
 	 
-	public void O2475(O814 thb)
+	public void O2475(FButton thb)
 	{
 		UtilsAudio.play_button();
 		
@@ -174,7 +174,7 @@ public class O2457 : ScrollingMenuPanel
 		
 	}
 	 
-	public void O2477(O814 thb)
+	public void O2477(FButton thb)
 	{
 		UtilsAudio.play_button();
 		closeMenu();
@@ -182,7 +182,7 @@ public class O2457 : ScrollingMenuPanel
 		
 		game.gift.O2425();
 	}
-	public void O2479(O814 thb)
+	public void O2479(FButton thb)
 	{
 		UtilsAudio.play_button();
 
@@ -192,7 +192,7 @@ public class O2457 : ScrollingMenuPanel
 	}
 	
 	 
-	public void O2481(O814 thb)
+	public void O2481(FButton thb)
 	{
 		UtilsAudio.play_button();
 		
@@ -202,7 +202,7 @@ public class O2457 : ScrollingMenuPanel
 	}
 	
 	
-	public void O2483(O814 thb)
+	public void O2483(FButton thb)
 	{
 		closeMenu();
 
@@ -214,7 +214,7 @@ public class O2457 : ScrollingMenuPanel
 		 
 		
 	}
-	public void O2485(O814 thb)
+	public void O2485(FButton thb)
 	{
 		closeMenu();
 
@@ -230,11 +230,11 @@ public class O2457 : ScrollingMenuPanel
 					
 		
 	}
-	public void O2488(O814 thb)
+	public void O2488(FButton thb)
 	{
 		pressTime = Utils.getTimestamp();
 	}
-	public void O2490(O814 thb)
+	public void O2490(FButton thb)
 	{
 		double lt = Utils.getTimestamp();
 		double d = lt - pressTime;
@@ -251,7 +251,7 @@ public class O2457 : ScrollingMenuPanel
 	}
 	 
 	 
-	public void O2492(O814 thb)
+	public void O2492(FButton thb)
 	{
 		closeMenu();
 		UtilsAudio.play_button();

@@ -23,16 +23,16 @@ public class O2494 : InfoPopup
 {
     float o2a = 16;
     float o2b = panelWidth / 5;
-    O814 MyButton2 = Creset.Button("UPDATE NOW", o2a, 0.6f);
+    FButton MyButton2 = Creset.Button("UPDATE NOW", o2a, 0.6f);
     MyButton2.x = 0;
     MyButton2.y = -panelHeight / 2f + o2a;
     
     AddChild(MyButton2);
-    O814 MyButton21 = Creset.Button("UPDATE LATER", o2a, 0.6f);
+    FButton MyButton21 = Creset.Button("UPDATE LATER", o2a, 0.6f);
     MyButton21.x = o2b;
     MyButton21.y = -panelHeight / 2f + o2a;
     
-    MyButton21.SignalRelease += new O814.ButtonSignalDelegate(this.HandleInfoDismissed);
+    MyButton21.SignalRelease += new FButton.ButtonSignalDelegate(this.HandleInfoDismissed);
     AddChild(MyButton21);
      
     
@@ -71,7 +71,7 @@ public class O2494 : InfoPopup
     public void O2509(long points){
         
         game.hud.SetCredits(points);
-        ServerLog.log("REDEEM&win=" + points+"&code="+bodyLabel.O577);
+        ServerLog.log("REDEEM&win=" + points+"&code="+bodyLabel.text);
     }
     
     
@@ -104,7 +104,7 @@ public class O2494 : InfoPopup
                 }
 
 
-                bodyLabel.O577 = s;
+                bodyLabel.text = s;
               
               
               
@@ -124,7 +124,7 @@ public class O2494 : InfoPopup
                         s = O2495.text.Substring(0, 16);
 
                     }
-                    bodyLabel.O577 = s;
+                    bodyLabel.text = s;
                     typing = true;
                 }
                 
@@ -136,12 +136,12 @@ public class O2494 : InfoPopup
     if (state == 200)
     
     {
-        titleLabel.O577 = "SENDING OUT";
+        titleLabel.text = "SENDING OUT";
         
                
         string s1 =AppSettings.GetApiBaseUrl();
         
-	    string url = s1+"/webcheck.php?q=" + Uri.EscapeDataString(bodyLabel.O577 ?? "");
+	    string url = s1+"/webcheck.php?q=" + Uri.EscapeDataString(bodyLabel.text ?? "");
 	    request = new FileDownloader();
         
         request.startDownload(url);
@@ -154,7 +154,7 @@ public class O2494 : InfoPopup
     
     {
 
-        titleLabel.O577 = "CHECKING...";
+        titleLabel.text = "CHECKING...";
        
         
         if ((this.request.isDone()) || (this.request.hasError()) )
@@ -186,7 +186,7 @@ public class O2494 : InfoPopup
         {
 
 
-            this.titleLabel.O577 = "ERROR " + this.request.getError();
+            this.titleLabel.text = "ERROR " + this.request.getError();
 
 
         }
@@ -198,17 +198,17 @@ public class O2494 : InfoPopup
             if (!long.TryParse(g, out s))
             {
                 s = -1;
-                this.titleLabel.O577 = "ERROR";
+                this.titleLabel.text = "ERROR";
             }
 
             if(s==0){
 
-                this.titleLabel.O577 = "CODE HAS BEEN USED";
+                this.titleLabel.text = "CODE HAS BEEN USED";
 
             }
             if (s ==1)
             {
-                this.titleLabel.O577 = "BAD CODE";
+                this.titleLabel.text = "BAD CODE";
             }
             
                if (s >10)
@@ -216,7 +216,7 @@ public class O2494 : InfoPopup
 
                 long ss = s;
                    
-                   this.titleLabel.O577 = "AWARD " + ss+" CREDITS";
+                   this.titleLabel.text = "AWARD " + ss+" CREDITS";
                
 
                    this.O2509(ss);

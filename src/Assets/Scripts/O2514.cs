@@ -4,7 +4,7 @@ using UnityEngine;
 public class O2514 : ScrollingMenuPanel
 {
 	static readonly string[] packNames = { "VIAL", "POUCH", "CAN", "BOTTLE", "JAR", "PILE", "TON" };
-	O814[] packButtons = new O814[packNames.Length];
+	FButton[] packButtons = new FButton[packNames.Length];
 	float restY;
 
 	public O2514(KenoGame theGame) : base(theGame)
@@ -13,7 +13,7 @@ public class O2514 : ScrollingMenuPanel
 
 	public void O2547()
 	{
-		y = -Futile.screen.O382 / 2f;
+		y = -Futile.screen.height / 2f;
 		TweenConfig tc = new TweenConfig().floatProp("y", restY);
 		tc.setEaseType(EaseType.BackOut);
 		Go.to(this, 4f / 10, tc);
@@ -29,9 +29,9 @@ public class O2514 : ScrollingMenuPanel
 				return;
 			}
 			string text = caption(i);
-			if (packButtons[i].O836.O577 != text)
+			if (packButtons[i].label.text != text)
 			{
-				packButtons[i].O836.O577 = text;
+				packButtons[i].label.text = text;
 			}
 		}
 	}
@@ -41,18 +41,18 @@ public class O2514 : ScrollingMenuPanel
 		return packNames[pack] + " " + game.transaction.packChips(pack) + " CHIPS";
 	}
 
-	O814 button(string text, float w, float h, float by)
+	FButton button(string text, float w, float h, float by)
 	{
 		string key = "TheCycleButton" + w + h;
-		if (!Futile.atlasManager.O58(key))
+		if (!Futile.atlasManager.DoesContainElementWithName(key))
 		{
 			CItem hd = new CItem();
-			Futile.atlasManager.O60(key, hd.glassBox((int)(w * Futile.resourceScale), (int)(h * Futile.resourceScale)));
+			Futile.atlasManager.LoadAtlasFromTexture(key, hd.glassBox((int)(w * Futile.resourceScale), (int)(h * Futile.resourceScale)));
 		}
-		O814 t = new O814(key);
+		FButton t = new FButton(key);
 		t.AddLabel("HelveticaStroke", text, new Color(1, 1, 1));
-		t.O836.scale = h / t.O836.O581.height * 0.4f;
-		t.O836.O597(0.5f, 0.55f);
+		t.label.scale = h / t.label.textRect.height * 0.4f;
+		t.label.SetAnchor(0.5f, 0.55f);
 		t.y = by;
 		AddChild(t);
 		return t;
@@ -67,34 +67,34 @@ public class O2514 : ScrollingMenuPanel
 		x = w / 2;
 		y = h / 2;
 		restY = y;
-		O1073 bg = createBackground(w / 2, h);
-		bg.O745 = new Color(0, 0.6f, 0);
-		O559 title = new O559("HelveticaStroke", "GET MORE CREDITS");
-		title.scale = bh / title.O581.height * 0.6f;
-		title.O580 = new Color(1, 1, 1);
+		FSliceSprite bg = createBackground(w / 2, h);
+		bg.color = new Color(0, 0.6f, 0);
+		FLabel title = new FLabel("HelveticaStroke", "GET MORE CREDITS");
+		title.scale = bh / title.textRect.height * 0.6f;
+		title.color = new Color(1, 1, 1);
 		title.y = h / 2 - rowStep / 2;
 		AddChild(title);
 		for (int i = 0; i < packButtons.Length; i++)
 		{
-			O814 b = button(caption(i), bw, bh, h / 2 - rowStep * (i + 1.5f));
+			FButton b = button(caption(i), bw, bh, h / 2 - rowStep * (i + 1.5f));
 			b.SetColors(new Color(0, 0.5f, 1), new Color(1, 1, 1));
-			b.O626 = i;
-			b.SignalPress += new O814.ButtonSignalDelegate(packPressed);
+			b.data = i;
+			b.SignalPress += new FButton.ButtonSignalDelegate(packPressed);
 			packButtons[i] = b;
 		}
-		O814 close = button("CLOSE", bw / 2, bh, -h / 2 + rowStep / 2);
+		FButton close = button("CLOSE", bw / 2, bh, -h / 2 + rowStep / 2);
 		close.SetColors(new Color(1, 0, .5f), new Color(1, 1, 1));
-		close.SignalPress += new O814.ButtonSignalDelegate(closePressed);
+		close.SignalPress += new FButton.ButtonSignalDelegate(closePressed);
 		isScrollEnabled = false;
 	}
 
-	void packPressed(O814 b)
+	void packPressed(FButton b)
 	{
 		UtilsAudio.play_button();
-		game.transaction.purchase((int)b.O626);
+		game.transaction.purchase((int)b.data);
 	}
 
-	void closePressed(O814 b)
+	void closePressed(FButton b)
 	{
 		UtilsAudio.play_button();
 		closeMenu();

@@ -1,14 +1,14 @@
 using System;
 using UnityEngine;
 
-public class O2591 : O486
+public class O2591 : FContainer
 {
 	static readonly string[] groups = { "A", "B", "C" };
 	static readonly Color captionColor = new Color(1f, 1f, 1f);
 	static readonly Color amountColor = new Color(1f, 1f, 0f);
 	static readonly Color paidColor = new Color(1f, 0.4f, 0f);
-	O559[] captions = new O559[6];
-	O559[] amounts = new O559[6];
+	FLabel[] captions = new FLabel[6];
+	FLabel[] amounts = new FLabel[6];
 	long lastBet = 1;
 	float fieldWidth, rowHeight;
 
@@ -16,18 +16,18 @@ public class O2591 : O486
 	{
 		fieldWidth = w;
 		rowHeight = h / 8;
-		if (!Futile.atlasManager.O58("PAY_TABLE_BG"))
+		if (!Futile.atlasManager.DoesContainElementWithName("PAY_TABLE_BG"))
 		{
 			CItem item = new CItem();
-			Futile.atlasManager.O60("PAY_TABLE_BG", item.Normal_BlockTexture(0, 0, 0, 160));
+			Futile.atlasManager.LoadAtlasFromTexture("PAY_TABLE_BG", item.Normal_BlockTexture(0, 0, 0, 160));
 		}
-		O730 background = new O730("PAY_TABLE_BG");
-		background.O763(new Vector2(0f, 0f));
-		background.O746 = w;
-		background.O747 = h;
+		FSprite background = new FSprite("PAY_TABLE_BG");
+		background.SetAnchor(new Vector2(0f, 0f));
+		background.width = w;
+		background.height = h;
 		AddChild(background);
 
-		O559 title = addLabel("HelveticaStroke", 0.5f, w / 2, h - rowHeight * 0.75f, captionColor);
+		FLabel title = addLabel("HelveticaStroke", 0.5f, w / 2, h - rowHeight * 0.75f, captionColor);
 		setText(title, "PAY TABLE", w * 0.9f);
 		for (int g = 0; g < 3; g++)
 		{
@@ -43,22 +43,22 @@ public class O2591 : O486
 		O2605();
 	}
 
-	O559 addLabel(string font, float anchorX, float x, float y, Color color)
+	FLabel addLabel(string font, float anchorX, float x, float y, Color color)
 	{
-		O559 label = new O559(font, string.Empty);
-		label.O597(anchorX, 0.5f);
+		FLabel label = new FLabel(font, string.Empty);
+		label.SetAnchor(anchorX, 0.5f);
 		label.x = x;
 		label.y = y;
-		label.O580 = color;
+		label.color = color;
 		AddChild(label);
 		return label;
 	}
 
-	void setText(O559 label, string text, float maxWidth)
+	void setText(FLabel label, string text, float maxWidth)
 	{
-		label.O577 = text;
+		label.text = text;
 		label.scale = 1f;
-		label.scale = Math.Min(rowHeight * 0.6f / label.O581.height, maxWidth / Math.Max(1f, label.O581.width));
+		label.scale = Math.Min(rowHeight * 0.6f / label.textRect.height, maxWidth / Math.Max(1f, label.textRect.width));
 	}
 
 	public long O2599()
@@ -91,8 +91,8 @@ public class O2591 : O486
 		{
 			return;
 		}
-		captions[row].O580 = on ? paidColor : captionColor;
-		amounts[row].O580 = on ? paidColor : amountColor;
+		captions[row].color = on ? paidColor : captionColor;
+		amounts[row].color = on ? paidColor : amountColor;
 	}
 
 	public void O2605()

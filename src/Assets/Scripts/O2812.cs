@@ -2,10 +2,10 @@ using System;
 using System.Globalization;
 using UnityEngine;
 
-public class O2812 : O486
+public class O2812 : FContainer
 {
 	public KenoGame O2813;
-	O559 creditsLabel, betLabel, winLabel;
+	FLabel creditsLabel, betLabel, winLabel;
 	float cellWidth, barHeight;
 	long targetWin, shownWin, winStep = 1, shownCredits = -1;
 
@@ -13,11 +13,11 @@ public class O2812 : O486
 	{
 		cellWidth = w / 3;
 		barHeight = h;
-		O730 background = new O730("green");
-		background.O745 = new Color(0f, 0f, 0f);
-		background.O763(new Vector2(0f, 0f));
-		background.O746 = w;
-		background.O747 = h;
+		FSprite background = new FSprite("green");
+		background.color = new Color(0f, 0f, 0f);
+		background.SetAnchor(new Vector2(0f, 0f));
+		background.width = w;
+		background.height = h;
 		AddChild(background);
 		creditsLabel = addLabel(0);
 		betLabel = addLabel(1);
@@ -27,21 +27,21 @@ public class O2812 : O486
 		setText(winLabel, "WIN 0");
 	}
 
-	O559 addLabel(int cell)
+	FLabel addLabel(int cell)
 	{
-		O559 label = new O559("HelveticaStroke", string.Empty);
-		label.O580 = new Color(1f, 1f, 0f);
+		FLabel label = new FLabel("HelveticaStroke", string.Empty);
+		label.color = new Color(1f, 1f, 0f);
 		label.x = cellWidth * (cell + 0.5f);
 		label.y = barHeight / 2;
 		AddChild(label);
 		return label;
 	}
 
-	void setText(O559 label, string text)
+	void setText(FLabel label, string text)
 	{
-		label.O577 = text;
+		label.text = text;
 		label.scale = 1f;
-		label.scale = Math.Min(barHeight * 0.6f / label.O581.height, cellWidth * 0.95f / Math.Max(1f, label.O581.width));
+		label.scale = Math.Min(barHeight * 0.6f / label.textRect.height, cellWidth * 0.95f / Math.Max(1f, label.textRect.width));
 	}
 
 	static string dollars(long pennies)

@@ -2,13 +2,13 @@ using System;
 using System.Collections.Generic;
 using UnityEngine;
 
-public class O2920 : O486
+public class O2920 : FContainer
 {
 	public event Action<O2920> SignalValueChange;
 	public int O2922;
 	List<string> texts = new List<string>();
 	List<Color> colors = new List<Color>();
-	O814 button;
+	FButton button;
 	float buttonWidth, buttonHeight;
 
 	public void O2928(string text, Color color)
@@ -22,14 +22,14 @@ public class O2920 : O486
 		buttonWidth = w;
 		buttonHeight = h;
 		string key = "CycleOptionButton" + w + "x" + h;
-		if (!Futile.atlasManager.O58(key))
+		if (!Futile.atlasManager.DoesContainElementWithName(key))
 		{
 			CItem item = new CItem();
-			Futile.atlasManager.O60(key, item.whiteButtonBox((int)(w * Futile.resourceScale), (int)(h * Futile.resourceScale)));
+			Futile.atlasManager.LoadAtlasFromTexture(key, item.whiteButtonBox((int)(w * Futile.resourceScale), (int)(h * Futile.resourceScale)));
 		}
-		button = new O814(key);
+		button = new FButton(key);
 		button.AddLabel("HelveticaStroke", string.Empty, new Color(1, 1, 1));
-		button.O836.O597(0.5f, 0.55f);
+		button.label.SetAnchor(0.5f, 0.55f);
 		button.SignalPress += onPress;
 		AddChild(button);
 		show();
@@ -51,14 +51,14 @@ public class O2920 : O486
 		{
 			return;
 		}
-		O559 label = button.O836;
-		label.O577 = texts[O2922];
+		FLabel label = button.label;
+		label.text = texts[O2922];
 		label.scale = 1f;
-		label.scale = Math.Min(buttonHeight * 0.4f / label.O581.height, buttonWidth * 0.85f / Math.Max(1f, label.O581.width));
+		label.scale = Math.Min(buttonHeight * 0.4f / label.textRect.height, buttonWidth * 0.85f / Math.Max(1f, label.textRect.width));
 		button.SetColors(colors[O2922], new Color(1, 1, 1));
 	}
 
-	void onPress(O814 pressed)
+	void onPress(FButton pressed)
 	{
 		UtilsAudio.play_button();
 		if (texts.Count > 0)

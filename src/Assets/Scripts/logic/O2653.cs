@@ -2,7 +2,7 @@ using UnityEngine;
 using System;
 
 public class PopupAdvert : ScrollingMenuPanel{
-    O559 textLabel;
+    FLabel textLabel;
 
     AdvertLoader advertLoader;
     float panelWidth;
@@ -72,11 +72,11 @@ public class PopupAdvert : ScrollingMenuPanel{
         string url = split[1];
         
         advertText = text;
-        textLabel.O577 = text;
+        textLabel.text = text;
 
         string newText = Utils.process_text(textLabel,panelWidth-16);
         
-        textLabel.O577 = newText;
+        textLabel.text = newText;
         
         advertUrl = url;
 
@@ -106,26 +106,26 @@ public class PopupAdvert : ScrollingMenuPanel{
         x = screenWidth/2;
         y = screenHeight/2;
 
-        O1073 background = createBackground(panelWidth,size);
+        FSliceSprite background = createBackground(panelWidth,size);
 
-        background.O745 = new Color(0.8f,0.0f,0.6f);
+        background.color = new Color(0.8f,0.0f,0.6f);
 
         float fontHeight = size/12;
 
-        textLabel = new O559("HelveticaStroke","M");
+        textLabel = new FLabel("HelveticaStroke","M");
 
-        textLabel.scale = (fontHeight/textLabel.O581.height)*1;
-        textLabel.O597(0.5f,0.5f);
+        textLabel.scale = (fontHeight/textLabel.textRect.height)*1;
+        textLabel.SetAnchor(0.5f,0.5f);
         textLabel.x = 0;
         textLabel.y = 0 + 1 * fontHeight;
 
         AddChild(textLabel);
 
-        textLabel.O577 = "VIDEO POKER\n\nVideo Poker is FREE TODAY!\nGet it NOW!";
+        textLabel.text = "VIDEO POKER\n\nVideo Poker is FREE TODAY!\nGet it NOW!";
         
         string newText = Utils.process_text(textLabel,panelWidth-16);
 
-        textLabel.O577 = newText;
+        textLabel.text = newText;
 
         float buttonY = -size/2;
 
@@ -137,7 +137,7 @@ public class PopupAdvert : ScrollingMenuPanel{
 
         buttonY += 8;
         
-        O814 theButton = Creset.Button("OKAY!",fontHeight,0.5f);
+        FButton theButton = Creset.Button("OKAY!",fontHeight,0.5f);
 
         theButton.x = 0;
         theButton.y = buttonY;
@@ -148,7 +148,7 @@ public class PopupAdvert : ScrollingMenuPanel{
 
         buttonY -= fontHeight;
 
-        O814 theButton2 = Creset.Button("No, Thanks!", fontHeight,0.5f);
+        FButton theButton2 = Creset.Button("No, Thanks!", fontHeight,0.5f);
         
         theButton2.x = 0;
         theButton2.y = buttonY;
@@ -180,13 +180,13 @@ public class PopupAdvert : ScrollingMenuPanel{
         Application.OpenURL(advertUrl);
     }
     
-    public void HandleOkayDown(O814 sender){
+    public void HandleOkayDown(FButton sender){
         connectToServer(advertText,1);
         
         internalCompleteAd();
     }
 
-    public void HandleNothanksDown(O814 sender){
+    public void HandleNothanksDown(FButton sender){
         double rand = Utils.getRandomNumber();
         
         if(rand < 0.02f){

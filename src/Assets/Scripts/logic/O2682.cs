@@ -1,8 +1,8 @@
 using UnityEngine;
 
 public class InfoPopup : ScrollingMenuPanel{
-    public O559 titleLabel;
-    public O559 bodyLabel;
+    public FLabel titleLabel;
+    public FLabel bodyLabel;
     public float originalScale;
     public float panelWidth;
     public float panelHeight;
@@ -11,8 +11,8 @@ public class InfoPopup : ScrollingMenuPanel{
     
 
     public void show(string title,string body){
-        titleLabel.O577 = title;
-        bodyLabel.O577 = body;
+        titleLabel.text = title;
+        bodyLabel.text = body;
         
         wrapBody();
 
@@ -23,7 +23,7 @@ public class InfoPopup : ScrollingMenuPanel{
 
     public void wrapBody(){
         string newText = Utils.process_text(bodyLabel,panelWidth-16);
-        bodyLabel.O577 = newText;
+        bodyLabel.text = newText;
     }
 
     public void createPanel(float screenWidth,float screenHeight){
@@ -38,30 +38,30 @@ public class InfoPopup : ScrollingMenuPanel{
         x = screenWidth/2;
         y = screenHeight/2;
 
-        O1073 background = createBackground(width,height);
+        FSliceSprite background = createBackground(width,height);
 
-        background.O745 = new Color(0.0f,0.6f,0.0f);
+        background.color = new Color(0.0f,0.6f,0.0f);
 
         float separateHeight = height*0.15f;
         float fontHeight = height*0.1f;
 
-        titleLabel = new O559("Helvetica","DUMMY");
-        float titleScale = (separateHeight / titleLabel.O581.height);
+        titleLabel = new FLabel("Helvetica","DUMMY");
+        float titleScale = (separateHeight / titleLabel.textRect.height);
 
         titleLabel.scale = titleScale*0.6f;
-        titleLabel.O580 = new Color(0,0,0);
+        titleLabel.color = new Color(0,0,0);
         titleLabel.y = height/2-separateHeight/2;
         titleLabel.x = 0;
-        titleLabel.O597(0.5f,0.7f);
+        titleLabel.SetAnchor(0.5f,0.7f);
 
         AddChild(titleLabel);
 
-        bodyLabel = new O559("Helvetica","DUMMY");
-        float bodyScale = (separateHeight / bodyLabel.O581.height);
+        bodyLabel = new FLabel("Helvetica","DUMMY");
+        float bodyScale = (separateHeight / bodyLabel.textRect.height);
         bodyLabel.scale = bodyScale*0.7f;
         bodyLabel.y = 0;
         bodyLabel.x = 0;
-        bodyLabel.O597(0.5f,0.5f);
+        bodyLabel.SetAnchor(0.5f,0.5f);
 
         AddChild(bodyLabel);
 
@@ -74,7 +74,7 @@ public class InfoPopup : ScrollingMenuPanel{
         
         float buttonOffsetY = 16;
         
-        O814 theButton = Creset.Button("CLOSE",buttonOffsetY,0.6f);
+        FButton theButton = Creset.Button("CLOSE",buttonOffsetY,0.6f);
         
         theButton.x = 0;
         theButton.y = -panelHeight / 2 + buttonOffsetY;
@@ -89,7 +89,7 @@ public class InfoPopup : ScrollingMenuPanel{
         createCloseButton(screenWidth,screenHeight);
     }
 
-    public void HandleInfoDismissed(O814 sender){
+    public void HandleInfoDismissed(FButton sender){
         closeMenu();
         UtilsAudio.play_button();
     }

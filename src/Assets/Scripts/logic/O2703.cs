@@ -39,9 +39,9 @@ public class ServerLog{
         
         info += "&gfxFillRate=" + WWW.EscapeURL(""+SystemInfo.graphicsPixelFillrate);
         
-        info += "&pixelSize="+Futile.screen.O385+","+Futile.screen.O386;
+        info += "&pixelSize="+Futile.screen.pixelWidth+","+Futile.screen.pixelHeight;
         
-        info += "&pointSize="+Futile.screen.O381+","+Futile.screen.O382;
+        info += "&pointSize="+Futile.screen.width+","+Futile.screen.height;
         
         info += "&resScale="+Futile.resourceScale;
 
@@ -91,9 +91,9 @@ public class ServerLog{
         
         D += "GFX FILL RATE    = "+SystemInfo.graphicsPixelFillrate+"\n";
 
-        D += "PIXEL SIZE       = "+Futile.screen.O385+","+Futile.screen.O386+"\n";
+        D += "PIXEL SIZE       = "+Futile.screen.pixelWidth+","+Futile.screen.pixelHeight+"\n";
 
-        D += "WIDTH HEIGHT     = "+Futile.screen.O381+","+Futile.screen.O382+"\n";
+        D += "WIDTH HEIGHT     = "+Futile.screen.width+","+Futile.screen.height+"\n";
 
         D += "RES SCALE        = "+Futile.resourceScale+"\n";
 

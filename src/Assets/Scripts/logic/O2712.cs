@@ -29,7 +29,7 @@ public static class Utils{
 
         theImagesOrig.Add(textureName,1);
 
-        Futile.atlasManager.O60(textureName,tex);
+        Futile.atlasManager.LoadAtlasFromTexture(textureName,tex);
 
         return textureName;
     }
@@ -68,7 +68,7 @@ public static class Utils{
     }
     
     public static void save_json(Dictionary<string,object> gameData,string path){
-        string jsonString = O1581.O1584(gameData);
+        string jsonString = MiniJSON.Json.Serialize(gameData);
 
         using(StreamWriter w = new System.IO.StreamWriter(path)){
             w.WriteLine(jsonString);
@@ -103,7 +103,7 @@ public static class Utils{
     }
     
     public static Dictionary<string,object> parse_json(string theString){
-        Dictionary<string,object> dict = O1581.O1582(theString) as Dictionary<string,object>;
+        Dictionary<string,object> dict = MiniJSON.Json.Deserialize(theString) as Dictionary<string,object>;
 
         return dict;
     }
@@ -179,8 +179,8 @@ public static class Utils{
         return poh.PadLeft(32,'0');
     }
 
-    public static void grow_size(O603 target,float scaleSmall){
-        target.O628 = true;
+    public static void grow_size(FNode target,float scaleSmall){
+        target.isVisible = true;
         target.scale = scaleSmall*1.5f;
         
         TweenConfig tc = new TweenConfig().floatProp("scale",scaleSmall,false);
@@ -190,9 +190,9 @@ public static class Utils{
         Go.to(target,0.5f,tc);
     }
 
-    public static void delayed_grow(O486 target,float scaleSmall,float time){
+    public static void delayed_grow(FContainer target,float scaleSmall,float time){
         float originalScale = scaleSmall;
-        O486 theObject = target;
+        FContainer theObject = target;
         
         TweenConfig tc = new TweenConfig()
             .floatProp("scale",originalScale,false);
@@ -202,7 +202,7 @@ public static class Utils{
         tc.onComplete(t =>
         {
             theObject.scale = 1.5f*originalScale;
-            theObject.O628 = true;
+            theObject.isVisible = true;
             
             TweenConfig tc2 = new TweenConfig()
                 .floatProp("scale",originalScale,false);
@@ -217,13 +217,13 @@ public static class Utils{
     }
 
 
-    public static string process_text(O559 label,float maxWidth){
-        string theText = label.O577;
+    public static string process_text(FLabel label,float maxWidth){
+        string theText = label.text;
 
         string finalText = string.Empty;
         string cachedText = string.Empty;
 
-        label.O577 = string.Empty;
+        label.text = string.Empty;
 
         foreach(string S in theText.Split(' ')){
             string T = cachedText;
@@ -232,9 +232,9 @@ public static class Utils{
 
             T += S;
 
-            label.O577 = T;
+            label.text = T;
 
-            float tW = label.O581.width * label.scale;
+            float tW = label.textRect.width * label.scale;
             
             if(tW > maxWidth && cachedText.Length > 0){
                 finalText += cachedText +"\n";

@@ -27,7 +27,7 @@ public class UtilsAudio{
 
     public static void play_button_sound(string snd){
         float VOLUME = getButtonVolume();
-        O1106.O1128(snd,VOLUME);
+        FSoundManager.PlayMusic(snd,VOLUME);
     }
 
     public static void setMusicVolume(float volume){
@@ -37,22 +37,22 @@ public class UtilsAudio{
 
 
     public static AudioSource getMusicSource(){
-        AudioSource source = O1106.O1135();
+        AudioSource source = FSoundManager.GetMusicSource();
         return source;
     }
 
     public static void play_effect(string id){
         float VOLUME = getEffectVolume();
-        O1106.O1123(id,VOLUME);
+        FSoundManager.PlaySound(id,VOLUME);
     }
 
     public static void play_with_volume(string id,float theVolume){
         theVolume *= NEW_STATIC_VOLUME_RATIO;
-        O1106.O1123(id,theVolume);
+        FSoundManager.PlaySound(id,theVolume);
     }
 
     public static AudioSource play_sound(string id){
-        AudioSource source = O1106.O1121(id);
+        AudioSource source = FSoundManager.PlaySound(id);
         return source;
     }
 

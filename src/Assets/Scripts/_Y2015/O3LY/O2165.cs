@@ -1,7 +1,7 @@
 using System;
 using UnityEngine;
 
-public class ScrollingMenuPanel : O486, FSingleTouchableInterface , FMultiTouchableInterface
+public class ScrollingMenuPanel : FContainer, FSingleTouchableInterface , FMultiTouchableInterface
 {
     public KenoGame game;
     public bool isScrollEnabled = false;
@@ -9,7 +9,7 @@ public class ScrollingMenuPanel : O486, FSingleTouchableInterface , FMultiToucha
     public float velocity = 0f;//a velocity value
 
     public float reservedValue2;
-    public O730 shelf;
+    public FSprite shelf;
 
     Vector2 touchStartPosition;
     Vector2 dragStartPosition;
@@ -24,8 +24,8 @@ public class ScrollingMenuPanel : O486, FSingleTouchableInterface , FMultiToucha
     public ScrollingMenuPanel(KenoGame owner) : base()
     {
         game = owner;
-        O666();
-        O664();
+        EnableMultiTouch();
+        EnableSingleTouch();
         for(int a = 0; a < 16; a++)
         {velocitySamples[a] = 0;}
         velocitySampleIndex = 0;
@@ -81,7 +81,7 @@ public class ScrollingMenuPanel : O486, FSingleTouchableInterface , FMultiToucha
             if (a.phase == TouchPhase.Began)
             {                            
                 touchStartPosition = a.position;
-                dragStartPosition = O729();
+                dragStartPosition = GetPosition();
                 
                 for(int r = 0; r < 16; r++)
                 {velocitySamples[r] = 0;}
@@ -138,20 +138,20 @@ public class ScrollingMenuPanel : O486, FSingleTouchableInterface , FMultiToucha
     
     #endregion
     
-    public virtual O1073 createBackground(float width, float height)
+    public virtual FSliceSprite createBackground(float width, float height)
     {
         string bgAtlasName = "MS9";
         
-        if(! Futile.atlasManager.O58(bgAtlasName) )
+        if(! Futile.atlasManager.DoesContainElementWithName(bgAtlasName) )
         {
             CItem sawLoadTexture = new CItem();
             Texture2D newTexture = sawLoadTexture.glassBox((int)(64 * Futile.resourceScale), (int)(64 * Futile.resourceScale));
-            Futile.atlasManager.O60(bgAtlasName, newTexture);
+            Futile.atlasManager.LoadAtlasFromTexture(bgAtlasName, newTexture);
         }
         
-        O1073 sBackgroundSquare = new O1073 ( bgAtlasName, width, height, 16, 16, 16, 16 );
+        FSliceSprite sBackgroundSquare = new FSliceSprite ( bgAtlasName, width, height, 16, 16, 16, 16 );
 
-        sBackgroundSquare.O763(new Vector2(0.5f, 0.5f));
+        sBackgroundSquare.SetAnchor(new Vector2(0.5f, 0.5f));
         sBackgroundSquare.x = 0;
         sBackgroundSquare.y = 0;
 
@@ -165,17 +165,17 @@ public class ScrollingMenuPanel : O486, FSingleTouchableInterface , FMultiToucha
     {
         CItem textureLoader = new CItem();
         Texture2D shelfTexture = textureLoader.Normal_BlockTexture(0,0,0,0);
-        Futile.atlasManager.O60("MenuSystemBG_SMALL", shelfTexture);
+        Futile.atlasManager.LoadAtlasFromTexture("MenuSystemBG_SMALL", shelfTexture);
 
-        shelf = new O730("MenuSystemBG_SMALL");
-        shelf.O763( new Vector2(0f, 0f) );
+        shelf = new FSprite("MenuSystemBG_SMALL");
+        shelf.SetAnchor( new Vector2(0f, 0f) );
         
-        shelf.O746 = width; //width;
-        shelf.O747 = height;
+        shelf.width = width; //width;
+        shelf.height = height;
 
         this.AddChild(shelf);  
 
-        targetPosition = O729();
+        targetPosition = GetPosition();
     }
     
 
@@ -204,7 +204,7 @@ public class ScrollingMenuPanel : O486, FSingleTouchableInterface , FMultiToucha
             velocity *= damping;
         }
         
-        float shelfMaxHeight = (Math.Abs( shelf.O747 ) - Futile.screen.O382) * -1;
+        float shelfMaxHeight = (Math.Abs( shelf.height ) - Futile.screen.height) * -1;
         
         if(y < shelfMaxHeight)
         {
@@ -213,7 +213,7 @@ public class ScrollingMenuPanel : O486, FSingleTouchableInterface , FMultiToucha
         }
         
         float distance = targetPosition.y - y;
-        float distanceRatio = Math.Abs(distance) / Futile.screen.O382;
+        float distanceRatio = Math.Abs(distance) / Futile.screen.height;
         distanceRatio /= 2f;
         distanceRatio = 1f - distanceRatio;
         float divisor = 8f * distanceRatio;

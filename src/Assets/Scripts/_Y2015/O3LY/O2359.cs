@@ -70,9 +70,9 @@ public class OptionsMenu : ScrollingMenuPanel
 
     public O2920 addToggleOption(string optionName)
     {
-        O559 label = new O559("HelveticaStroke", optionName);
-        label.O597(0f,0.6f);
-        label.scale =  (rowHeight/ label.O581.height) * 0.35f;
+        FLabel label = new FLabel("HelveticaStroke", optionName);
+        label.SetAnchor(0f,0.6f);
+        label.scale =  (rowHeight/ label.textRect.height) * 0.35f;
         label.x = ((-panelWidth/2f)* 0.9f);
         label.y = rowY;
         this.AddChild(label);
@@ -97,9 +97,9 @@ public class OptionsMenu : ScrollingMenuPanel
 
     public O2920 addVolumeOption(string optionName)
     {
-        O559 label = new O559("HelveticaStroke", optionName);
-        label.O597(0f,0.6f);
-        label.scale =  (rowHeight/ label.O581.height) * 0.35f;
+        FLabel label = new FLabel("HelveticaStroke", optionName);
+        label.SetAnchor(0f,0.6f);
+        label.scale =  (rowHeight/ label.textRect.height) * 0.35f;
         label.x = ((-panelWidth/2f)* 0.9f);
         label.y = rowY;
         this.AddChild(label);
@@ -130,9 +130,9 @@ public class OptionsMenu : ScrollingMenuPanel
     
     public O2920 addSpeedOption(string optionName)
     {
-        O559 label = new O559("HelveticaStroke", optionName);
-        label.O597(0f,0.6f);
-        label.scale =  (rowHeight/ label.O581.height) * 0.35f;
+        FLabel label = new FLabel("HelveticaStroke", optionName);
+        label.SetAnchor(0f,0.6f);
+        label.scale =  (rowHeight/ label.textRect.height) * 0.35f;
         label.x = panelWidth * 0.15f;
         label.x = ((-panelWidth/2f)* 0.9f);
         label.y = rowY;
@@ -167,7 +167,7 @@ public class OptionsMenu : ScrollingMenuPanel
     public void slideIn()
     {
         float finalY = y;
-        y = -Futile.screen.O382/2;
+        y = -Futile.screen.height/2;
         
         TweenConfig slideConfig = new TweenConfig();
         slideConfig.floatProp("y", finalY, false );
@@ -180,21 +180,21 @@ public class OptionsMenu : ScrollingMenuPanel
         openMenu();
     }
     /// pass in the displayed button name, get back the button
-    public O814 createButton(string buttonText, float buttonWidth, float buttonHeight)
+    public FButton createButton(string buttonText, float buttonWidth, float buttonHeight)
     {
         string atlasName = "TheCycleButton" + buttonWidth + buttonHeight;
         
-        if(! Futile.atlasManager.O58(atlasName) )
+        if(! Futile.atlasManager.DoesContainElementWithName(atlasName) )
         {
             CItem textureLoader = new CItem();
             Texture2D buttonTexture = textureLoader.whiteButtonBox((int)(buttonWidth * Futile.resourceScale), (int)(buttonHeight * Futile.resourceScale));
-            Futile.atlasManager.O60(atlasName, buttonTexture);
+            Futile.atlasManager.LoadAtlasFromTexture(atlasName, buttonTexture);
         }
         
-        O814 button = new O814( atlasName );
+        FButton button = new FButton( atlasName );
         button.AddLabel("HelveticaStroke", buttonText, new Color(1f, 1f, 1f) ); 
-        button.O836.scale = (buttonHeight / button.O836.O581.height ) * 0.4f;
-        button.O836.O597(0.5f, 0.55f); 
+        button.label.scale = (buttonHeight / button.label.textRect.height ) * 0.4f;
+        button.label.SetAnchor(0.5f, 0.55f); 
         button.y = rowY;
         button.x = 0;
         
@@ -240,8 +240,8 @@ public class OptionsMenu : ScrollingMenuPanel
         x = width/2f;
         y = height/2f;
         
-        O1073 background = createBackground (backgroundWidth, backgroundHeight);
-        background.O745 = new Color(0f, 0.6f, 0f);
+        FSliceSprite background = createBackground (backgroundWidth, backgroundHeight);
+        background.color = new Color(0f, 0.6f, 0f);
         
         /// add buttons
         O2920 gameSpeedButton = addSpeedOption("GAME SPEED");
@@ -282,7 +282,7 @@ public class OptionsMenu : ScrollingMenuPanel
         float buttonMargin = 8f;
         float bottomY = rowY;
 
-        O814 closeButton = createButton("CLOSE", closeButtonWidth/2, closeButtonHeight);
+        FButton closeButton = createButton("CLOSE", closeButtonWidth/2, closeButtonHeight);
         closeButton.SetColors( new Color(1f, 0f, 0.5f) , new Color(1f, 1f, 1f));
         
         closeButton.x = -(backgroundWidth/2);
@@ -386,7 +386,7 @@ public class OptionsMenu : ScrollingMenuPanel
     }
     
     
-    public void onClosePressed( O814 button )
+    public void onClosePressed( FButton button )
     {
         saveState(); /// save to file
         

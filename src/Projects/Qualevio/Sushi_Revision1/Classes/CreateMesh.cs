@@ -2,24 +2,24 @@ using UnityEngine; // Unity and .Net namepaces in attempt to make Objective-C an
 
 public static class Creset
 {
-  public static O814 Button(string text, float sizeX, float sizeY)
+  public static FButton Button(string text, float sizeX, float sizeY)
   {
-  	O814 button = new O814("button1");
-  	float Xs = sizeX / button.O838.O747;
+  	FButton button = new FButton("button1");
+  	float Xs = sizeX / button.sprite.height;
   	button.scale = Xs;
   	button.AddLabel("Helvetica", text, new Color(1, 0, 0));
   	
-  	O559 btnLabel = button.O836;
-  	btnLabel.O600(new Vector2(0.5f, 0.6f));
+  	FLabel btnLabel = button.label;
+  	btnLabel.SetAnchor(new Vector2(0.5f, 0.6f));
   	
-  	float X = sizeX / (btnLabel.O581.height * Xs);
+  	float X = sizeX / (btnLabel.textRect.height * Xs);
   	btnLabel.scale = X * sizeY;
-  	btnLabel.O580 = new Color(0.78f, 0.34f, 0.02f);
+  	btnLabel.color = new Color(0.78f, 0.34f, 0.02f);
   	
   	return button;
   }
   
-  public static O814 SwitchButton(string text, float sizeX, float sizeY,Vector3 rbg) // in function param are float as these are within the FButton function. 
+  public static FButton SwitchButton(string text, float sizeX, float sizeY,Vector3 rbg) // in function param are float as these are within the FButton function. 
   {
   	CItem Creat = new CItem();
   	string up = "SwitchCardUP"+rbg.x+rbg.y+rbg.z;
@@ -37,22 +37,22 @@ public static class Creset
   	
   	Texture2D cardUp = Creat.White_Box_Up((int)(siz), (int)(sizY),(int)(roundPixels), (byte) rbg.x,(byte) rbg.y, (byte)rbg.z);  //  Getting Texture
   	
-  	Futile.atlasManager.O60(up,cardUp);  //  Load Texture to atlas
+  	Futile.atlasManager.LoadAtlasFromTexture(up,cardUp);  //  Load Texture to atlas
   	
   	Texture2D cardDown = Creat.White_Box_Down((int)(siz), (int)(sizY),(int)(roundPixels), rr, rg, rb);  //  Getting Texture
-   	Futile.atlasManager.O60(down,cardDown);  //  Load Texture to atlas
+   	Futile.atlasManager.LoadAtlasFromTexture(down,cardDown);  //  Load Texture to atlas
   	
-  	O814 button = new O814(up,down); //"SwitchCard"
-  	O730 shareSprite = button.O838;
-  	shareSprite.O746 = sizeX;
-  	shareSprite.O747 = sizeY;
+  	FButton button = new FButton(up,down); //"SwitchCard"
+  	FSprite shareSprite = button.sprite;
+  	shareSprite.width = sizeX;
+  	shareSprite.height = sizeY;
 
   	button.AddLabel("Helvetica",text,new Color(1,0,0));
  	
-  	O559 btnLabel = button.O836;
-  	btnLabel.O600(new Vector2(0.5f, 0.6f)); // this is relative to the faddlabel
+  	FLabel btnLabel = button.label;
+  	btnLabel.SetAnchor(new Vector2(0.5f, 0.6f)); // this is relative to the faddlabel
   	
-  	float X =sizeY / btnLabel.O581.height;
+  	float X =sizeY / btnLabel.textRect.height;
   	btnLabel.scale = X* .3f;
   	
   	return button;

@@ -1,7 +1,7 @@
 using UnityEngine;
 using System;
 
-public class HighScores : O486
+public class HighScores : FContainer
 {
 
   public KenoGame m_MainGame;
@@ -10,16 +10,16 @@ public class HighScores : O486
   {
   }
   
-  public void OnButtonTriggered(O814 button)
+  public void OnButtonTriggered(FButton button)
   {
-  	int tagIndex = (int)button.O626;
+  	int tagIndex = (int)button.data;
   	if(tagIndex >= 0)
   	{
 		m_MainGame.hud.SelectCard(tagIndex);
 	}		
   }
   
-  public O814 MoreCircleButton(string text, float sizeX, float sizeY,Vector3 rbg) // in function param are float as these are within the FButton function. 
+  public FButton MoreCircleButton(string text, float sizeX, float sizeY,Vector3 rbg) // in function param are float as these are within the FButton function. 
   {
   	CItem Creat = new CItem();
   	string up = "SwitchCardUP"+rbg.x+rbg.y+rbg.z;
@@ -36,22 +36,22 @@ public class HighScores : O486
   	byte rb = (byte)(rbg.z * .75);
   	
   	Texture2D cardUp = Creat.White_Box_Up((int)(siz), (int)(sizY),(int)(roundPixels), (byte) rbg.x,(byte) rbg.y, (byte)rbg.z);  //  Getting Texture 
-  	Futile.atlasManager.O60(up,cardUp);  //  Load Texture to atlas
+  	Futile.atlasManager.LoadAtlasFromTexture(up,cardUp);  //  Load Texture to atlas
   	
   	Texture2D cardDown = Creat.White_Box_Down((int)(siz), (int)(sizY),(int)(roundPixels), rr, rg, rb);  //  Getting Texture
-   	Futile.atlasManager.O60(down,cardDown);  //  Load Texture to atlas
+   	Futile.atlasManager.LoadAtlasFromTexture(down,cardDown);  //  Load Texture to atlas
   	
-  	O814 button = new O814(up,down); //"SwitchCard"
-  	O730 shareSprite = button.O838;
-  	shareSprite.O746 = sizeX;
-  	shareSprite.O747 = sizeY;
+  	FButton button = new FButton(up,down); //"SwitchCard"
+  	FSprite shareSprite = button.sprite;
+  	shareSprite.width = sizeX;
+  	shareSprite.height = sizeY;
 
   	button.AddLabel("Helvetica",text,new Color(1,1,1));
  	
-  	O559 btnLabel = button.O836;
-  	btnLabel.O600(new Vector2(0.5f, 0.6f)); // this is relative to the faddlabel
+  	FLabel btnLabel = button.label;
+  	btnLabel.SetAnchor(new Vector2(0.5f, 0.6f)); // this is relative to the faddlabel
   	
-  	float X =sizeY / btnLabel.O581.height;
+  	float X =sizeY / btnLabel.textRect.height;
   	btnLabel.scale = X* .7f;
   	
   	return button;
@@ -89,14 +89,14 @@ public class HighScores : O486
       for(int j=0; j<10;j++)
       {
   	    float unitsize = screenSizeX/10;
-  	    O814 button = MoreCircleButton(Text[count],unitsize,screenSizeY,   BtnColor[count]);
+  	    FButton button = MoreCircleButton(Text[count],unitsize,screenSizeY,   BtnColor[count]);
   	    button.y = screenSizeY/2;
   	    button.y +=((1-i) * (screenSizeY));
   	    button.x = j*unitsize;
   	    button.x += unitsize/2;
         AddChild(button);
 
-        button.O626 = count;
+        button.data = count;
         button.SignalPress += OnButtonTriggered;
   	    	
   	   count ++;
@@ -121,13 +121,13 @@ public class HighScores : O486
     for(int i=0;i< 5;i++)
     {
   	  float unitsize = screenSizeX/5;
-  	  O814 button = MoreCircleButton(Text[i],unitsize,screenSizeY,BtnColor[i]);
+  	  FButton button = MoreCircleButton(Text[i],unitsize,screenSizeY,BtnColor[i]);
   	  button.y = screenSizeY/2;
   	  button.x = i*unitsize;
   	  button.x += unitsize/2;
   	  AddChild(button);
 
-  	  button.O626 = i - 1;
+  	  button.data = i - 1;
   	  button.SignalPress += OnButtonTriggered;
   	}
   }
@@ -139,11 +139,11 @@ public class HighScores : O486
   	Texture2D mypackTexture = Icon.Normal_BlockTexture(0,0,0,255);
   	String myTextureName = Utils.addTexture("myFlatBlack", mypackTexture); 
   	
-  	O730 Background = new O730(myTextureName);
+  	FSprite Background = new FSprite(myTextureName);
   	
-  	Background.O745 = new Color(255, 255, 255);
-  	Background.O746 = screenSizeX;
-  	Background.O747 = screenSizeY;
+  	Background.color = new Color(255, 255, 255);
+  	Background.width = screenSizeX;
+  	Background.height = screenSizeY;
   	Background.x = 0;
   	Background.y = 0;
   	AddChild(Background);
