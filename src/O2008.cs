@@ -7,26 +7,26 @@ public class KenoGame {
 	public FContainer frame;
 	public PlayingField hud;
 	public GameRound splash;
-	public O1634 kenoParameters;
-	public O1666 tabBar;
-	public O1615 topHud;
-	public O2591 gameField;
-	public O2812 statsBar;
-	public O2610 playerData;
+	public BallMachine kenoParameters;
+	public TabBar tabBar;
+	public DrawnBallsColumn topHud;
+	public PayTable gameField;
+	public StatsBar statsBar;
+	public PlayerData playerData;
 	public HighScores autoHud;
 	public DarkenModel darkenModel;
 	public int frameCount;
 	public double framesSampleTimer;
 	public InfoPopup popDialog;
 	public GameTuningValues networkConfig;
-	public O2949 transaction;
+	public Purchases transaction;
 	public PopupAdvert store;
 	public DebugMenuView howTime;
-	public O2457 prize;
+	public MainMenu prize;
 	public OptionsMenu options;
-	public O2403 gift;
-	public O2494 rewards;
-	public O2514 secret;
+	public GiftGame gift;
+	public RedeemCode rewards;
+	public ChipStore secret;
 	public InstallView inputManager;
 	public int resumeTime;
 	public float earlyMouseDownY;
@@ -94,7 +94,7 @@ public class KenoGame {
 		float frame_height = surfaceHeight * (frameMiddle);
 		float side = frame_height / 5;
 
-		playerData = new O2610 ();
+		playerData = new PlayerData ();
 
 		playerData.init("PLAYER_DATA", "playerData.txt", null);
 
@@ -108,34 +108,34 @@ public class KenoGame {
 		frame.AddChild (hud);
 		
 		// top_hud
-		topHud = new O1615(this);
-		topHud.O1631 (side, frame_height);
+		topHud = new DrawnBallsColumn(this);
+		topHud.createView (side, frame_height);
 		topHud.x = surfaceWidth - side;
 		topHud.y = hud.y;
 		frame.AddChild (topHud);
 		
 		// game_field
 		float gameFieldWidth = surfaceWidth - (hud.background.width + side);
-		gameField = new O2591();
-		gameField.O2607 (gameFieldWidth, frame_height);
+		gameField = new PayTable();
+		gameField.createView (gameFieldWidth, frame_height);
 		gameField.x = 0;
 		gameField.y = hud.y;
 		frame.AddChild (gameField);
 	
 		// stats bar
-		statsBar = new O2812 ();
-		statsBar.O2813 = this;
-		statsBar.O2844 (surfaceWidth, frameBottom * surfaceHeight);
+		statsBar = new StatsBar ();
+		statsBar.game = this;
+		statsBar.createView (surfaceWidth, frameBottom * surfaceHeight);
 		statsBar.y += (surfaceHeight * frameHUD);
 		frame.AddChild (statsBar);
 		
 		// tab bar
-		tabBar = new O1666(this);
+		tabBar = new TabBar(this);
 		float tabHeight = surfaceHeight * frameHUD;
-		tabBar.O1711 (surfaceWidth, tabHeight);
+		tabBar.createView (surfaceWidth, tabHeight);
 		tabBar.x = surfaceWidth / 2;
 		tabBar.y = tabHeight / 2;
-		tabBar.O1667 = this;
+		tabBar.game = this;
 		frame.AddChild (tabBar);
 		
 		// autoHud
@@ -164,18 +164,18 @@ public class KenoGame {
 		splash = new GameRound ();
 		splash.game = this;
 	
-		kenoParameters = new O1634 ();
-		kenoParameters.O1657 ();
+		kenoParameters = new BallMachine ();
+		kenoParameters.init ();
 
-		long currentMoney = playerData.O2613 ();
+		long currentMoney = playerData.getPennies ();
 		if ( currentMoney < 100L ) {
 			currentMoney = 1000L;
-			playerData.O2611 (currentMoney);
+			playerData.setPennies (currentMoney);
 		}
 
 		playerData.save();
 
-		statsBar.O2834();		// tick
+		statsBar.refreshCredits();		// tick
 
 		// networkConfig;
 		networkConfig = new GameTuningValues();
@@ -184,7 +184,7 @@ public class KenoGame {
 		string fname = path + "/config_" + version + ".txt";
 		networkConfig.init ("NETWORK_CONFIG", "networkconfig.txt", fname);
 
-		transaction = new O2949(this, surfaceWidth, surfaceHeight);
+		transaction = new Purchases(this, surfaceWidth, surfaceHeight);
 
 		store = new PopupAdvert(this);
 		store.createView (surfaceWidth, surfaceHeight);
@@ -192,22 +192,22 @@ public class KenoGame {
 		howTime = new DebugMenuView(this);
 		howTime.createView (surfaceWidth, surfaceHeight);
 
-		prize = new O2457(this);
+		prize = new MainMenu(this);
 		prize.createView (surfaceWidth, surfaceHeight);
 
 		options = new OptionsMenu(this);
 		options.createView (surfaceWidth, surfaceHeight);
 		
-		gift = new O2403 (this);
+		gift = new GiftGame (this);
 		gift.createView (surfaceWidth, surfaceHeight);
-		if ( gift.O2422() ) {
+		if ( gift.isGiftReady() ) {
 			popDialog.show ("FREE GIFT!", "YOUR FREE GIFT\nIS READY!\n\nLOOK IN OPTIONS!");
 		}
 
-		rewards = new O2494(this);
+		rewards = new RedeemCode(this);
 		rewards.createView (surfaceWidth, surfaceHeight);
 
-		secret = new O2514 (this);
+		secret = new ChipStore (this);
 		secret.createView (surfaceWidth, surfaceHeight);
 
 		inputManager.StartVerification();
@@ -240,7 +240,7 @@ public class KenoGame {
 		string title = "CLICK for FREE CHIPS";
 		string ticker = "Hurry! they EXPIRE!";
 		string message = "Your FREE GIFT of CHIPS are READY!";
-		int delta = gift.O2423 ();
+		int delta = gift.secondsUntilReady ();
 		if ( delta > 0 ) {
 			EtceteraAndroid.scheduleNotification(delta, title, ticker, message, "GIFT_RETURN");
 		} else {
@@ -284,18 +284,18 @@ public class KenoGame {
 		}
 		
 		if ( transaction != null ) {
-			transaction.O2963();
+			transaction.process();
 		}
 		
 		if ( secret != null ) {
-			secret.O2560();
+			secret.refreshCaptions();
 		}
 		
 		hud.UpdateStatus();
 		splash.update();
-		topHud.O1629();
-		statsBar.O2837();
-		tabBar.O1691();
+		topHud.process();
+		statsBar.process();
+		tabBar.process();
 		
 		if ( darkenModel != null ) {
 			darkenModel.processEvents();
@@ -311,7 +311,7 @@ public class KenoGame {
 			}
 
 			if ( transaction != null ) {
-				transaction.O2959();
+				transaction.restorePurchases();
 			}
 		}
 	}

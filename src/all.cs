@@ -327,7 +327,7 @@ public class CreditAmountView : ScrollingMenuPanel
 	public void OnMoreCreditsReleased (FButton button)
 	{
 		game.darkenModel.pop();
-		game.secret.O2547();
+		game.secret.showStore();
 
 	}
 	
@@ -601,7 +601,7 @@ public class PlayingField : FContainer, FMultiTouchableInterface
 	private bool[] drawn = new bool[80];
 	private int chipValue;
 
-	private O2889 random = new O2889 ();
+	private RandomNumbers random = new RandomNumbers ();
 	
 	public PlayingField (KenoGame gameController)
 	{
@@ -642,17 +642,17 @@ public class PlayingField : FContainer, FMultiTouchableInterface
 	public void GrantCredits (long amount)
 	{
 		SetCredits (amount);
-		controller.statsBar.O2840 (0);
-		controller.statsBar.O2834();
+		controller.statsBar.setWin (0);
+		controller.statsBar.refreshCredits();
 	}
 	
 	public void SetCredits (long amount)
 	{
 		controller.hud.SetChipValue (1); // Start with one chip for 'bet'
-		controller.statsBar.O2840 (amount);
+		controller.statsBar.setWin (amount);
 		
 		// store that in chips
-		controller.playerData.O2614 (amount);
+		controller.playerData.addPennies (amount);
 		controller.playerData.save();
 		
 	}
@@ -695,10 +695,10 @@ public class PlayingField : FContainer, FMultiTouchableInterface
 	{
 		// the chip to bet on this board
 		chipValue = value;
-		controller.tabBar.O1684 (value);
+		controller.tabBar.showDenomination (value);
 
 		// store that info
-		controller.playerData.O2618 (value);
+		controller.playerData.setDenomination (value);
 
 	}
 	
@@ -746,7 +746,7 @@ public class PlayingField : FContainer, FMultiTouchableInterface
 				long bet = card.cardNumber;
 				long markedCount = card.countSpots ();
 				long hits = CountHits ();
-				long payout = controller.gameField.O2600 (CountFirstMatches (), CountSecondMatches (), CountThirdMatches (), bet);
+				long payout = controller.gameField.pay (CountFirstMatches (), CountSecondMatches (), CountThirdMatches (), bet);
 				total = total + payout;
 			}
 			
@@ -810,7 +810,7 @@ public class PlayingField : FContainer, FMultiTouchableInterface
 		KenoCard card = GetCurrentCard ();
 		int number = card.nextCardNumber ();
 		AddDrawnNumber (number);
-		controller.gameField.O2605 ();
+		controller.gameField.refreshAmounts ();
 		return number;
 	}
 	
@@ -819,7 +819,7 @@ public class PlayingField : FContainer, FMultiTouchableInterface
 		// add a card at the end of the stack
 		KenoCard card = GetCurrentCard ();
 		card.setCardNumber (number);
-		controller.statsBar.O2838 (number);
+		controller.statsBar.showBet (number);
 		this.UpdateRanking ();
 	}
 	
@@ -907,7 +907,7 @@ public class PlayingField : FContainer, FMultiTouchableInterface
 		else
 		if (markedCount >= 2)
 		{
-			if (controller.tabBar.O1680)
+			if (controller.tabBar.showingResult)
 			{
 				SetStatus ("MAKE BET OR TOUCH START");
 			}
@@ -921,7 +921,7 @@ public class PlayingField : FContainer, FMultiTouchableInterface
 		}
 		else
 		{
-			if (controller.tabBar.O1680)
+			if (controller.tabBar.showingResult)
 			{
 				SetStatus ("MAKE BET");
 			}
@@ -1018,7 +1018,7 @@ public class PlayingField : FContainer, FMultiTouchableInterface
 		if (controller.gameField == null)
 			return;
 			
-		controller.gameField.O2600 (CountFirstMatches (), CountSecondMatches (), CountThirdMatches (), bet);
+		controller.gameField.pay (CountFirstMatches (), CountSecondMatches (), CountThirdMatches (), bet);
 	}
 	
 
@@ -1039,7 +1039,7 @@ public class PlayingField : FContainer, FMultiTouchableInterface
 	{
 		int index = 0;
 		
-		index = (int)random.O2910 () & 127;
+		index = (int)random.next () & 127;
 		
 		while (true)
 		{
@@ -1156,7 +1156,7 @@ public class PlayingField : FContainer, FMultiTouchableInterface
 		
 		
 		if (controller.tabBar == null) return;
-		controller.tabBar.O1686 ();
+		controller.tabBar.refreshCaptions ();
 	}
 
 	public void ResetLastTouch ()
@@ -1225,7 +1225,7 @@ public class PlayingField : FContainer, FMultiTouchableInterface
 			if (! this.isActive) 
 				ignore = true;
 			
-			if (this.controller.tabBar.O1680 && this.isActive)
+			if (this.controller.tabBar.showingResult && this.isActive)
 			{
 				// its not active yet, so we show notice that bet first
 				// if the playfield is active

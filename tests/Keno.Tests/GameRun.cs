@@ -115,7 +115,7 @@ public sealed class GameRun : IDisposable
 	// Options as a player sets them: GAME SPEED FASTEST keeps rounds short.
 	public void SetOption(string name, int state)
 	{
-		game.options.optionButtons[name].O2935(state);
+		game.options.optionButtons[name].setSelected(state);
 	}
 
 	// START, then waits until the round's 20 balls are drawn and the round is over.

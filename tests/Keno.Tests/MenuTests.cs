@@ -60,19 +60,19 @@ public class MenuTests
 		using (GameRun run = Start())
 		{
 			data = run.data;
-			long before = run.game.playerData.O2613();
+			long before = run.game.playerData.getPennies();
 			Choose(run, "FREE GIFT GAME!");
-			TapAt(run, run.game.gift.O2414[7]);
-			FLabel prize = run.game.gift.O2413[7];
+			TapAt(run, run.game.gift.giftButtons[7]);
+			FLabel prize = run.game.gift.prizeLabels[7];
 			long chips = long.Parse(prize.text);
-			Assert.True(run.WaitFor(() => run.game.playerData.O2613() != before, 9));
-			Assert.Equal(before + chips, run.game.playerData.O2613());
+			Assert.True(run.WaitFor(() => run.game.playerData.getPennies() != before, 9));
+			Assert.Equal(before + chips, run.game.playerData.getPennies());
 			Assert.True(prize.isVisible && prize.alpha > 0);
 			Assert.True(run.WaitFor(() => run.Shows("CLOSE")));
 			run.CloseDialogs();
 			Choose(run, "FREE GIFT GAME!");
 			Assert.True(run.Shows("NO GIFT GAME"));
-			Assert.Equal(before + chips, run.game.playerData.O2613());
+			Assert.Equal(before + chips, run.game.playerData.getPennies());
 		}
 		using (GameRun run = new GameRun(data: data))
 		{
@@ -107,7 +107,7 @@ public class MenuTests
 		}
 		using (GameRun run = new GameRun(data: data))
 		{
-			Assert.Equal(expected, run.game.options.optionButtons.ToDictionary(pair => pair.Key, pair => pair.Value.O2922));
+			Assert.Equal(expected, run.game.options.optionButtons.ToDictionary(pair => pair.Key, pair => pair.Value.selected));
 			Assert.True(run.Shows("MAIN VOLUME IS OFF"));
 		}
 	}

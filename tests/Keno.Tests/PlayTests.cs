@@ -76,11 +76,11 @@ public class PlayTests
 			run.CloseDialogs();
 			Assert.True(run.Shows("$1"));
 			Assert.False(run.Shows("1¢"));
-			Assert.Equal(100, run.game.playerData.O2620());
-			run.game.playerData.O2611(10000);
+			Assert.Equal(100, run.game.playerData.getDenomination());
+			run.game.playerData.setPennies(10000);
 			run.PlayRound();
-			Assert.Equal(7000, run.game.playerData.O2627());
-			Assert.Equal(3000 + run.game.playerData.O2634(), run.game.playerData.O2613());
+			Assert.Equal(7000, run.game.playerData.getTotalBet());
+			Assert.Equal(3000 + run.game.playerData.getTotalWon(), run.game.playerData.getPennies());
 		}
 	}
 
@@ -97,30 +97,30 @@ public class PlayTests
 			Assert.True(run.game.networkConfig.getAdjHV() == 1.0 && run.Shows("WELCOME"));
 			run.CloseDialogs();
 			run.SetOption("GAME SPEED", 4);
-			O2610 player = run.game.playerData;
-			player.O2611(5);
+			PlayerData player = run.game.playerData;
+			player.setPennies(5);
 			run.Tap("START");
 			Assert.True(run.WaitFor(() => run.Shows("REDUCE YOUR BET")));
 			run.CloseDialogs();
-			Assert.Equal(new long[] { 5, 0 }, new[] { player.O2613(), player.O2641() });
+			Assert.Equal(new long[] { 5, 0 }, new[] { player.getPennies(), player.getRoundsPlayed() });
 			Assert.True(run.Shows("BET 1"));
 			run.PlayRound();
 			List<int> drawn = Drawn(run);
 			Assert.Equal(20, drawn.Distinct().Count(n => n >= 1 && n <= 80));
 			long pay = Pay(run, drawn);
 			Assert.Equal(30, pay);
-			Assert.Equal(5 - 1 + pay, player.O2613());
-			Assert.Equal(new long[] { 1, pay, 1 }, new[] { player.O2627(), player.O2634(), player.O2641() });
+			Assert.Equal(5 - 1 + pay, player.getPennies());
+			Assert.Equal(new long[] { 1, pay, 1 }, new[] { player.getTotalBet(), player.getTotalWon(), player.getRoundsPlayed() });
 			Assert.True(run.WaitFor(() => run.Shows("WIN " + pay)));
-			O2610 saved = new O2610();
+			PlayerData saved = new PlayerData();
 			saved.init("PLAYER_DATA", "playerData.txt", null);
-			Assert.Equal(new long[] { 34, 1 }, new[] { saved.O2613(), saved.O2641() });
+			Assert.Equal(new long[] { 34, 1 }, new[] { saved.getPennies(), saved.getRoundsPlayed() });
 			run.Tap("BET ONE");
 			foreach (int spot in Marked(run.game.hud.GetCurrentCard()).Skip(1))
 				run.TapSpot(spot + 1);
 			run.Tap("START");
 			Assert.True(run.WaitFor(() => run.Shows("MARK MORE SPOTS")));
-			Assert.Equal(new long[] { 34, 1 }, new[] { player.O2613(), player.O2641() });
+			Assert.Equal(new long[] { 34, 1 }, new[] { player.getPennies(), player.getRoundsPlayed() });
 		}
 	}
 
@@ -133,20 +133,20 @@ public class PlayTests
 			run.SetOption("GAME SPEED", 4);
 			run.SetOption("AUTO PLAY", 1);
 			run.SetOption("AUTOMATIC QUIK PICK", 1);
-			O2610 player = run.game.playerData;
+			PlayerData player = run.game.playerData;
 			KenoCard card = run.game.hud.GetCurrentCard();
 			List<List<int>> picks = new List<List<int>> { Marked(card) };
 			run.Tap("START");
 			for (int round = 1; round <= 2; round++)
 			{
-				Assert.True(run.WaitFor(() => player.O2641() == round));
+				Assert.True(run.WaitFor(() => player.getRoundsPlayed() == round));
 				picks.Add(Marked(card));
 			}
 			run.Tap("START");
 			Assert.True(run.WaitFor(() => run.game.splash.state == 550));
-			long rounds = player.O2641();
+			long rounds = player.getRoundsPlayed();
 			run.host.Wait(1.0);
-			Assert.Equal(rounds, player.O2641());
+			Assert.Equal(rounds, player.getRoundsPlayed());
 			Assert.Equal(550, run.game.splash.state);
 			Assert.All(picks, pick => Assert.Equal(9, pick.Count));
 			Assert.NotEqual(picks[0], picks[1]);

@@ -15,7 +15,7 @@ public class RuleTests
 	[InlineData(3, 3, 3, 70, 2100)]
 	public void PayTablePaysPerGroupByHits(int a, int b, int c, long bet, long pay)
 	{
-		Assert.Equal(pay, new O2591().O2600(a, b, c, bet));
+		Assert.Equal(pay, new PayTable().pay(a, b, c, bet));
 	}
 
 	[Fact]
@@ -24,16 +24,16 @@ public class RuleTests
 		bool[] spots = new bool[80];
 		foreach (int spot in new[] { 0, 7, 19, 20, 41, 55, 63, 70, 79 })
 			spots[spot] = true;
-		O1634 machine = new O1634();
-		machine.O1657();
+		BallMachine machine = new BallMachine();
+		machine.init();
 		foreach (double odds in new[] { 0.0, 1.0, -1.0 })
 		{
 			for (int round = 0; round < 5; round++)
 			{
-				machine.O1648();
-				machine.O1654(odds, spots);
-				machine.O1642();
-				int[] balls = Enumerable.Range(0, 20).Select(i => machine.O1665()).ToArray();
+				machine.reset();
+				machine.shuffle(odds, spots);
+				machine.rewind();
+				int[] balls = Enumerable.Range(0, 20).Select(i => machine.nextBall()).ToArray();
 				Assert.Equal(20, balls.Distinct().Count());
 				Assert.All(balls, ball => Assert.InRange(ball, 0, 79));
 				int hits = balls.Count(ball => spots[ball]);

@@ -21,14 +21,14 @@ public class ServerTests
 			File.AppendAllText(Path.Combine(run.serverData, "codes.txt"), "\nNOTANUMBER n/a\n");
 			foreach ((string typed, string title, long award) in new[] { (code[0], "AWARD " + code[1] + " CREDITS", long.Parse(code[1])), (code[0], "CODE HAS BEEN USED", 0), ("NOSUCHCODE", "BAD CODE", 0L), ("NOTANUMBER", "ERROR", 0L) })
 			{
-				long before = run.game.playerData.O2613();
+				long before = run.game.playerData.getPennies();
 				run.Tap("MENU");
 				run.host.Wait(0.5);
 				Assert.True(run.host.HoldText("EMAIL ME!", 3.5));
 				Assert.True(run.Shows("REDEEM CODE") && TouchScreenKeyboard.current.active);
 				run.host.Type(typed);
 				Assert.True(run.WaitFor(() => run.Shows(title)), title);
-				Assert.Equal(before + award, run.game.playerData.O2613());
+				Assert.Equal(before + award, run.game.playerData.getPennies());
 				run.CloseDialogs();
 			}
 		}
@@ -43,12 +43,12 @@ public class ServerTests
 			data = run.data;
 			serverData = run.serverData;
 			Assert.True(run.Shows("WELCOME"));
-			Assert.Equal(1000 + 15000, run.game.playerData.O2613());
+			Assert.Equal(1000 + 15000, run.game.playerData.getPennies());
 		}
 		using (GameRun run = new GameRun(true, data, serverData))
 		{
 			Assert.False(run.Shows("WELCOME"));
-			Assert.Equal(1000 + 15000, run.game.playerData.O2613());
+			Assert.Equal(1000 + 15000, run.game.playerData.getPennies());
 		}
 	}
 

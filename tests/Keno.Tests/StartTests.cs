@@ -8,7 +8,7 @@ public class StartTests
 	{
 		using (GameRun run = new GameRun())
 		{
-			Assert.Equal(1000, run.game.playerData.O2613());
+			Assert.Equal(1000, run.game.playerData.getPennies());
 			foreach (string part in new[] { "MENU", "1¢", "BET ONE", "BET MAX", "START", "CREDITS $10.00", "BET 7", "PAY TABLE", "FREE GIFT!" })
 				Assert.True(run.Shows(part), part);
 			for (int spot = 1; spot <= 80; spot++)

@@ -37,21 +37,21 @@ public class StoreTests
 			string[] names = { "VIAL", "POUCH", "CAN", "BOTTLE", "JAR", "PILE", "TON" };
 			for (int i = 0; i < 7; i++)
 				Assert.True(run.Shows(names[i] + " " + chips[i] + " CHIPS"), names[i]);
-			long credits = run.game.playerData.O2613();
+			long credits = run.game.playerData.getPennies();
 			run.Tap("VIAL " + chips[0] + " CHIPS");
 			Assert.True(run.WaitFor(() => run.Shows("NOT COMPLETED")));
-			Assert.Equal(credits, run.game.playerData.O2613());
+			Assert.Equal(credits, run.game.playerData.getPennies());
 			run.Tap("CLOSE");
 			StoreBilling.answerPaid = true;
 			run.Tap("POUCH " + chips[1] + " CHIPS");
 			Assert.True(run.WaitFor(() => run.Shows("THANK YOU")));
-			Assert.Equal(credits + chips[1], run.game.playerData.O2613());
+			Assert.Equal(credits + chips[1], run.game.playerData.getPennies());
 			Assert.True(Logged(run, "PURCHASE&sku=" + AppSettings.StoreProductIds[1]));
 			run.Tap("CLOSE");
 			run.host.Pause();
 			StoreBilling.purchaseProduct(AppSettings.StoreProductIds[2]);
 			run.host.Resume();
-			Assert.True(run.WaitFor(() => run.game.playerData.O2613() == credits + chips[1] + chips[2]));
+			Assert.True(run.WaitFor(() => run.game.playerData.getPennies() == credits + chips[1] + chips[2]));
 			Assert.True(run.Shows("THANK YOU"));
 			Assert.True(Logged(run, "PURCHASE&sku=" + AppSettings.StoreProductIds[2]));
 		}
@@ -97,13 +97,13 @@ public class StoreTests
 			Assert.True(card.spots[free]);
 			run.PlayRound();
 			spots = (bool[])card.spots.Clone();
-			credits = run.game.playerData.O2613();
+			credits = run.game.playerData.getPennies();
 		}
 		using (GameRun run = new GameRun(data: data))
 		{
 			Assert.Equal(spots, run.game.hud.GetCurrentCard().spots);
-			Assert.Equal(credits, run.game.playerData.O2613());
-			Assert.Equal(1, run.game.playerData.O2641());
+			Assert.Equal(credits, run.game.playerData.getPennies());
+			Assert.Equal(1, run.game.playerData.getRoundsPlayed());
 		}
 	}
 

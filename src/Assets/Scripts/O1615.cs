@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using UnityEngine;
 
-public class O1615 : FContainer
+public class DrawnBallsColumn : FContainer
 {
 	const int Columns = 2;
 	const int Rows = 10;
@@ -12,12 +12,12 @@ public class O1615 : FContainer
 	double lastBallTime;
 	bool settled = true;
 
-	public O1615(KenoGame game)
+	public DrawnBallsColumn(KenoGame game)
 	{
 		this.game = game;
 	}
 
-	public void O1631(float side, float height)
+	public void createView(float side, float height)
 	{
 		FSprite background = new FSprite("green");
 		background.color = new Color(0.1f, 0.1f, 0.2f);
@@ -43,7 +43,7 @@ public class O1615 : FContainer
 		}
 	}
 
-	public void O1624()
+	public void clear()
 	{
 		foreach (FLabel label in places)
 		{
@@ -52,7 +52,7 @@ public class O1615 : FContainer
 		shown = 0;
 	}
 
-	public void O1626(int number, bool hit)
+	public void showBall(int number, bool hit)
 	{
 		lastBallTime = Utils.getTimestamp();
 		settled = false;
@@ -65,7 +65,7 @@ public class O1615 : FContainer
 		label.color = hit ? new Color(1f, 1f, 0f) : new Color(1f, 1f, 1f);
 	}
 
-	public void O1629()
+	public void process()
 	{
 		if (!settled && Utils.getTimestamp() - lastBallTime > 2.0 * game.earlyMouseDownY)
 		{
@@ -73,7 +73,7 @@ public class O1615 : FContainer
 		}
 	}
 
-	public bool O1630()
+	public bool isSettled()
 	{
 		return settled;
 	}

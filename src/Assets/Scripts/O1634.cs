@@ -1,21 +1,21 @@
 using System;
 using System.Collections.Generic;
 
-public class O1634
+public class BallMachine
 {
 	const int BallCount = 80;
 	const int DrawCount = 20;
 	int[] balls;
 	int next;
-	O2889 random = new O2889();
+	RandomNumbers random = new RandomNumbers();
 
-	public void O1657()
+	public void init()
 	{
 		balls = new int[BallCount];
-		O1648();
+		reset();
 	}
 
-	public void O1648()
+	public void reset()
 	{
 		for (int i = 0; i < BallCount; i++)
 		{
@@ -26,7 +26,7 @@ public class O1634
 
 	int below(int n)
 	{
-		return (int)(random.O2910() % (uint)n);
+		return (int)(random.next() % (uint)n);
 	}
 
 	bool marked(bool[] spots, int ball)
@@ -41,7 +41,7 @@ public class O1634
 		balls[b] = t;
 	}
 
-	public void O1654(double odds, bool[] spots)
+	public void shuffle(double odds, bool[] spots)
 	{
 		for (int i = BallCount - 1; i > 0; i--)
 		{
@@ -51,7 +51,7 @@ public class O1634
 		List<int> candidates = new List<int>();
 		for (int spot = 0; spot < BallCount; spot++)
 		{
-			if (!marked(spots, spot) || (random.O2910() & 0xFFFFFF) / 16777216.0 >= chance)
+			if (!marked(spots, spot) || (random.next() & 0xFFFFFF) / 16777216.0 >= chance)
 			{
 				continue;
 			}
@@ -79,12 +79,12 @@ public class O1634
 		next = 0;
 	}
 
-	public void O1642()
+	public void rewind()
 	{
 		next = 0;
 	}
 
-	public int O1665()
+	public int nextBall()
 	{
 		int ball = balls[next % BallCount];
 		next++;

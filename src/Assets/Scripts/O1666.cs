@@ -2,23 +2,23 @@ using System;
 using System.Globalization;
 using UnityEngine;
 
-public class O1666 : FContainer
+public class TabBar : FContainer
 {
-	public KenoGame O1667;
-	public bool O1679;
-	public bool O1680;
+	public KenoGame game;
+	public bool autoPlay;
+	public bool showingResult;
 	bool roundAsked;
 	bool enabled = true;
 	FButton menuButton, denominationButton, betOneButton, betMaxButton;
 	CreditAmountView creditView;
 	float buttonWidth, buttonHeight;
 
-	public O1666(KenoGame game)
+	public TabBar(KenoGame game)
 	{
-		O1667 = game;
+		this.game = game;
 	}
 
-	public void O1711(float w, float h)
+	public void createView(float w, float h)
 	{
 		FSprite background = new FSprite("green");
 		background.color = new Color(0f, 0f, 0f);
@@ -35,9 +35,9 @@ public class O1666 : FContainer
 		betMaxButton = addButton("BET MAX", -w / 2 + cellWidth * 3.5f, new Color(1f, 0.5f, 0f), onBetMax);
 		addButton("START", -w / 2 + cellWidth * 4.5f, new Color(0f, 1f, 0.5f), onStart);
 
-		creditView = new CreditAmountView(O1667);
-		creditView.createView(O1667.surfaceWidth, O1667.surfaceHeight);
-		O1686();
+		creditView = new CreditAmountView(game);
+		creditView.createView(game.surfaceWidth, game.surfaceHeight);
+		refreshCaptions();
 	}
 
 	FButton addButton(string text, float bx, Color color, FButton.ButtonSignalDelegate onPress)
@@ -78,14 +78,14 @@ public class O1666 : FContainer
 
 	bool inert()
 	{
-		int state = O1667.splash.state;
+		int state = game.splash.state;
 		return !enabled || state == 1100 || state == 1200;
 	}
 
 	void clearLastRound()
 	{
-		O1667.hud.ClearDrawn();
-		O1680 = false;
+		game.hud.ClearDrawn();
+		showingResult = false;
 	}
 
 	void onMenu(FButton button)
@@ -95,7 +95,7 @@ public class O1666 : FContainer
 			return;
 		}
 		UtilsAudio.play_button();
-		O1667.prize.O2466();
+		game.prize.show();
 	}
 
 	void onDenomination(FButton button)
@@ -116,7 +116,7 @@ public class O1666 : FContainer
 		}
 		UtilsAudio.play_button();
 		clearLastRound();
-		O1667.hud.DrawNext();
+		game.hud.DrawNext();
 	}
 
 	void onBetMax(FButton button)
@@ -127,35 +127,35 @@ public class O1666 : FContainer
 		}
 		UtilsAudio.play_button();
 		clearLastRound();
-		O1667.hud.DrawRemaining();
+		game.hud.DrawRemaining();
 	}
 
 	void onStart(FButton button)
 	{
 		UtilsAudio.play_button();
-		if (O1679)
+		if (autoPlay)
 		{
-			O1679 = false;
+			autoPlay = false;
 			return;
 		}
 		roundAsked = true;
-		O1667.hud.ResetActiveCards();
-		if (O1667.allowFrameDings)
+		game.hud.ResetActiveCards();
+		if (game.allowFrameDings)
 		{
-			O1679 = true;
+			autoPlay = true;
 		}
 	}
 
-	public bool O1683()
+	public bool wantsRound()
 	{
-		if (roundAsked && O1667.darkenModel.childNodes.Count > 1)
+		if (roundAsked && game.darkenModel.childNodes.Count > 1)
 		{
 			roundAsked = false;
 		}
-		return roundAsked || O1679;
+		return roundAsked || autoPlay;
 	}
 
-	public void O1684(int chip)
+	public void showDenomination(int chip)
 	{
 		if (denominationButton != null)
 		{
@@ -163,23 +163,23 @@ public class O1666 : FContainer
 		}
 	}
 
-	public void O1686()
+	public void refreshCaptions()
 	{
-		O1684((int)O1667.hud.GetChipValue());
+		showDenomination((int)game.hud.GetChipValue());
 	}
 
-	public void O1689()
+	public void enableButtons()
 	{
 		enabled = true;
 	}
 
-	public void O1690()
+	public void roundStarted()
 	{
 		roundAsked = false;
 		enabled = false;
 	}
 
-	public void O1691()
+	public void process()
 	{
 		float alpha = inert() ? 0.4f : 1f;
 		menuButton.alpha = alpha;

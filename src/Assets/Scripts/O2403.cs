@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using UnityEngine;
 
-public class O2403 : ScrollingMenuPanel
+public class GiftGame : ScrollingMenuPanel
 {
 	int pickedIndex = -1;
 	float nextButtonY;
@@ -10,8 +10,8 @@ public class O2403 : ScrollingMenuPanel
 	int columns = 6;
 	int rows = 5;
 	float pressScale;
-	public List<FLabel> O2413 = new List<FLabel>();
-	public List<FButton> O2414 = new List<FButton>();
+	public List<FLabel> prizeLabels = new List<FLabel>();
+	public List<FButton> giftButtons = new List<FButton>();
 	bool canPick;
 	float giftScale;
 	float labelScale;
@@ -21,14 +21,14 @@ public class O2403 : ScrollingMenuPanel
 
 
 
-	public O2403(KenoGame theGame) : base(theGame)
+	public GiftGame(KenoGame theGame) : base(theGame)
 	{
 		store = new JsonStore();
 		store.setDouble("LAST_SHOW_TIME", 0d);
 		store.init("GIFTGAME", "giftgame.txt", null);
 
 	}
-	public void O2421()
+	public void slideIn()
 	{
 		float h = y;
 		y = -Futile.screen.height / 2f;
@@ -36,7 +36,7 @@ public class O2403 : ScrollingMenuPanel
 		tc.setEaseType(EaseType.BackOut);
 		Go.to(this, 0.5f, tc);
 	}
-	public bool O2422()
+	public bool isGiftReady()
 	{
 		double lt = Utils.getTimestamp();
 		double a = store.getDouble("LAST_SHOW_TIME");
@@ -47,7 +47,7 @@ public class O2403 : ScrollingMenuPanel
 		}
 		return false;
 	}
-	public int O2423()
+	public int secondsUntilReady()
 	{
 		double lt = Utils.getTimestamp();
 		double a = store.getDouble("LAST_SHOW_TIME");
@@ -57,9 +57,9 @@ public class O2403 : ScrollingMenuPanel
 		return t;
 	}
 
-	public string O2424()
+	public string timeUntilReady()
 	{
-		int s = O2423();
+		int s = secondsUntilReady();
 		int h = s / (3600);
 		s -= h * 3600;
 		int m = s / 60;
@@ -70,24 +70,24 @@ public class O2403 : ScrollingMenuPanel
 
 	}
 
-	public void O2425()
+	public void tryShow()
 	{
 		bool hack = false;
 		ServerLog.log("GIFT_GAME&msg=TRY");
 		if (!hack)
 		{
-			if (!O2422())
+			if (!isGiftReady())
 			{
 				ServerLog.log("GIFT_GAME&msg=NO_SHOW_TIME");
-				string str1 = O2424();
+				string str1 = timeUntilReady();
 				string ss = "NO GIFT GAME NOW\nPLEASE COME BACK IN\n" + str1;
 				game.popDialog.show("NO GIFT GAME", ss);
 				return;
 			}
 		}
 
-		O2439();
-		O2421();
+		resetGrid();
+		slideIn();
 		openMenu();
 
 		store.setDouble("LAST_SHOW_TIME", Utils.getTimestamp());
@@ -95,7 +95,7 @@ public class O2403 : ScrollingMenuPanel
 		ServerLog.log("GIFT_GAME&msg=SHOW");
 	}
 	
-	public FButton O2426(string txt, float w, float h)
+	public FButton createButton(string txt, float w, float h)
 	{
 		string key = "TheCycleButton" + w + h;
 		if (!Futile.atlasManager.DoesContainElementWithName(key))
@@ -116,7 +116,7 @@ public class O2403 : ScrollingMenuPanel
 
 	}
 	
-	public void O2430()
+	public void createGrid()
 	{
 		
 		float cellw = viewWidth / (float)8;
@@ -138,12 +138,12 @@ public class O2403 : ScrollingMenuPanel
 				l.isVisible = false;
 				
 				AddChild(l);
-				O2413.Add(l);
+				prizeLabels.Add(l);
 				l.color = new Color(1, 1, 0);
 				l.text = "X";
 				
 				FButton ash = new FButton("gift");
-				ash.SignalPress += new FButton.ButtonSignalDelegate(O2451);
+				ash.SignalPress += new FButton.ButtonSignalDelegate(onGiftPress);
 				ash.data = q;
 				q++;
 				giftScale = cellh / (ash.sprite.height);
@@ -152,38 +152,38 @@ public class O2403 : ScrollingMenuPanel
 				ash.x = x * cellw + startx;
 				ash.y = y * cellh + starty;
 				AddChild(ash);
-				O2414.Add(ash);
+				giftButtons.Add(ash);
 				ash.alpha = 0;
 			}
 		}
 	}
-	public uint O2431(uint max)
+	public uint randomBelow(uint max)
 	{
 		uint rand = (uint)Utils.getRandomInt();
 		uint f = rand % max;
 		return f;
 	}
-	public void O2433(List<string> l)
+	public void shuffleOnce(List<string> l)
 	{
 		uint length = (uint)l.Count;
 		for (int x = 0; x < length; x++)
 		{
-			uint a = O2431(length);
+			uint a = randomBelow(length);
 			string s = l[x];
 			l[x] = l[(int)a];
 			l[(int)a] = s;
 		}
 	}
-	public void O2435(List<string> l)
+	public void shuffle(List<string> l)
 	{
 		for (int x = 0; x <= 15; x++)
 		{
-			O2433(l);
+			shuffleOnce(l);
 		}
 	}
 	
 
-	public void O2437()
+	public void dealPrizes()
 	{
 		
 		List<string> l = new List<string>();
@@ -205,18 +205,18 @@ public class O2403 : ScrollingMenuPanel
 		l.Add("1000");
 		l.Add("5000");
 		
-		O2435(l);
-		for (int x = 0; x < O2413.Count; x++)
+		shuffle(l);
+		for (int x = 0; x < prizeLabels.Count; x++)
 		{
 			
-			FLabel a = O2413[x];
+			FLabel a = prizeLabels[x];
 			
 			a.text = l[x];
 			
 		}
 		
 	}
-	public void O2438()
+	public void layoutGrid()
 	{
 		
 		float cellw = viewWidth / 6.5f;
@@ -229,11 +229,11 @@ public class O2403 : ScrollingMenuPanel
 		{
 			for (int x = 0; x < columns; x++)
 			{
-				FLabel l = O2413[q];
+				FLabel l = prizeLabels[q];
 				l.scale = cellh / (float)(l.textRect.height) * 0.3f;
 				l.x = x * cellw + startx;
 				l.y = y * cellh + starty;
-				FButton ash = O2414[q];
+				FButton ash = giftButtons[q];
 				q++;
 				ash.scale = giftScale;
 				ash.x = x * cellw + startx;
@@ -242,17 +242,17 @@ public class O2403 : ScrollingMenuPanel
 			}
 		}
 	}
-	public void O2439()
+	public void resetGrid()
 	{
 		closeButton.isVisible = false;
 		
-		O2437();
-		O2438();
+		dealPrizes();
+		layoutGrid();
 		
-		for (int x = O2413.Count, q = 0; q < x; q++)
+		for (int x = prizeLabels.Count, q = 0; q < x; q++)
 		{
-			FButton ash = O2414[q];
-			FLabel l = O2413[q];
+			FButton ash = giftButtons[q];
+			FLabel l = prizeLabels[q];
 			ash.alpha = 0;
 			ash.scale = giftScale;
 			l.alpha = 0;
@@ -268,16 +268,16 @@ public class O2403 : ScrollingMenuPanel
 		
 		
 	}
-	public void O2440(FLabel l)
+	public void revealLabel(FLabel l)
 	{
 		
 	}
-	public void O2442(FButton theButton)
+	public void revealGift(FButton theButton)
 	{
 		TweenConfig a1 = new TweenConfig();
 		{
 			int vindex = (int)theButton.data;
-			FLabel theLabel = O2413[vindex];
+			FLabel theLabel = prizeLabels[vindex];
 			theLabel.alpha = 0;
 			float delay = (float)Utils.getRandomNumber() * 3f;
 			a1.setDelay(delay);
@@ -303,13 +303,13 @@ public class O2403 : ScrollingMenuPanel
 		}
 		Go.to(theButton, 1.2f, a1);
 	}
-	public void O2444()
+	public void fadeOtherLabels()
 	{
-		for (int x = O2413.Count, q = 0; q < x; q++)
+		for (int x = prizeLabels.Count, q = 0; q < x; q++)
 		{
 			if (q != pickedIndex)
 			{
-				FLabel l = O2413[q];
+				FLabel l = prizeLabels[q];
 				TweenConfig a = new TweenConfig();
 				a.floatProp("alpha", 0);
 				a.setEaseType(EaseType.CubicIn);
@@ -318,7 +318,7 @@ public class O2403 : ScrollingMenuPanel
 			}
 		}
 	}
-	public void O2445(long c)
+	public void award(long c)
 	{
 		
 		
@@ -326,7 +326,7 @@ public class O2403 : ScrollingMenuPanel
 		ServerLog.log("GIFT_GAME&win=" + c);
 	}
 	
-	public void O2447(FButton theButton, float delay)
+	public void openGift(FButton theButton, float delay)
 	{
 		FButton theButton1 = theButton;
 		theButton.MoveToFront();
@@ -343,7 +343,7 @@ public class O2403 : ScrollingMenuPanel
 						 theButton1.isVisible = false;
 						 theButton1.scale = 0;
 						 int vindex = (int)theButton1.data;
-						 FLabel l = O2413[vindex];
+						 FLabel l = prizeLabels[vindex];
 						 l.color = new Color(1, 1, 0);
 						 l.isVisible = true;
 						 l.alpha = 1;
@@ -356,19 +356,19 @@ public class O2403 : ScrollingMenuPanel
 						 UtilsAudio.play_effect("snd_cash");
 						 long c = Convert.ToInt64(l.text);
 						 
-						 O2445(c);
+						 award(c);
 					 });
 		Go.to(theButton, 4 - 1, a);
 	}
-	public void O2450()
+	public void revealOtherGifts()
 	{
-		for (int x = O2413.Count, q = 0; q < x; q++)
+		for (int x = prizeLabels.Count, q = 0; q < x; q++)
 		{
 			if (q != pickedIndex)
 			{
-				FButton a = O2414[q];
-				O2442(a);
-				FLabel l = O2413[q];
+				FButton a = giftButtons[q];
+				revealGift(a);
+				FLabel l = prizeLabels[q];
 				l.isVisible = true;
 				l.alpha = 0;
 				l.color = new Color(1, 1, 1);
@@ -376,7 +376,7 @@ public class O2403 : ScrollingMenuPanel
 			}
 		}
 	}
-	public void O2451(FButton theButton)
+	public void onGiftPress(FButton theButton)
 	{
 		if (!canPick)
 		{
@@ -388,8 +388,8 @@ public class O2403 : ScrollingMenuPanel
 		int ss = (int)theButton.data;
 		pickedIndex = ss;
 		Utils.grow_size(theButton, pressScale);
-		O2450();
-		O2447(theButton, 4f);
+		revealOtherGifts();
+		openGift(theButton, 4f);
 	}
 
 
@@ -426,7 +426,7 @@ public class O2403 : ScrollingMenuPanel
 		nextButtonY += rowStep / 2f;
 		float tz = 8;
 		float tempoo = nextButtonY;
-		FButton MyButton2 = O2426("CLOSE", bw / 2, bh);
+		FButton MyButton2 = createButton("CLOSE", bw / 2, bh);
 		MyButton2.SetColors(new Color(1, 0, .5f), new Color(1, 1, 1));
 		MyButton2.x = -(cw / 2);
 		MyButton2.x += bw / 2 / 2;
@@ -435,18 +435,18 @@ public class O2403 : ScrollingMenuPanel
 		MyButton2.x = 0;
 		
 		
-		MyButton2.SignalPress += new FButton.ButtonSignalDelegate(O2455);
+		MyButton2.SignalPress += new FButton.ButtonSignalDelegate(onClosePress);
 		
 		closeButton = MyButton2;
 		closeButtonScale = closeButton.scale;
-		O2430();
+		createGrid();
 		canPick = true;
 		
 		isScrollEnabled = false;
 		
 	}
 	
-	public void O2455(FButton theButton)
+	public void onClosePress(FButton theButton)
 	{
 		closeMenu();
 		UtilsAudio.play_button();

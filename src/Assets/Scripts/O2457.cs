@@ -1,6 +1,6 @@
 using UnityEngine;
 
-public class O2457 : ScrollingMenuPanel
+public class MainMenu : ScrollingMenuPanel
 {
 	string versionText = "unknown";
 	protected float nextButtonY;
@@ -14,7 +14,7 @@ public class O2457 : ScrollingMenuPanel
 	protected double pressTime;
 	   
 	  
-	public O2457(KenoGame theGame):base(theGame){
+	public MainMenu(KenoGame theGame):base(theGame){
 		TextAsset tt = (TextAsset)Resources.Load("myversion", typeof(TextAsset));
 		if (tt != null)
 		{
@@ -22,7 +22,7 @@ public class O2457 : ScrollingMenuPanel
 		}
            
 	}
-	public void O2465()
+	public void slideIn()
 	{
 		float h = y ;
 		y = -Futile.screen.height / 2f;
@@ -31,17 +31,17 @@ public class O2457 : ScrollingMenuPanel
 		Go.to(this, 4f/10, tc);
 	}
 	
-	public void O2466()
+	public void show()
 	{
 		
 		
-		O2465();
+		slideIn();
 		
 		openMenu();
 	}
 	 
 	 
-	public FButton O2467(string txt, float w, float h)
+	public FButton createButton(string txt, float w, float h)
 	{
 		string key = "TheCycleButton" + w + h;
 		if (!Futile.atlasManager.DoesContainElementWithName(key))
@@ -87,33 +87,33 @@ public class O2457 : ScrollingMenuPanel
 		y = h / 2;
 		FSliceSprite ash=createBackground(cw, ch);
 		ash.color = new Color(0, 0.6f, 0);
-		FButton t6 = O2467("GET MORE CREDITS", bw, bh);
+		FButton t6 = createButton("GET MORE CREDITS", bw, bh);
 		t6.SetColors(new Color(0, 0.5f, 1), new Color(1, 1, 1));
-		t6.SignalPress += new FButton.ButtonSignalDelegate(O2475);
-		FButton t9 = O2467("FREE GIFT GAME!", bw, bh);
+		t6.SignalPress += new FButton.ButtonSignalDelegate(onMoreCreditsPress);
+		FButton t9 = createButton("FREE GIFT GAME!", bw, bh);
 		t9.SetColors(new Color(0, 1, 0.5f), new Color(1, 1, 1));
-		t9.SignalPress += new FButton.ButtonSignalDelegate(O2477);
+		t9.SignalPress += new FButton.ButtonSignalDelegate(onGiftGamePress);
 		
 		
-		FButton tlb = O2467("DEBUG MENU", bw, bh);
-		tlb.SignalPress += new FButton.ButtonSignalDelegate(O2479);
+		FButton tlb = createButton("DEBUG MENU", bw, bh);
+		tlb.SignalPress += new FButton.ButtonSignalDelegate(onDebugMenuPress);
 		
-		FButton t8 = O2467("GAME OPTIONS", bw, bh);
+		FButton t8 = createButton("GAME OPTIONS", bw, bh);
 		t8.SetColors(new Color(1, 0, .5f), new Color(1, 1, 1));
 		
-		t8.SignalPress += new FButton.ButtonSignalDelegate(O2481);
+		t8.SignalPress += new FButton.ButtonSignalDelegate(onOptionsPress);
 		
 		
-		FButton ttt2 = O2467("MORE GAMES", bw, bh);
+		FButton ttt2 = createButton("MORE GAMES", bw, bh);
 		ttt2.SetColors(new Color(.5f, 1, 0), new Color(1, 1, 1));
-		ttt2.SignalRelease += new FButton.ButtonSignalDelegate(O2483);
+		ttt2.SignalRelease += new FButton.ButtonSignalDelegate(onMoreGamesRelease);
 		
 		
 		
-		FButton ts = O2467("TIPS & HELP", bw, bh);
+		FButton ts = createButton("TIPS & HELP", bw, bh);
 		ts.SetColors(new Color(.5f, 0, 1), new Color(1, 1, 1));
 		
-		ts.SignalRelease += new FButton.ButtonSignalDelegate(O2485);
+		ts.SignalRelease += new FButton.ButtonSignalDelegate(onTipsRelease);
 		 
 		 
 		 
@@ -122,7 +122,7 @@ public class O2457 : ScrollingMenuPanel
 		nextButtonY +=  rowStep/2f;
 		float tz = 8;
 		float tempoo = nextButtonY;
-		FButton TheMyButton2 = O2467("CLOSE", bw / 2, bh);
+		FButton TheMyButton2 = createButton("CLOSE", bw / 2, bh);
 		TheMyButton2.SetColors(new Color(1, 0, .5f), new Color(1, 1, 1));
 		TheMyButton2.x = -(cw/2);
 		TheMyButton2.x += bw / 2 / 2;
@@ -130,10 +130,10 @@ public class O2457 : ScrollingMenuPanel
 		TheMyButton2.y += tz;
 		
 		
-		TheMyButton2.SignalPress += new FButton.ButtonSignalDelegate(O2492);
+		TheMyButton2.SignalPress += new FButton.ButtonSignalDelegate(onClosePress);
 		nextButtonY = tempoo;
 		
-		FButton p = O2467("EMAIL ME!", bw / 2, bh);
+		FButton p = createButton("EMAIL ME!", bw / 2, bh);
 		p.SetColors(new Color(0, 0.5f, 1), new Color(1, 1, 1));
 		p.x = (cw/2);
 		p.x -= bw / 2 / 2;
@@ -141,8 +141,8 @@ public class O2457 : ScrollingMenuPanel
 		p.y += tz;
 		
 		
-		p.SignalPress += new FButton.ButtonSignalDelegate(O2488);
-		p.SignalRelease += new FButton.ButtonSignalDelegate(O2490);
+		p.SignalPress += new FButton.ButtonSignalDelegate(onEmailPress);
+		p.SignalRelease += new FButton.ButtonSignalDelegate(onEmailRelease);
 		FLabel aaaa = new FLabel("Helvetica", versionText);
 		aaaa.scale = 8f / aaaa.textRect.height ;
 		aaaa.x = 0;
@@ -154,7 +154,7 @@ public class O2457 : ScrollingMenuPanel
 		
 	}
 	 
-	public void O2473(FButton thb)
+	public void onDismissPress(FButton thb)
 	{
 		UtilsAudio.play_button();
 		closeMenu();
@@ -163,26 +163,26 @@ public class O2457 : ScrollingMenuPanel
 	 
 	
 	 
-	public void O2475(FButton thb)
+	public void onMoreCreditsPress(FButton thb)
 	{
 		UtilsAudio.play_button();
 		
 		closeMenu();
 		
 		
-		game.secret.O2547();
+		game.secret.showStore();
 		
 	}
 	 
-	public void O2477(FButton thb)
+	public void onGiftGamePress(FButton thb)
 	{
 		UtilsAudio.play_button();
 		closeMenu();
 		
 		
-		game.gift.O2425();
+		game.gift.tryShow();
 	}
-	public void O2479(FButton thb)
+	public void onDebugMenuPress(FButton thb)
 	{
 		UtilsAudio.play_button();
 
@@ -192,7 +192,7 @@ public class O2457 : ScrollingMenuPanel
 	}
 	
 	 
-	public void O2481(FButton thb)
+	public void onOptionsPress(FButton thb)
 	{
 		UtilsAudio.play_button();
 		
@@ -202,7 +202,7 @@ public class O2457 : ScrollingMenuPanel
 	}
 	
 	
-	public void O2483(FButton thb)
+	public void onMoreGamesRelease(FButton thb)
 	{
 		closeMenu();
 
@@ -214,7 +214,7 @@ public class O2457 : ScrollingMenuPanel
 		 
 		
 	}
-	public void O2485(FButton thb)
+	public void onTipsRelease(FButton thb)
 	{
 		closeMenu();
 
@@ -222,7 +222,7 @@ public class O2457 : ScrollingMenuPanel
 		Application.OpenURL(AppSettings.GetWebsiteUrl());
 	}
 	 
-	public void O2487()
+	public void showEmail()
 	{
 		closeMenu();
 		UtilsAudio.play_button();
@@ -230,11 +230,11 @@ public class O2457 : ScrollingMenuPanel
 					
 		
 	}
-	public void O2488(FButton thb)
+	public void onEmailPress(FButton thb)
 	{
 		pressTime = Utils.getTimestamp();
 	}
-	public void O2490(FButton thb)
+	public void onEmailRelease(FButton thb)
 	{
 		double lt = Utils.getTimestamp();
 		double d = lt - pressTime;
@@ -242,16 +242,16 @@ public class O2457 : ScrollingMenuPanel
 		{
 			closeMenu();
 			UtilsAudio.play_button();
-			game.rewards.O2505();
+			game.rewards.startRedeem();
 		}
 		else
 		{
-				O2487();
+				showEmail();
 		}
 	}
 	 
 	 
-	public void O2492(FButton thb)
+	public void onClosePress(FButton thb)
 	{
 		closeMenu();
 		UtilsAudio.play_button();

@@ -1,9 +1,9 @@
 using System;
 using UnityEngine;
 
-public class O2494 : InfoPopup
+public class RedeemCode : InfoPopup
 {
-    public TouchScreenKeyboard O2495;
+    public TouchScreenKeyboard keyboard;
     
     private bool keyboardPending = true;
     
@@ -15,11 +15,11 @@ public class O2494 : InfoPopup
     
     private FileDownloader request;
 
-    public O2494(KenoGame theGame) : base(theGame)
+    public RedeemCode(KenoGame theGame) : base(theGame)
 {
 }
 
-    public void  O2502(float width, float height)
+    public void  createUpdateButtons(float width, float height)
 {
     float o2a = 16;
     float o2b = panelWidth / 5;
@@ -38,22 +38,22 @@ public class O2494 : InfoPopup
     
 }
     
-    public void O2505()
+    public void startRedeem()
     {
         show("REDEEM CODE", "TYPE CODE,THEN ENTER");
         
-        O2495 = TouchScreenKeyboard.Open("TYPE CODE, THEN ENTER");
+        keyboard = TouchScreenKeyboard.Open("TYPE CODE, THEN ENTER");
         
-        O2506();
+        waitForCode();
     }
 
     
-    public void O2506()
+    public void waitForCode()
     {
         
          keyboardPending = true;
 
-         O2511(100);
+         setState(100);
          typing = false;
          
     }
@@ -68,14 +68,14 @@ public class O2494 : InfoPopup
     
     
     
-    public void O2509(long points){
+    public void award(long points){
         
         game.hud.SetCredits(points);
         ServerLog.log("REDEEM&win=" + points+"&code="+bodyLabel.text);
     }
     
     
-    public void O2511(int newState)
+    public void setState(int newState)
     {
         this.state = newState;
         
@@ -85,7 +85,7 @@ public class O2494 : InfoPopup
     }
     
     
-    public void O2513()
+    public void processState()
 {
     
     double elapsed = Utils.getTimestamp() - stateTime;
@@ -94,12 +94,12 @@ public class O2494 : InfoPopup
     {
         {
          
-          if (O2495.done) {
-              string s1 = O2495.text;
-                string s = O2495.text;
-                if (O2495.text.Length > 16)
+          if (keyboard.done) {
+              string s1 = keyboard.text;
+                string s = keyboard.text;
+                if (keyboard.text.Length > 16)
                 {
-                    s = O2495.text.Substring(0,16);
+                    s = keyboard.text.Substring(0,16);
                     
                 }
 
@@ -108,20 +108,20 @@ public class O2494 : InfoPopup
               
               
               
-              O2511(200);
+              setState(200);
               return;
 
             }
             else
             {
                 
-                if (O2495.active)
+                if (keyboard.active)
                 {
-                    string s = O2495.text;
+                    string s = keyboard.text;
                   
-                    if (O2495.text.Length > 16)
+                    if (keyboard.text.Length > 16)
                     {
-                        s = O2495.text.Substring(0, 16);
+                        s = keyboard.text.Substring(0, 16);
 
                     }
                     bodyLabel.text = s;
@@ -146,7 +146,7 @@ public class O2494 : InfoPopup
         
         request.startDownload(url);
        
-        O2511(210);
+        setState(210);
         return;
         
     }
@@ -161,7 +161,7 @@ public class O2494 : InfoPopup
         {
             
             
-            this.O2511(300);
+            this.setState(300);
             return;
 	    }
         else
@@ -169,7 +169,7 @@ public class O2494 : InfoPopup
         if (elapsed > 15)
         {   
 
-        { this.O2511(300);}
+        { this.setState(300);}
             return;
 	    }
 
@@ -219,12 +219,12 @@ public class O2494 : InfoPopup
                    this.titleLabel.text = "AWARD " + ss+" CREDITS";
                
 
-                   this.O2509(ss);
+                   this.award(ss);
            
             }
 
         }
-        this.O2511(500);
+        this.setState(500);
         
     }
     if (state == 500)
@@ -241,6 +241,6 @@ public class O2494 : InfoPopup
 
     
     
-    this.O2513();
+    this.processState();
 }
 }

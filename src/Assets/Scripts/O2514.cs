@@ -1,17 +1,17 @@
 using System;
 using UnityEngine;
 
-public class O2514 : ScrollingMenuPanel
+public class ChipStore : ScrollingMenuPanel
 {
 	static readonly string[] packNames = { "VIAL", "POUCH", "CAN", "BOTTLE", "JAR", "PILE", "TON" };
 	FButton[] packButtons = new FButton[packNames.Length];
 	float restY;
 
-	public O2514(KenoGame theGame) : base(theGame)
+	public ChipStore(KenoGame theGame) : base(theGame)
 	{
 	}
 
-	public void O2547()
+	public void showStore()
 	{
 		y = -Futile.screen.height / 2f;
 		TweenConfig tc = new TweenConfig().floatProp("y", restY);
@@ -20,7 +20,7 @@ public class O2514 : ScrollingMenuPanel
 		openMenu();
 	}
 
-	public void O2560()
+	public void refreshCaptions()
 	{
 		for (int i = 0; i < packButtons.Length; i++)
 		{

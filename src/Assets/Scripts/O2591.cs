@@ -1,7 +1,7 @@
 using System;
 using UnityEngine;
 
-public class O2591 : FContainer
+public class PayTable : FContainer
 {
 	static readonly string[] groups = { "A", "B", "C" };
 	static readonly Color captionColor = new Color(1f, 1f, 1f);
@@ -12,7 +12,7 @@ public class O2591 : FContainer
 	long lastBet = 1;
 	float fieldWidth, rowHeight;
 
-	public void O2607(float w, float h)
+	public void createView(float w, float h)
 	{
 		fieldWidth = w;
 		rowHeight = h / 8;
@@ -40,7 +40,7 @@ public class O2591 : FContainer
 				amounts[row] = addLabel("HelveticaStroke", 1f, w * 0.95f, y, amountColor);
 			}
 		}
-		O2605();
+		refreshAmounts();
 	}
 
 	FLabel addLabel(string font, float anchorX, float x, float y, Color color)
@@ -61,12 +61,12 @@ public class O2591 : FContainer
 		label.scale = Math.Min(rowHeight * 0.6f / label.textRect.height, maxWidth / Math.Max(1f, label.textRect.width));
 	}
 
-	public long O2599()
+	public long minimumSpots()
 	{
 		return 2;
 	}
 
-	public long O2600(int a, int b, int c, long bet)
+	public long pay(int a, int b, int c, long bet)
 	{
 		int[] hits = { a, b, c };
 		long pay = 0;
@@ -80,7 +80,7 @@ public class O2591 : FContainer
 		if (bet != lastBet)
 		{
 			lastBet = bet;
-			O2605();
+			refreshAmounts();
 		}
 		return pay * bet;
 	}
@@ -95,7 +95,7 @@ public class O2591 : FContainer
 		amounts[row].color = on ? paidColor : amountColor;
 	}
 
-	public void O2605()
+	public void refreshAmounts()
 	{
 		for (int row = 0; row < 6; row++)
 		{
@@ -106,7 +106,7 @@ public class O2591 : FContainer
 		}
 	}
 
-	public void O2606()
+	public void clearHighlights()
 	{
 		for (int row = 0; row < 6; row++)
 		{

@@ -1,6 +1,6 @@
-public class O2610 : JsonStore
+public class PlayerData : JsonStore
 {
-	public O2610() : base()
+	public PlayerData() : base()
 	{
 	}
 
@@ -9,68 +9,68 @@ public class O2610 : JsonStore
 		setLong(key, getLong(key) + amount);
 	}
 
-	public void O2611(long pennies)
+	public void setPennies(long pennies)
 	{
 		setLong("PENNIES", pennies);
 	}
-	public long O2613()
+	public long getPennies()
 	{
 		return getLong("PENNIES");
 	}
-	public void O2614(long amount)
+	public void addPennies(long amount)
 	{
 		add("PENNIES", amount);
 	}
 
-	public void O2618(long denomination)
+	public void setDenomination(long denomination)
 	{
 		setLong("DENOMINATION", denomination);
 	}
-	public long O2620()
+	public long getDenomination()
 	{
 		return getLong("DENOMINATION");
 	}
 
-	public long O2627()
+	public long getTotalBet()
 	{
 		return getLong("TOTAL_BET");
 	}
-	public void O2628(long amount)
+	public void addTotalBet(long amount)
 	{
 		add("TOTAL_BET", amount);
 	}
 
-	public long O2634()
+	public long getTotalWon()
 	{
 		return getLong("TOTAL_WON");
 	}
-	public void O2635(long amount)
+	public void addTotalWon(long amount)
 	{
 		add("TOTAL_WON", amount);
 	}
 
-	public long O2641()
+	public long getRoundsPlayed()
 	{
 		return getLong("ROUNDS");
 	}
-	public void O2642(long amount)
+	public void addRoundsPlayed(long amount)
 	{
 		add("ROUNDS", amount);
 	}
 
-	public long O2648()
+	public long getCycles()
 	{
 		return getLong("CYCLES");
 	}
-	public void O2649(long amount)
+	public void addCycles(long amount)
 	{
 		add("CYCLES", amount);
 	}
 
 	public override void setAllDefaultValues()
 	{
-		O2611(0);
-		O2618(1);
+		setPennies(0);
+		setDenomination(1);
 		setLong("TOTAL_BET", 0);
 		setLong("TOTAL_WON", 0);
 		setLong("ROUNDS", 0);

@@ -2,14 +2,14 @@ using System;
 using System.Globalization;
 using UnityEngine;
 
-public class O2812 : FContainer
+public class StatsBar : FContainer
 {
-	public KenoGame O2813;
+	public KenoGame game;
 	FLabel creditsLabel, betLabel, winLabel;
 	float cellWidth, barHeight;
 	long targetWin, shownWin, winStep = 1, shownCredits = -1;
 
-	public void O2844(float w, float h)
+	public void createView(float w, float h)
 	{
 		cellWidth = w / 3;
 		barHeight = h;
@@ -49,24 +49,24 @@ public class O2812 : FContainer
 		return "$" + (pennies / 100m).ToString("#,0.00", CultureInfo.InvariantCulture);
 	}
 
-	public void O2834()
+	public void refreshCredits()
 	{
 		showCredits();
-		O2838(O2813.hud.GetCardBet());
+		showBet(game.hud.GetCardBet());
 	}
 
 	void showCredits()
 	{
-		shownCredits = O2813.playerData.O2613();
+		shownCredits = game.playerData.getPennies();
 		setText(creditsLabel, "CREDITS " + dollars(shownCredits));
 	}
 
-	public void O2838(int bet)
+	public void showBet(int bet)
 	{
 		setText(betLabel, "BET " + bet);
 	}
 
-	public void O2840(long win)
+	public void setWin(long win)
 	{
 		targetWin = win;
 		if (win < shownWin)
@@ -77,9 +77,9 @@ public class O2812 : FContainer
 		winStep = Math.Max(1, (targetWin - shownWin) / 60);
 	}
 
-	public void O2837()
+	public void process()
 	{
-		if (O2813.playerData.O2613() != shownCredits)
+		if (game.playerData.getPennies() != shownCredits)
 		{
 			showCredits();
 		}
@@ -96,7 +96,7 @@ public class O2812 : FContainer
 		setText(winLabel, "WIN " + shownWin.ToString("#,0", CultureInfo.InvariantCulture));
 	}
 
-	public bool O2832()
+	public bool isWinShown()
 	{
 		return shownWin == targetWin;
 	}

@@ -1,11 +1,11 @@
 using System;
 
-public class O2889
+public class RandomNumbers
 {
 	static uint instances;
 	uint state;
 
-	public O2889()
+	public RandomNumbers()
 	{
 		instances++;
 		state = (uint)DateTime.UtcNow.Ticks ^ (uint)(DateTime.UtcNow.Ticks >> 32) ^ (instances * 0x9E3779B9u);
@@ -15,7 +15,7 @@ public class O2889
 		}
 	}
 
-	public uint O2910()
+	public uint next()
 	{
 		state ^= state << 13;
 		state ^= state >> 17;

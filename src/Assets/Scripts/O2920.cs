@@ -2,22 +2,22 @@ using System;
 using System.Collections.Generic;
 using UnityEngine;
 
-public class O2920 : FContainer
+public class OptionButton : FContainer
 {
-	public event Action<O2920> SignalValueChange;
-	public int O2922;
+	public event Action<OptionButton> SignalValueChange;
+	public int selected;
 	List<string> texts = new List<string>();
 	List<Color> colors = new List<Color>();
 	FButton button;
 	float buttonWidth, buttonHeight;
 
-	public void O2928(string text, Color color)
+	public void addState(string text, Color color)
 	{
 		texts.Add(text);
 		colors.Add(color);
 	}
 
-	public void O2931(int w, int h)
+	public void createView(int w, int h)
 	{
 		buttonWidth = w;
 		buttonHeight = h;
@@ -35,9 +35,9 @@ public class O2920 : FContainer
 		show();
 	}
 
-	public void O2935(int state)
+	public void setSelected(int state)
 	{
-		O2922 = Math.Max(0, Math.Min(state, texts.Count - 1));
+		selected = Math.Max(0, Math.Min(state, texts.Count - 1));
 		show();
 		if (SignalValueChange != null)
 		{
@@ -52,10 +52,10 @@ public class O2920 : FContainer
 			return;
 		}
 		FLabel label = button.label;
-		label.text = texts[O2922];
+		label.text = texts[selected];
 		label.scale = 1f;
 		label.scale = Math.Min(buttonHeight * 0.4f / label.textRect.height, buttonWidth * 0.85f / Math.Max(1f, label.textRect.width));
-		button.SetColors(colors[O2922], new Color(1, 1, 1));
+		button.SetColors(colors[selected], new Color(1, 1, 1));
 	}
 
 	void onPress(FButton pressed)
@@ -63,7 +63,7 @@ public class O2920 : FContainer
 		UtilsAudio.play_button();
 		if (texts.Count > 0)
 		{
-			O2935((O2922 + 1) % texts.Count);
+			setSelected((selected + 1) % texts.Count);
 		}
 	}
 }

@@ -1,11 +1,11 @@
 using System;
 using UnityEngine;
 
-public class O2949
+public class Purchases
 {
 	KenoGame game;
 
-	public O2949(KenoGame theGame, float w, float h)
+	public Purchases(KenoGame theGame, float w, float h)
 	{
 		game = theGame;
 	}
@@ -30,7 +30,7 @@ public class O2949
 		StoreBilling.purchaseProduct(AppSettings.StoreProductIds[pack]);
 	}
 
-	public void O2963()
+	public void process()
 	{
 		string productId;
 		bool paid;
@@ -48,7 +48,7 @@ public class O2949
 		}
 	}
 
-	public void O2959()
+	public void restorePurchases()
 	{
 		long chips = 0;
 		foreach (string productId in StoreBilling.takePurchasesMadeAway())

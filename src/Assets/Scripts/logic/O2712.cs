@@ -6,12 +6,12 @@ using System.Security.Cryptography;
 using System.Text;
 
 public static class Utils{
-    static O2889 theProcessor;
+    static RandomNumbers theProcessor;
     static int theOrder;
     static Dictionary<string,int> theImagesOrig;
     
     public static void init(){
-        theProcessor = new O2889();
+        theProcessor = new RandomNumbers();
         theOrder = 0;
         
         theImagesOrig = new Dictionary<string, int>();
@@ -42,7 +42,7 @@ public static class Utils{
     }
 
     public static double getRandomNumber(){
-        long NUM = (long)theProcessor.O2910() & 0xFFFFFFF;
+        long NUM = (long)theProcessor.next() & 0xFFFFFFF;
        
         double DIV = (double)NUM/(double)0xFFFFFFF;
 
@@ -250,7 +250,7 @@ public static class Utils{
     }
 
     public static int getRandomInt(){
-        return (int)theProcessor.O2910();
+        return (int)theProcessor.next();
     }
 
     public static void randomSort<T>(List<T> list){
@@ -261,7 +261,7 @@ public static class Utils{
     public static void Shuffle<T>(this List<T> list)
     {
         for(int i = list.Count - 1; i > 0; i--){
-            int j = (int)(theProcessor.O2910() % (uint)(i + 1));
+            int j = (int)(theProcessor.next() % (uint)(i + 1));
             T t = list[i];
             list[i] = list[j];
             list[j] = t;
@@ -270,7 +270,7 @@ public static class Utils{
     }
     
     static int RandomComparison<T>(T a,T b) {
-        return theProcessor.O2910() % 2 == 0 ? -1 : 1;
+        return theProcessor.next() % 2 == 0 ? -1 : 1;
     }
 
 }

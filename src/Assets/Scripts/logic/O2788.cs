@@ -20,8 +20,8 @@ public class GameRound{
     }
 
     public double getPayoutRatio(){
-        long total = game.playerData.O2627();
-        long returned = game.playerData.O2634();
+        long total = game.playerData.getTotalBet();
+        long returned = game.playerData.getTotalWon();
         double ratio = (double)returned/(double)total;
         return ratio;
     }
@@ -46,24 +46,24 @@ public class GameRound{
         }
 
         if(state == 500){
-            if(game.tabBar.O1683() == false)
+            if(game.tabBar.wantsRound() == false)
             {
                 game.hud.showStatus = true;
                 
-                game.tabBar.O1689();
+                game.tabBar.enableButtons();
 
-                game.tabBar.O1686();
+                game.tabBar.refreshCaptions();
 
                 game.hud.isActive = true;
             }
             setState(550);
         }
 
-        if(state == 550 && game.tabBar.O1683()){
+        if(state == 550 && game.tabBar.wantsRound()){
             setState(700);
         }
         
-        if(state == 700 && game.statsBar.O2832() && game.tabBar.O1683()){
+        if(state == 700 && game.statsBar.isWinShown() && game.tabBar.wantsRound()){
             setState(800);
             return;
         }
@@ -91,7 +91,7 @@ public class GameRound{
             }
 
             int holdSpot = game.hud.GetMarkedCount();
-            long requiredSpot = game.gameField.O2599();
+            long requiredSpot = game.gameField.minimumSpots();
 
             if(holdSpot < requiredSpot){
                 UtilsAudio.play_wrong();
@@ -101,15 +101,15 @@ public class GameRound{
                 return;
             }
 
-            game.statsBar.O2840(0);
-            game.statsBar.O2834();
+            game.statsBar.setWin(0);
+            game.statsBar.refreshCredits();
             
             long staticBet = (long)game.hud.GetTotalBet();
-            long chipsRemaining = game.playerData.O2613();
+            long chipsRemaining = game.playerData.getPennies();
             
             if(chipsRemaining < staticBet){
-                if(game.tabBar.O1679){
-                    game.tabBar.O1679 = false;
+                if(game.tabBar.autoPlay){
+                    game.tabBar.autoPlay = false;
                 }else{
                     UtilsAudio.play_wrong();
                     game.popDialog.show("REDUCE YOUR BET","REDUCE YOUR DENOMINATION\nYOU DONT HAVE ENOUGH TO BET");
@@ -132,34 +132,34 @@ public class GameRound{
         }
 
         if(state == 1010){
-            game.gameField.O2606();
+            game.gameField.clearHighlights();
             
             bool adShown = game.store.tryShow();
 
-            if(adShown && game.tabBar.O1679){
-                game.tabBar.O1679 = false;
+            if(adShown && game.tabBar.autoPlay){
+                game.tabBar.autoPlay = false;
             }
             
-            game.tabBar.O1680 = true;
+            game.tabBar.showingResult = true;
 
             //DEDUCT BET TODAY DUDE!
             long staticBet = (long)game.hud.GetTotalBet();
-            game.playerData.O2628(staticBet);
-            game.playerData.O2642(1);
-            game.playerData.O2649(1);
+            game.playerData.addTotalBet(staticBet);
+            game.playerData.addRoundsPlayed(1);
+            game.playerData.addCycles(1);
             
-            game.playerData.O2614(staticBet*-1);
+            game.playerData.addPennies(staticBet*-1);
             game.hud.isActive = false;
             
-            game.topHud.O1624();
+            game.topHud.clear();
             
             game.hud.ClearDrawn();
 
-            game.kenoParameters.O1648();
+            game.kenoParameters.reset();
 
             bool[] spots = game.hud.GetMarkedSpots();
 
-            long sinceChange = game.playerData.O2648();
+            long sinceChange = game.playerData.getCycles();
 
             long minCycles = game.networkConfig.getAdjHL();
             Double startOdds = game.networkConfig.getAdjHV();
@@ -206,30 +206,30 @@ public class GameRound{
 
             usedOdds = usingOdds;
 
-            game.kenoParameters.O1654(usingOdds
+            game.kenoParameters.shuffle(usingOdds
                               ,spots
                               );
 
-            game.kenoParameters.O1642();
+            game.kenoParameters.rewind();
 
             ballsDrawn = 0;
             bonusPay = false;
             setState(1100);
 
-            game.tabBar.O1690();
+            game.tabBar.roundStarted();
             game.hud.showStatus = false;
             return;
         }
         
         if(state == 1100){
-            int COARD = game.kenoParameters.O1665();
+            int COARD = game.kenoParameters.nextBall();
             ballsDrawn++;
 
             UtilsAudio.play_effect("snd_deal");
 
             bool hit = game.hud.MarkDrawn(COARD);
             
-            game.topHud.O1626(COARD+1,hit);
+            game.topHud.showBall(COARD+1,hit);
 
             if(ballsDrawn == 20){
                 Debug.Log("Last ball!");
@@ -277,11 +277,11 @@ public class GameRound{
             long winDisplay = game.hud.GetPayout(details);
             lastWin = COAASHWON;
 
-            game.statsBar.O2840(winDisplay*multiplier);
-            game.playerData.O2614(COAASHWON*multiplier);
-            game.playerData.O2635(COAASHWON*multiplier);
+            game.statsBar.setWin(winDisplay*multiplier);
+            game.playerData.addPennies(COAASHWON*multiplier);
+            game.playerData.addTotalWon(COAASHWON*multiplier);
             
-            long C = game.playerData.O2613();
+            long C = game.playerData.getPennies();
             
             if(C == 0){
                 EtceteraAndroid.showAlert("Free Chips!",
@@ -291,13 +291,13 @@ public class GameRound{
 
             long staticBet = game.hud.GetTotalBet();
             long PIN = COAASHWON*multiplier;
-            long TPI = game.playerData.O2627();
-            long TPO = game.playerData.O2634();
-            long DenomPenny = game.playerData.O2620();
+            long TPI = game.playerData.getTotalBet();
+            long TPO = game.playerData.getTotalWon();
+            long DenomPenny = game.playerData.getDenomination();
             
             //COLLECT THE OTHER STATS
             long autoFlag = 0;//AUTO
-            if(game.tabBar.O1679){
+            if(game.tabBar.autoPlay){
                 autoFlag = 1;
             }
 
@@ -305,8 +305,8 @@ public class GameRound{
 
             string LOG = "GAME_OVER";   
             LOG += "&autoplay="+autoFlag;
-            LOG += "&playcount="+game.playerData.O2641();
-            LOG += "&cyclecount="+game.playerData.O2648();
+            LOG += "&playcount="+game.playerData.getRoundsPlayed();
+            LOG += "&cyclecount="+game.playerData.getCycles();
             LOG += "&smode="+shuffleMode;
             LOG += "&shuffle="+usedOdds.ToString("N4");
             LOG += "&denomInPennies="+DenomPenny;
@@ -321,7 +321,7 @@ public class GameRound{
 
             game.playerData.save();
 
-            if(game.tabBar.O1679){
+            if(game.tabBar.autoPlay){
                 setState(2500);
                 return;
             }
@@ -330,7 +330,7 @@ public class GameRound{
         }
 
         if(state == 2500){
-            if(game.topHud.O1630()){
+            if(game.topHud.isSettled()){
                 setState(500);
             }
         }

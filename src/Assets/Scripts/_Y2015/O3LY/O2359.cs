@@ -12,7 +12,7 @@ public class OptionsMenu : ScrollingMenuPanel
 
     public int mainVolumeSetting;
 
-    public Dictionary<string, O2920> optionButtons = new Dictionary<string, O2920>();
+    public Dictionary<string, OptionButton> optionButtons = new Dictionary<string, OptionButton>();
 
     public OptionsMenu(KenoGame owner) : base(owner)
     {}
@@ -41,8 +41,8 @@ public class OptionsMenu : ScrollingMenuPanel
             
             if(optionButtons.ContainsKey(pair.Key))
             {
-                O2920 button = optionButtons[pair.Key];
-                button.O2935( savedValue );
+                OptionButton button = optionButtons[pair.Key];
+                button.setSelected( savedValue );
                 
             }
         }
@@ -56,10 +56,10 @@ public class OptionsMenu : ScrollingMenuPanel
 
         Dictionary<string, object> valuesToSave = new Dictionary<string, object>();
         
-        foreach(KeyValuePair<string, O2920> pair in optionButtons )
+        foreach(KeyValuePair<string, OptionButton> pair in optionButtons )
         {
-            O2920 button = pair.Value;
-            int value = button.O2922;
+            OptionButton button = pair.Value;
+            int value = button.selected;
             
             valuesToSave[pair.Key] = value;
         }
@@ -68,7 +68,7 @@ public class OptionsMenu : ScrollingMenuPanel
         Utils.save_json(valuesToSave, getOptionsFilePath());
     }
 
-    public O2920 addToggleOption(string optionName)
+    public OptionButton addToggleOption(string optionName)
     {
         FLabel label = new FLabel("HelveticaStroke", optionName);
         label.SetAnchor(0f,0.6f);
@@ -77,11 +77,11 @@ public class OptionsMenu : ScrollingMenuPanel
         label.y = rowY;
         this.AddChild(label);
         
-        O2920 button = new O2920();
-        button.O2928("OFF", new Color(1f, 0f, 0f) );
-        button.O2928("ON", new Color(0f, 1f, 0f) );
+        OptionButton button = new OptionButton();
+        button.addState("OFF", new Color(1f, 0f, 0f) );
+        button.addState("ON", new Color(0f, 1f, 0f) );
         int buttonSize = (int) (rowHeight * 0.8f);
-        button.O2931(buttonSize, buttonSize);
+        button.createView(buttonSize, buttonSize);
         button.x = ( (   (panelWidth/2f) * 0.9f) - buttonSize/2);
         button.y = rowY;
         
@@ -95,7 +95,7 @@ public class OptionsMenu : ScrollingMenuPanel
 
     }
 
-    public O2920 addVolumeOption(string optionName)
+    public OptionButton addVolumeOption(string optionName)
     {
         FLabel label = new FLabel("HelveticaStroke", optionName);
         label.SetAnchor(0f,0.6f);
@@ -105,15 +105,15 @@ public class OptionsMenu : ScrollingMenuPanel
         this.AddChild(label);
         
         
-        O2920 button = new O2920();
-        button.O2928("OFF", new Color(1f, 0f, 0f) );
-        button.O2928("LOW", new Color(1f, 0.5f, 0f) );
-        button.O2928("NORMAL", new Color(1f, 1f, 0f) ); 
-        button.O2928("LOUD", new Color(0.5f, 0.8f, 0f) );
-        button.O2928("LOUDEST", new Color(0f, 1f, 0f) );
+        OptionButton button = new OptionButton();
+        button.addState("OFF", new Color(1f, 0f, 0f) );
+        button.addState("LOW", new Color(1f, 0.5f, 0f) );
+        button.addState("NORMAL", new Color(1f, 1f, 0f) ); 
+        button.addState("LOUD", new Color(0.5f, 0.8f, 0f) );
+        button.addState("LOUDEST", new Color(0f, 1f, 0f) );
         int buttonHeight = (int) (rowHeight * 0.8f);
         int buttonWidth = buttonHeight* 3;
-        button.O2931(buttonWidth, buttonHeight);
+        button.createView(buttonWidth, buttonHeight);
         button.x = ( (   (panelWidth/2f) * 0.9f) - buttonWidth/2);
         button.y = rowY;
         
@@ -128,7 +128,7 @@ public class OptionsMenu : ScrollingMenuPanel
         
     }
     
-    public O2920 addSpeedOption(string optionName)
+    public OptionButton addSpeedOption(string optionName)
     {
         FLabel label = new FLabel("HelveticaStroke", optionName);
         label.SetAnchor(0f,0.6f);
@@ -139,15 +139,15 @@ public class OptionsMenu : ScrollingMenuPanel
         this.AddChild(label);
         
         
-        O2920 button = new O2920();
-        button.O2928("SLOWEST", new Color(1f, 0f, 0f) );
-        button.O2928("SLOW", new Color(1f, 0.5f, 0f) );
-        button.O2928("NORMAL", new Color(1f, 1f, 0f) ); 
-        button.O2928("FAST", new Color(0.5f, 0.8f, 0f) );
-        button.O2928("FASTEST", new Color(0f, 1f, 0f) );
+        OptionButton button = new OptionButton();
+        button.addState("SLOWEST", new Color(1f, 0f, 0f) );
+        button.addState("SLOW", new Color(1f, 0.5f, 0f) );
+        button.addState("NORMAL", new Color(1f, 1f, 0f) ); 
+        button.addState("FAST", new Color(0.5f, 0.8f, 0f) );
+        button.addState("FASTEST", new Color(0f, 1f, 0f) );
         int buttonHeight = (int) (rowHeight * 0.8f);
         int buttonWidth = buttonHeight* 3;
-        button.O2931(buttonWidth, buttonHeight);
+        button.createView(buttonWidth, buttonHeight);
         button.x = ( (   (panelWidth/2f) * 0.9f) - buttonWidth/2);
         button.y = rowY;
         
@@ -244,35 +244,35 @@ public class OptionsMenu : ScrollingMenuPanel
         background.color = new Color(0f, 0.6f, 0f);
         
         /// add buttons
-        O2920 gameSpeedButton = addSpeedOption("GAME SPEED");
+        OptionButton gameSpeedButton = addSpeedOption("GAME SPEED");
         gameSpeedButton.SignalValueChange += onGameSpeedChange;
-        gameSpeedButton.O2935(2);
+        gameSpeedButton.setSelected(2);
 
-        O2920 mainVolumeButton = addVolumeOption("MAIN VOLUME");
+        OptionButton mainVolumeButton = addVolumeOption("MAIN VOLUME");
         mainVolumeButton.SignalValueChange += onMainVolumeChange;
-        mainVolumeButton.O2935(4);
+        mainVolumeButton.setSelected(4);
 
-        O2920 effectsVolumeButton = addVolumeOption("EFFECTS VOLUME");
+        OptionButton effectsVolumeButton = addVolumeOption("EFFECTS VOLUME");
         effectsVolumeButton.SignalValueChange += onEffectsVolumeChange;
-        effectsVolumeButton.O2935(4);
+        effectsVolumeButton.setSelected(4);
         
-        O2920 ambientVolumeButton= addVolumeOption("AMBIENT VOLUME");
+        OptionButton ambientVolumeButton= addVolumeOption("AMBIENT VOLUME");
         ambientVolumeButton.SignalValueChange += onAmbientVolumeChange;
-        ambientVolumeButton.O2935(3);
+        ambientVolumeButton.setSelected(3);
         
-        O2920 ballBounceVolumeButton = addVolumeOption("BALL BOUNCE VOLUME");
+        OptionButton ballBounceVolumeButton = addVolumeOption("BALL BOUNCE VOLUME");
         ballBounceVolumeButton.SignalValueChange += onBallBounceVolumeChange;
-        ballBounceVolumeButton.O2935(2);
+        ballBounceVolumeButton.setSelected(2);
 
 
 
-        O2920 autoPlayButton = addToggleOption("AUTO PLAY");
+        OptionButton autoPlayButton = addToggleOption("AUTO PLAY");
         autoPlayButton.SignalValueChange += onAutoPlayChange;
-        autoPlayButton.O2935(0);
+        autoPlayButton.setSelected(0);
         
-        O2920 quickPickButton = addToggleOption("AUTOMATIC QUIK PICK");
+        OptionButton quickPickButton = addToggleOption("AUTOMATIC QUIK PICK");
         quickPickButton.SignalValueChange += onQuickPickChange;
-        quickPickButton.O2935(0);
+        quickPickButton.setSelected(0);
 
         /// bottom button.
         /// we need to move the buttons vertically so that their center point is just above the bottom middle of the screen
@@ -296,9 +296,9 @@ public class OptionsMenu : ScrollingMenuPanel
         isScrollEnabled = false;
     }
 
-    public void onGameSpeedChange(O2920 button)
+    public void onGameSpeedChange(OptionButton button)
     {
-        int setting = button.O2922;
+        int setting = button.selected;
         
         if(setting == 0){
             game.earlyMouseDownY = 2.0f;
@@ -329,11 +329,11 @@ public class OptionsMenu : ScrollingMenuPanel
 
 
     /// ------- button event callbacks --------
-    public void onMainVolumeChange(O2920 button)
+    public void onMainVolumeChange(OptionButton button)
     {
-        UtilsAudio.NEW_STATIC_VOLUME_RATIO = getVolumeFromSetting(button.O2922);
+        UtilsAudio.NEW_STATIC_VOLUME_RATIO = getVolumeFromSetting(button.selected);
         refreshMusicVolume();
-        mainVolumeSetting = button.O2922;
+        mainVolumeSetting = button.selected;
     }
     
     private void refreshMusicVolume()
@@ -342,29 +342,29 @@ public class OptionsMenu : ScrollingMenuPanel
         UtilsAudio.setMusicVolume( musicVolume );
     }
     
-    public void onAmbientVolumeChange(O2920 button)
+    public void onAmbientVolumeChange(OptionButton button)
     {
-        UtilsAudio.VOLUME_BUTTON = getVolumeFromSetting( button.O2922);
+        UtilsAudio.VOLUME_BUTTON = getVolumeFromSetting( button.selected);
         refreshMusicVolume();
     }
     
 
-    public void onEffectsVolumeChange(O2920 button)
+    public void onEffectsVolumeChange(OptionButton button)
     {
-        UtilsAudio.VOLUME_WIN_EFFECT = getVolumeFromSetting( button.O2922);
+        UtilsAudio.VOLUME_WIN_EFFECT = getVolumeFromSetting( button.selected);
     }
     
     
-    public void onBallBounceVolumeChange(O2920 button)
+    public void onBallBounceVolumeChange(OptionButton button)
     {
-        UtilsAudio.VOLUME_DEAL_WAVE = getVolumeFromSetting( button.O2922);
+        UtilsAudio.VOLUME_DEAL_WAVE = getVolumeFromSetting( button.selected);
     }
     
     
-    public void onAutoPlayChange(O2920 button)
+    public void onAutoPlayChange(OptionButton button)
     {
         
-        int setting = button.O2922;
+        int setting = button.selected;
         if(setting == 0){
             game.allowFrameDings = false;
         }
@@ -373,10 +373,10 @@ public class OptionsMenu : ScrollingMenuPanel
         }
     }
     
-    public void onQuickPickChange(O2920 button)
+    public void onQuickPickChange(OptionButton button)
     {
         
-        int setting = button.O2922;
+        int setting = button.selected;
         if(setting == 0){
             game.showStatsBar = false;
         }
