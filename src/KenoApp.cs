@@ -80,7 +80,7 @@ public class KenoApp {
 	public void onApplicationFocus(bool focused) {
 		if ( focused ) {
 			ServerLog.log ("APP_FOCUS&state=ENTER");
-			game.resumeTime++;
+			game.resumeCount++;
 		} else {
 			ServerLog.log ("APP_FOCUS&state=EXIT");
 		}
@@ -92,7 +92,7 @@ public class KenoApp {
 			game.scheduleNotifications();
 		} else {
 			ServerLog.log ("APP_PAUSE&state=EXIT");
-			game.resumeTime++;
+			game.resumeCount++;
 		}
 	}
 

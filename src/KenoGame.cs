@@ -5,33 +5,33 @@ public class KenoGame {
 	public float surfaceWidth;
 	public float surfaceHeight;
 	public FContainer frame;
-	public PlayingField hud;
-	public GameRound splash;
-	public BallMachine kenoParameters;
+	public PlayingField playingField;
+	public GameRound round;
+	public BallMachine ballMachine;
 	public TabBar tabBar;
-	public DrawnBallsColumn topHud;
-	public PayTable gameField;
+	public DrawnBallsColumn drawnBalls;
+	public PayTable payTable;
 	public StatsBar statsBar;
 	public PlayerData playerData;
-	public HighScores autoHud;
+	public HighScores cardSwitcher;
 	public DarkenModel darkenModel;
 	public int frameCount;
 	public double framesSampleTimer;
 	public InfoPopup popDialog;
 	public GameTuningValues networkConfig;
-	public Purchases transaction;
-	public PopupAdvert store;
-	public DebugMenuView howTime;
-	public MainMenu prize;
+	public Purchases purchases;
+	public PopupAdvert advert;
+	public DebugMenuView debugMenu;
+	public MainMenu menu;
 	public OptionsMenu options;
-	public GiftGame gift;
-	public RedeemCode rewards;
-	public ChipStore secret;
-	public InstallView inputManager;
-	public int resumeTime;
-	public float earlyMouseDownY;
-	public bool allowFrameDings;
-	public bool showStatsBar;
+	public GiftGame giftGame;
+	public RedeemCode redeemCode;
+	public ChipStore chipStore;
+	public InstallView installView;
+	public int resumeCount;
+	public float gameSpeed;
+	public bool autoPlayEnabled;
+	public bool quickPickEnabled;
 
 	public KenoGame() {
 		frameCount = 0;
@@ -82,8 +82,8 @@ public class KenoGame {
 		surfaceWidth = surface_width;
 		surfaceHeight = surface_height;
 
-		inputManager = new InstallView(this);
-		inputManager.createView(surfaceWidth, surfaceHeight);
+		installView = new InstallView(this);
+		installView.createView(surfaceWidth, surfaceHeight);
 
 		float frameTop = 0f;
 		float frameHUD = 0.08f;
@@ -98,29 +98,29 @@ public class KenoGame {
 
 		playerData.init("PLAYER_DATA", "playerData.txt", null);
 
-		// hud
-		hud = new PlayingField(this);
-		hud.init (frame_height, this);
-		float endX = surfaceWidth - (10f * hud.tileSize);
-		hud.x = endX - side;
-		hud.y = surfaceHeight * (frameHUD + frameBottom);
+		// playing field
+		playingField = new PlayingField(this);
+		playingField.init (frame_height, this);
+		float endX = surfaceWidth - (10f * playingField.tileSize);
+		playingField.x = endX - side;
+		playingField.y = surfaceHeight * (frameHUD + frameBottom);
 
-		frame.AddChild (hud);
+		frame.AddChild (playingField);
 		
-		// top_hud
-		topHud = new DrawnBallsColumn(this);
-		topHud.createView (side, frame_height);
-		topHud.x = surfaceWidth - side;
-		topHud.y = hud.y;
-		frame.AddChild (topHud);
+		// drawn balls
+		drawnBalls = new DrawnBallsColumn(this);
+		drawnBalls.createView (side, frame_height);
+		drawnBalls.x = surfaceWidth - side;
+		drawnBalls.y = playingField.y;
+		frame.AddChild (drawnBalls);
 		
-		// game_field
-		float gameFieldWidth = surfaceWidth - (hud.background.width + side);
-		gameField = new PayTable();
-		gameField.createView (gameFieldWidth, frame_height);
-		gameField.x = 0;
-		gameField.y = hud.y;
-		frame.AddChild (gameField);
+		// pay table
+		float payTableWidth = surfaceWidth - (playingField.background.width + side);
+		payTable = new PayTable();
+		payTable.createView (payTableWidth, frame_height);
+		payTable.x = 0;
+		payTable.y = playingField.y;
+		frame.AddChild (payTable);
 	
 		// stats bar
 		statsBar = new StatsBar ();
@@ -138,19 +138,19 @@ public class KenoGame {
 		tabBar.game = this;
 		frame.AddChild (tabBar);
 		
-		// autoHud
-		if ( hud.cardCount > 1 ) {
-			autoHud = new HighScores ();
-			autoHud.m_MainGame = this;
+		// card switcher
+		if ( playingField.cardCount > 1 ) {
+			cardSwitcher = new HighScores ();
+			cardSwitcher.m_MainGame = this;
 			float autoHeight = surfaceHeight * frameTop / 2;
-			autoHud.x = hud.x;
-			autoHud.y = surfaceHeight - autoHeight * 2;
-			autoHud.Create_Mode_HighScore (10 * hud.tileSize, autoHeight);
-			frame.AddChild (autoHud);
+			cardSwitcher.x = playingField.x;
+			cardSwitcher.y = surfaceHeight - autoHeight * 2;
+			cardSwitcher.Create_Mode_HighScore (10 * playingField.tileSize, autoHeight);
+			frame.AddChild (cardSwitcher);
 		}
 		
-		hud.MoveToFront();
-		hud.SelectCard (0);
+		playingField.MoveToFront();
+		playingField.SelectCard (0);
 
 		darkenModel = new DarkenModel ();
 		darkenModel.createBlocker (surfaceWidth, surfaceHeight);
@@ -159,13 +159,13 @@ public class KenoGame {
 		popDialog = new InfoPopup (this);
 		popDialog.createView (surfaceWidth, surfaceHeight);
 		
-		hud.AddDrawnNumber(7);
+		playingField.AddDrawnNumber(7);
 
-		splash = new GameRound ();
-		splash.game = this;
+		round = new GameRound ();
+		round.game = this;
 	
-		kenoParameters = new BallMachine ();
-		kenoParameters.init ();
+		ballMachine = new BallMachine ();
+		ballMachine.init ();
 
 		long currentMoney = playerData.getPennies ();
 		if ( currentMoney < 100L ) {
@@ -177,40 +177,40 @@ public class KenoGame {
 
 		statsBar.refreshCredits();		// tick
 
-		// networkConfig;
+		// network config
 		networkConfig = new GameTuningValues();
 		int version = DeviceInfo.getVersion ();
 		string path = AppSettings.GetApiBaseUrl();
 		string fname = path + "/config_" + version + ".txt";
 		networkConfig.init ("NETWORK_CONFIG", "networkconfig.txt", fname);
 
-		transaction = new Purchases(this, surfaceWidth, surfaceHeight);
+		purchases = new Purchases(this, surfaceWidth, surfaceHeight);
 
-		store = new PopupAdvert(this);
-		store.createView (surfaceWidth, surfaceHeight);
+		advert = new PopupAdvert(this);
+		advert.createView (surfaceWidth, surfaceHeight);
 
-		howTime = new DebugMenuView(this);
-		howTime.createView (surfaceWidth, surfaceHeight);
+		debugMenu = new DebugMenuView(this);
+		debugMenu.createView (surfaceWidth, surfaceHeight);
 
-		prize = new MainMenu(this);
-		prize.createView (surfaceWidth, surfaceHeight);
+		menu = new MainMenu(this);
+		menu.createView (surfaceWidth, surfaceHeight);
 
 		options = new OptionsMenu(this);
 		options.createView (surfaceWidth, surfaceHeight);
 		
-		gift = new GiftGame (this);
-		gift.createView (surfaceWidth, surfaceHeight);
-		if ( gift.isGiftReady() ) {
+		giftGame = new GiftGame (this);
+		giftGame.createView (surfaceWidth, surfaceHeight);
+		if ( giftGame.isGiftReady() ) {
 			popDialog.show ("FREE GIFT!", "YOUR FREE GIFT\nIS READY!\n\nLOOK IN OPTIONS!");
 		}
 
-		rewards = new RedeemCode(this);
-		rewards.createView (surfaceWidth, surfaceHeight);
+		redeemCode = new RedeemCode(this);
+		redeemCode.createView (surfaceWidth, surfaceHeight);
 
-		secret = new ChipStore (this);
-		secret.createView (surfaceWidth, surfaceHeight);
+		chipStore = new ChipStore (this);
+		chipStore.createView (surfaceWidth, surfaceHeight);
 
-		inputManager.StartVerification();
+		installView.StartVerification();
 		
 		ServerLog.logDeviceInfo();
 		
@@ -240,7 +240,7 @@ public class KenoGame {
 		string title = "CLICK for FREE CHIPS";
 		string ticker = "Hurry! they EXPIRE!";
 		string message = "Your FREE GIFT of CHIPS are READY!";
-		int delta = gift.secondsUntilReady ();
+		int delta = giftGame.secondsUntilReady ();
 		if ( delta > 0 ) {
 			EtceteraAndroid.scheduleNotification(delta, title, ticker, message, "GIFT_RETURN");
 		} else {
@@ -275,25 +275,25 @@ public class KenoGame {
 	}
 
 	public void update() {
-		if ( inputManager != null ) {
-			inputManager.process();
+		if ( installView != null ) {
+			installView.process();
 		}
 		
 		if ( networkConfig != null ) {
 			networkConfig.checkFetch();
 		}
 		
-		if ( transaction != null ) {
-			transaction.process();
+		if ( purchases != null ) {
+			purchases.process();
 		}
 		
-		if ( secret != null ) {
-			secret.refreshCaptions();
+		if ( chipStore != null ) {
+			chipStore.refreshCaptions();
 		}
 		
-		hud.UpdateStatus();
-		splash.update();
-		topHud.process();
+		playingField.UpdateStatus();
+		round.update();
+		drawnBalls.process();
 		statsBar.process();
 		tabBar.process();
 		
@@ -301,8 +301,8 @@ public class KenoGame {
 			darkenModel.processEvents();
 		}
 
-		if ( resumeTime > 0 ) {
-			resumeTime = 0;
+		if ( resumeCount > 0 ) {
+			resumeCount = 0;
 
 			onResume();
 			
@@ -310,8 +310,8 @@ public class KenoGame {
 				networkConfig.refetch();
 			}
 
-			if ( transaction != null ) {
-				transaction.restorePurchases();
+			if ( purchases != null ) {
+				purchases.restorePurchases();
 			}
 		}
 	}

@@ -327,7 +327,7 @@ public class CreditAmountView : ScrollingMenuPanel
 	public void OnMoreCreditsReleased (FButton button)
 	{
 		game.darkenModel.pop();
-		game.secret.showStore();
+		game.chipStore.showStore();
 
 	}
 	
@@ -406,7 +406,7 @@ public class CreditAmountView : ScrollingMenuPanel
 		}
 
 		
-		game.hud.SetChipValue (chipValue);
+		game.playingField.SetChipValue (chipValue);
 		UtilsAudio.play_button();
 	}
 	
@@ -545,7 +545,7 @@ public  class InstallView : InfoPopup
 		// give the player some money and store that
 		ServerLog.log ("FIRST_INSTALL");
 	 	show ("WELCOME", "Here are some FREE Chips!\nGet More FREE chips\nEvery FOUR hours!");
-		game.hud.GrantCredits (15000);
+		game.playingField.GrantCredits (15000);
 	}
 	
 	public void StartVerification ()
@@ -648,7 +648,7 @@ public class PlayingField : FContainer, FMultiTouchableInterface
 	
 	public void SetCredits (long amount)
 	{
-		controller.hud.SetChipValue (1); // Start with one chip for 'bet'
+		controller.playingField.SetChipValue (1); // Start with one chip for 'bet'
 		controller.statsBar.setWin (amount);
 		
 		// store that in chips
@@ -746,7 +746,7 @@ public class PlayingField : FContainer, FMultiTouchableInterface
 				long bet = card.cardNumber;
 				long markedCount = card.countSpots ();
 				long hits = CountHits ();
-				long payout = controller.gameField.pay (CountFirstMatches (), CountSecondMatches (), CountThirdMatches (), bet);
+				long payout = controller.payTable.pay (CountFirstMatches (), CountSecondMatches (), CountThirdMatches (), bet);
 				total = total + payout;
 			}
 			
@@ -810,7 +810,7 @@ public class PlayingField : FContainer, FMultiTouchableInterface
 		KenoCard card = GetCurrentCard ();
 		int number = card.nextCardNumber ();
 		AddDrawnNumber (number);
-		controller.gameField.refreshAmounts ();
+		controller.payTable.refreshAmounts ();
 		return number;
 	}
 	
@@ -1015,10 +1015,10 @@ public class PlayingField : FContainer, FMultiTouchableInterface
 		int markedCount = GetMarkedCount ();
 		KenoCard card = GetCurrentCard ();
 		int bet = card.cardNumber;
-		if (controller.gameField == null)
+		if (controller.payTable == null)
 			return;
 			
-		controller.gameField.pay (CountFirstMatches (), CountSecondMatches (), CountThirdMatches (), bet);
+		controller.payTable.pay (CountFirstMatches (), CountSecondMatches (), CountThirdMatches (), bet);
 	}
 	
 

@@ -36,7 +36,7 @@ public sealed class GameRun : IDisposable
 		host.Start(main);
 		host.Wait(0.2);
 		if (server != null)
-			Assert.True(WaitFor(() => Field(game.inputManager, "verifyRequest") == null && typeof(JsonStore).GetField("loader", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(game.networkConfig) == null), "the server did not answer");
+			Assert.True(WaitFor(() => Field(game.installView, "verifyRequest") == null && typeof(JsonStore).GetField("loader", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(game.networkConfig) == null), "the server did not answer");
 	}
 
 	public static string NewFolder()
@@ -92,7 +92,7 @@ public sealed class GameRun : IDisposable
 	// The centre of spot n (1..80) of the card, in screen points.
 	public void TapSpot(int n)
 	{
-		PlayingField hud = game.hud;
+		PlayingField hud = game.playingField;
 		int row = (n - 1) / 10;
 		int column = (n - 1) % 10;
 		float y = hud.y + (7 - row) * hud.tileSize + hud.tileSize / 2 + (row < 4 ? hud.gapHeight : 0);
@@ -122,8 +122,8 @@ public sealed class GameRun : IDisposable
 	public void PlayRound()
 	{
 		Tap("START");
-		Assert.True(WaitFor(() => game.splash.state == 1100 || game.splash.state == 1200), "the round did not start");
-		Assert.True(WaitFor(() => game.splash.ballsDrawn == 20 && game.splash.state < 1000), "the round did not end");
+		Assert.True(WaitFor(() => game.round.state == 1100 || game.round.state == 1200), "the round did not start");
+		Assert.True(WaitFor(() => game.round.ballsDrawn == 20 && game.round.state < 1000), "the round did not end");
 	}
 
 	public void Dispose()

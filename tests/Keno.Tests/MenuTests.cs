@@ -62,8 +62,8 @@ public class MenuTests
 			data = run.data;
 			long before = run.game.playerData.getPennies();
 			Choose(run, "FREE GIFT GAME!");
-			TapAt(run, run.game.gift.giftButtons[7]);
-			FLabel prize = run.game.gift.prizeLabels[7];
+			TapAt(run, run.game.giftGame.giftButtons[7]);
+			FLabel prize = run.game.giftGame.prizeLabels[7];
 			long chips = long.Parse(prize.text);
 			Assert.True(run.WaitFor(() => run.game.playerData.getPennies() != before, 9));
 			Assert.Equal(before + chips, run.game.playerData.getPennies());
@@ -120,12 +120,12 @@ public class MenuTests
 			Choose(run, "DEBUG MENU");
 			Func<bool> report = () => run.Texts().Any(text => text.StartsWith("DEBUG MENU") && text.Contains("UNIQUE DEVICE ID = " + SystemInfo.deviceUniqueIdentifier));
 			Assert.True(report());
-			float y = run.game.howTime.y;
-			run.game.howTime.isScrollEnabled = true;
-			run.game.howTime.HandleMultiTouch(new[] { new FTouch { phase = TouchPhase.Began } });
-			run.game.howTime.HandleMultiTouch(new[] { new FTouch { phase = TouchPhase.Moved, position = new Vector2(0, 100) } });
-			Assert.Equal(y, run.game.howTime.y);
-			run.game.howTime.isScrollEnabled = false;
+			float y = run.game.debugMenu.y;
+			run.game.debugMenu.isScrollEnabled = true;
+			run.game.debugMenu.HandleMultiTouch(new[] { new FTouch { phase = TouchPhase.Began } });
+			run.game.debugMenu.HandleMultiTouch(new[] { new FTouch { phase = TouchPhase.Moved, position = new Vector2(0, 100) } });
+			Assert.Equal(y, run.game.debugMenu.y);
+			run.game.debugMenu.isScrollEnabled = false;
 			run.Tap("CLOSE");
 			Assert.False(report());
 		}

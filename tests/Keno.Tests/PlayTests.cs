@@ -14,14 +14,14 @@ public class PlayTests
 	// The pay by the table for the drawn numbers: per group 10 for 3 hits, 1 for 2, times bet and chip.
 	static long Pay(GameRun run, List<int> drawn)
 	{
-		KenoCard card = run.game.hud.GetCurrentCard();
+		KenoCard card = run.game.playingField.GetCurrentCard();
 		long pay = 0;
 		foreach (Func<int, bool> group in new Func<int, bool>[] { card.isInSlotA, card.isInSlotB, card.isInSlotC })
 		{
 			int hits = drawn.Count(n => group(n - 1));
 			pay += hits == 3 ? 10 : hits == 2 ? 1 : 0;
 		}
-		return pay * card.cardNumber * run.game.hud.GetChipValue();
+		return pay * card.cardNumber * run.game.playingField.GetChipValue();
 	}
 
 	// The numbers in the drawn column, "#n".
@@ -36,7 +36,7 @@ public class PlayTests
 		using (GameRun run = new GameRun())
 		{
 			run.CloseDialogs();
-			KenoCard card = run.game.hud.GetCurrentCard();
+			KenoCard card = run.game.playingField.GetCurrentCard();
 			List<int> marked = Marked(card);
 			Assert.Equal(9, marked.Count);
 			int spot = marked[4];
@@ -64,7 +64,7 @@ public class PlayTests
 		{
 			run.CloseDialogs();
 			run.SetOption("GAME SPEED", 4);
-			KenoCard card = run.game.hud.GetCurrentCard();
+			KenoCard card = run.game.playingField.GetCurrentCard();
 			run.Tap("BET ONE");
 			Assert.True(run.Shows("BET 8") && run.Shows("PAYS 80"));
 			Assert.Equal(8, card.cardNumber);
@@ -116,7 +116,7 @@ public class PlayTests
 			saved.init("PLAYER_DATA", "playerData.txt", null);
 			Assert.Equal(new long[] { 34, 1 }, new[] { saved.getPennies(), saved.getRoundsPlayed() });
 			run.Tap("BET ONE");
-			foreach (int spot in Marked(run.game.hud.GetCurrentCard()).Skip(1))
+			foreach (int spot in Marked(run.game.playingField.GetCurrentCard()).Skip(1))
 				run.TapSpot(spot + 1);
 			run.Tap("START");
 			Assert.True(run.WaitFor(() => run.Shows("MARK MORE SPOTS")));
@@ -134,7 +134,7 @@ public class PlayTests
 			run.SetOption("AUTO PLAY", 1);
 			run.SetOption("AUTOMATIC QUIK PICK", 1);
 			PlayerData player = run.game.playerData;
-			KenoCard card = run.game.hud.GetCurrentCard();
+			KenoCard card = run.game.playingField.GetCurrentCard();
 			List<List<int>> picks = new List<List<int>> { Marked(card) };
 			run.Tap("START");
 			for (int round = 1; round <= 2; round++)
@@ -143,11 +143,11 @@ public class PlayTests
 				picks.Add(Marked(card));
 			}
 			run.Tap("START");
-			Assert.True(run.WaitFor(() => run.game.splash.state == 550));
+			Assert.True(run.WaitFor(() => run.game.round.state == 550));
 			long rounds = player.getRoundsPlayed();
 			run.host.Wait(1.0);
 			Assert.Equal(rounds, player.getRoundsPlayed());
-			Assert.Equal(550, run.game.splash.state);
+			Assert.Equal(550, run.game.round.state);
 			Assert.All(picks, pick => Assert.Equal(9, pick.Count));
 			Assert.NotEqual(picks[0], picks[1]);
 			Assert.NotEqual(picks[1], picks[2]);

@@ -80,7 +80,7 @@ public class ServerTests
 		using (GameRun run = new GameRun(true))
 		{
 			string[] advert = ServerLine(run, "popup.txt", '|');
-			AdvertLoader loader = (AdvertLoader)GameRun.Field(run.game.store, "advertLoader");
+			AdvertLoader loader = (AdvertLoader)GameRun.Field(run.game.advert, "advertLoader");
 			Assert.True(run.WaitFor(loader.isReady));
 			run.CloseDialogs();
 			run.SetOption("GAME SPEED", 4);

@@ -88,7 +88,7 @@ public class StoreTests
 			data = run.data;
 			run.CloseDialogs();
 			run.SetOption("GAME SPEED", 4);
-			KenoCard card = run.game.hud.GetCurrentCard();
+			KenoCard card = run.game.playingField.GetCurrentCard();
 			int marked = Array.IndexOf(card.spots, true);
 			int free = Array.IndexOf(card.spots, false);
 			run.TapSpot(marked + 1);
@@ -101,7 +101,7 @@ public class StoreTests
 		}
 		using (GameRun run = new GameRun(data: data))
 		{
-			Assert.Equal(spots, run.game.hud.GetCurrentCard().spots);
+			Assert.Equal(spots, run.game.playingField.GetCurrentCard().spots);
 			Assert.Equal(credits, run.game.playerData.getPennies());
 			Assert.Equal(1, run.game.playerData.getRoundsPlayed());
 		}

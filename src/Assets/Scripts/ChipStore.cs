@@ -38,7 +38,7 @@ public class ChipStore : ScrollingMenuPanel
 
 	string caption(int pack)
 	{
-		return packNames[pack] + " " + game.transaction.packChips(pack) + " CHIPS";
+		return packNames[pack] + " " + game.purchases.packChips(pack) + " CHIPS";
 	}
 
 	FButton button(string text, float w, float h, float by)
@@ -91,7 +91,7 @@ public class ChipStore : ScrollingMenuPanel
 	void packPressed(FButton b)
 	{
 		UtilsAudio.play_button();
-		game.transaction.purchase((int)b.data);
+		game.purchases.purchase((int)b.data);
 	}
 
 	void closePressed(FButton b)

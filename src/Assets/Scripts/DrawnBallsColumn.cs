@@ -67,7 +67,7 @@ public class DrawnBallsColumn : FContainer
 
 	public void process()
 	{
-		if (!settled && Utils.getTimestamp() - lastBallTime > 2.0 * game.earlyMouseDownY)
+		if (!settled && Utils.getTimestamp() - lastBallTime > 2.0 * game.gameSpeed)
 		{
 			settled = true;
 		}

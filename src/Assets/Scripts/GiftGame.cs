@@ -322,7 +322,7 @@ public class GiftGame : ScrollingMenuPanel
 	{
 		
 		
-		game.hud.SetCredits(c);
+		game.playingField.SetCredits(c);
 		ServerLog.log("GIFT_GAME&win=" + c);
 	}
 	

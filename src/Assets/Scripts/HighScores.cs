@@ -15,7 +15,7 @@ public class HighScores : FContainer
   	int tagIndex = (int)button.data;
   	if(tagIndex >= 0)
   	{
-		m_MainGame.hud.SelectCard(tagIndex);
+		m_MainGame.playingField.SelectCard(tagIndex);
 	}		
   }
   
@@ -148,7 +148,7 @@ public class HighScores : FContainer
   	Background.y = 0;
   	AddChild(Background);
 
-    int num = m_MainGame.hud.cardCount;
+    int num = m_MainGame.playingField.cardCount;
   	if(num == 4 )
 	{
 		Create_HighScore_Level_Meda(screenSizeX,screenSizeY);

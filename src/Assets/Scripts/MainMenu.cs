@@ -170,7 +170,7 @@ public class MainMenu : ScrollingMenuPanel
 		closeMenu();
 		
 		
-		game.secret.showStore();
+		game.chipStore.showStore();
 		
 	}
 	 
@@ -180,14 +180,14 @@ public class MainMenu : ScrollingMenuPanel
 		closeMenu();
 		
 		
-		game.gift.tryShow();
+		game.giftGame.tryShow();
 	}
 	public void onDebugMenuPress(FButton thb)
 	{
 		UtilsAudio.play_button();
 
 		closeMenu();
-		game.howTime.Show();
+		game.debugMenu.Show();
 		
 	}
 	
@@ -242,7 +242,7 @@ public class MainMenu : ScrollingMenuPanel
 		{
 			closeMenu();
 			UtilsAudio.play_button();
-			game.rewards.startRedeem();
+			game.redeemCode.startRedeem();
 		}
 		else
 		{

@@ -301,19 +301,19 @@ public class OptionsMenu : ScrollingMenuPanel
         int setting = button.selected;
         
         if(setting == 0){
-            game.earlyMouseDownY = 2.0f;
+            game.gameSpeed = 2.0f;
         }
         if(setting == 1){
-            game.earlyMouseDownY = 1.5f;
+            game.gameSpeed = 1.5f;
         }
         if(setting == 2){
-            game.earlyMouseDownY = 1.0f;
+            game.gameSpeed = 1.0f;
         }
         if(setting == 3){
-            game.earlyMouseDownY = 0.5f;
+            game.gameSpeed = 0.5f;
         }
         if(setting == 4){
-            game.earlyMouseDownY = 0.2f;
+            game.gameSpeed = 0.2f;
         }
     }
 
@@ -366,10 +366,10 @@ public class OptionsMenu : ScrollingMenuPanel
         
         int setting = button.selected;
         if(setting == 0){
-            game.allowFrameDings = false;
+            game.autoPlayEnabled = false;
         }
         if(setting == 1){
-            game.allowFrameDings = true;
+            game.autoPlayEnabled = true;
         }
     }
     
@@ -378,10 +378,10 @@ public class OptionsMenu : ScrollingMenuPanel
         
         int setting = button.selected;
         if(setting == 0){
-            game.showStatsBar = false;
+            game.quickPickEnabled = false;
         }
         if(setting == 1){
-            game.showStatsBar = true;
+            game.quickPickEnabled = true;
         }
     }
     

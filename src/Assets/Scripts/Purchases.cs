@@ -69,7 +69,7 @@ public class Purchases
 			return 0;
 		}
 		long chips = packChips(pack);
-		game.hud.SetCredits(chips);
+		game.playingField.SetCredits(chips);
 		ServerLog.log("PURCHASE&sku=" + productId + "&chips=" + chips);
 		return chips;
 	}

@@ -70,7 +70,7 @@ public class RedeemCode : InfoPopup
     
     public void award(long points){
         
-        game.hud.SetCredits(points);
+        game.playingField.SetCredits(points);
         ServerLog.log("REDEEM&win=" + points+"&code="+bodyLabel.text);
     }
     

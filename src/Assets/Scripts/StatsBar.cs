@@ -52,7 +52,7 @@ public class StatsBar : FContainer
 	public void refreshCredits()
 	{
 		showCredits();
-		showBet(game.hud.GetCardBet());
+		showBet(game.playingField.GetCardBet());
 	}
 
 	void showCredits()

@@ -78,13 +78,13 @@ public class TabBar : FContainer
 
 	bool inert()
 	{
-		int state = game.splash.state;
+		int state = game.round.state;
 		return !enabled || state == 1100 || state == 1200;
 	}
 
 	void clearLastRound()
 	{
-		game.hud.ClearDrawn();
+		game.playingField.ClearDrawn();
 		showingResult = false;
 	}
 
@@ -95,7 +95,7 @@ public class TabBar : FContainer
 			return;
 		}
 		UtilsAudio.play_button();
-		game.prize.show();
+		game.menu.show();
 	}
 
 	void onDenomination(FButton button)
@@ -116,7 +116,7 @@ public class TabBar : FContainer
 		}
 		UtilsAudio.play_button();
 		clearLastRound();
-		game.hud.DrawNext();
+		game.playingField.DrawNext();
 	}
 
 	void onBetMax(FButton button)
@@ -127,7 +127,7 @@ public class TabBar : FContainer
 		}
 		UtilsAudio.play_button();
 		clearLastRound();
-		game.hud.DrawRemaining();
+		game.playingField.DrawRemaining();
 	}
 
 	void onStart(FButton button)
@@ -139,8 +139,8 @@ public class TabBar : FContainer
 			return;
 		}
 		roundAsked = true;
-		game.hud.ResetActiveCards();
-		if (game.allowFrameDings)
+		game.playingField.ResetActiveCards();
+		if (game.autoPlayEnabled)
 		{
 			autoPlay = true;
 		}
@@ -165,7 +165,7 @@ public class TabBar : FContainer
 
 	public void refreshCaptions()
 	{
-		showDenomination((int)game.hud.GetChipValue());
+		showDenomination((int)game.playingField.GetChipValue());
 	}
 
 	public void enableButtons()

@@ -34,7 +34,7 @@ public class GameRound{
     public void update(){
         double SINCETIME = Utils.getTimestamp() - stateStartTime;
 
-        speed = game.earlyMouseDownY;
+        speed = game.gameSpeed;
         
         if(state == 100){
             setState(200);
@@ -48,13 +48,13 @@ public class GameRound{
         if(state == 500){
             if(game.tabBar.wantsRound() == false)
             {
-                game.hud.showStatus = true;
+                game.playingField.showStatus = true;
                 
                 game.tabBar.enableButtons();
 
                 game.tabBar.refreshCaptions();
 
-                game.hud.isActive = true;
+                game.playingField.isActive = true;
             }
             setState(550);
         }
@@ -86,12 +86,12 @@ public class GameRound{
         
         if(state == 1000){
 
-            if(game.showStatsBar){
-                game.hud.RemarkSpots();
+            if(game.quickPickEnabled){
+                game.playingField.RemarkSpots();
             }
 
-            int holdSpot = game.hud.GetMarkedCount();
-            long requiredSpot = game.gameField.minimumSpots();
+            int holdSpot = game.playingField.GetMarkedCount();
+            long requiredSpot = game.payTable.minimumSpots();
 
             if(holdSpot < requiredSpot){
                 UtilsAudio.play_wrong();
@@ -104,7 +104,7 @@ public class GameRound{
             game.statsBar.setWin(0);
             game.statsBar.refreshCredits();
             
-            long staticBet = (long)game.hud.GetTotalBet();
+            long staticBet = (long)game.playingField.GetTotalBet();
             long chipsRemaining = game.playerData.getPennies();
             
             if(chipsRemaining < staticBet){
@@ -113,7 +113,7 @@ public class GameRound{
                 }else{
                     UtilsAudio.play_wrong();
                     game.popDialog.show("REDUCE YOUR BET","REDUCE YOUR DENOMINATION\nYOU DONT HAVE ENOUGH TO BET");
-                    game.hud.AddDrawnNumber(1);
+                    game.playingField.AddDrawnNumber(1);
                 }
                 
                 setState(500);
@@ -132,9 +132,9 @@ public class GameRound{
         }
 
         if(state == 1010){
-            game.gameField.clearHighlights();
+            game.payTable.clearHighlights();
             
-            bool adShown = game.store.tryShow();
+            bool adShown = game.advert.tryShow();
 
             if(adShown && game.tabBar.autoPlay){
                 game.tabBar.autoPlay = false;
@@ -143,21 +143,21 @@ public class GameRound{
             game.tabBar.showingResult = true;
 
             //DEDUCT BET TODAY DUDE!
-            long staticBet = (long)game.hud.GetTotalBet();
+            long staticBet = (long)game.playingField.GetTotalBet();
             game.playerData.addTotalBet(staticBet);
             game.playerData.addRoundsPlayed(1);
             game.playerData.addCycles(1);
             
             game.playerData.addPennies(staticBet*-1);
-            game.hud.isActive = false;
+            game.playingField.isActive = false;
             
-            game.topHud.clear();
+            game.drawnBalls.clear();
             
-            game.hud.ClearDrawn();
+            game.playingField.ClearDrawn();
 
-            game.kenoParameters.reset();
+            game.ballMachine.reset();
 
-            bool[] spots = game.hud.GetMarkedSpots();
+            bool[] spots = game.playingField.GetMarkedSpots();
 
             long sinceChange = game.playerData.getCycles();
 
@@ -206,30 +206,30 @@ public class GameRound{
 
             usedOdds = usingOdds;
 
-            game.kenoParameters.shuffle(usingOdds
+            game.ballMachine.shuffle(usingOdds
                               ,spots
                               );
 
-            game.kenoParameters.rewind();
+            game.ballMachine.rewind();
 
             ballsDrawn = 0;
             bonusPay = false;
             setState(1100);
 
             game.tabBar.roundStarted();
-            game.hud.showStatus = false;
+            game.playingField.showStatus = false;
             return;
         }
         
         if(state == 1100){
-            int COARD = game.kenoParameters.nextBall();
+            int COARD = game.ballMachine.nextBall();
             ballsDrawn++;
 
             UtilsAudio.play_effect("snd_deal");
 
-            bool hit = game.hud.MarkDrawn(COARD);
+            bool hit = game.playingField.MarkDrawn(COARD);
             
-            game.topHud.showBall(COARD+1,hit);
+            game.drawnBalls.showBall(COARD+1,hit);
 
             if(ballsDrawn == 20){
                 Debug.Log("Last ball!");
@@ -273,8 +273,8 @@ public class GameRound{
                 details = 4;
             }
 
-            long COAASHWON = game.hud.GetTotalWin(details);
-            long winDisplay = game.hud.GetPayout(details);
+            long COAASHWON = game.playingField.GetTotalWin(details);
+            long winDisplay = game.playingField.GetPayout(details);
             lastWin = COAASHWON;
 
             game.statsBar.setWin(winDisplay*multiplier);
@@ -289,7 +289,7 @@ public class GameRound{
                                           "Okay!");
             }
 
-            long staticBet = game.hud.GetTotalBet();
+            long staticBet = game.playingField.GetTotalBet();
             long PIN = COAASHWON*multiplier;
             long TPI = game.playerData.getTotalBet();
             long TPO = game.playerData.getTotalWon();
@@ -310,7 +310,7 @@ public class GameRound{
             LOG += "&smode="+shuffleMode;
             LOG += "&shuffle="+usedOdds.ToString("N4");
             LOG += "&denomInPennies="+DenomPenny;
-            LOG += "&spotCount="+game.hud.GetMarkedCount();
+            LOG += "&spotCount="+game.playingField.GetMarkedCount();
             
             LOG += "&pennies="+C+"&pennyIN=" + staticBet + "&pennyOUT="+PIN;
             LOG += "&totalPennyIN="+TPI;
@@ -330,7 +330,7 @@ public class GameRound{
         }
 
         if(state == 2500){
-            if(game.topHud.isSettled()){
+            if(game.drawnBalls.isSettled()){
                 setState(500);
             }
         }
