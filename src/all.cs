@@ -155,9 +155,7 @@ public class DebugMenuView : ScrollingMenuPanel
 	public override void createView (float width, float height)
 	{
 		base.createView (width, height);
-		float viewHeight;
 		
-		viewHeight = height;
 		
 		this.x = width / 2;
 		this.y = height / 2;
@@ -169,7 +167,7 @@ public class DebugMenuView : ScrollingMenuPanel
 		float buttonHeight;
 		string debugText;
 		
-		buttonHeight = viewHeight * 0.1f;
+		buttonHeight = height * 0.1f;
 		
 		debugText = BuildDebugText ();
 		
@@ -197,7 +195,7 @@ public class DebugMenuView : ScrollingMenuPanel
 		FButton closeButton;
 		closeButton = Creset.Button ("CLOSE", buttonHeight, 0.6f);
 		closeButton.x = 0;
-		closeButton.y = -viewHeight / 2 + buttonHeight;
+		closeButton.y = -height / 2 + buttonHeight;
 		closeButton.SignalRelease += new FButton.ButtonSignalDelegate (OnCloseReleased);
 
 		this.AddChild (closeButton);
@@ -424,13 +422,13 @@ public class SaveFileSerializer
 	
 	public static void Save(object data, string fileName)
 	{
-        Stream Stream = File.Open(fileName, FileMode.Create);
-        System.Runtime.Serialization.Formatters.Binary.BinaryFormatter bformatter = new System.Runtime.Serialization.Formatters.Binary.BinaryFormatter();
-        bformatter.Binder = new SaveFileBinder();
+        Stream stream = File.Open(fileName, FileMode.Create);
+        System.Runtime.Serialization.Formatters.Binary.BinaryFormatter formatter = new System.Runtime.Serialization.Formatters.Binary.BinaryFormatter();
+        formatter.Binder = new SaveFileBinder();
 								 
-        bformatter.Serialize(Stream, data);
+        formatter.Serialize(stream, data);
 								 
-	    Stream.Close();
+	    stream.Close();
     }
 
     public static object Load(string fileName)
@@ -439,27 +437,27 @@ public class SaveFileSerializer
 			return null;
         
 			
-		FileStream myFileStream = null;
+		FileStream fileStream = null;
 		try 
 		{
-			myFileStream  = File.Open(fileName, FileMode.Open);
+			fileStream  = File.Open(fileName, FileMode.Open);
 		}
 		catch (System.IO.FileNotFoundException) 
 		{
 			return null;
 		}
 
-        System.Runtime.Serialization.Formatters.Binary.BinaryFormatter myBinaryFormatter = new System.Runtime.Serialization.Formatters.Binary.BinaryFormatter();
-        myBinaryFormatter.Binder = new SaveFileBinder();
+        System.Runtime.Serialization.Formatters.Binary.BinaryFormatter formatter = new System.Runtime.Serialization.Formatters.Binary.BinaryFormatter();
+        formatter.Binder = new SaveFileBinder();
 			
         try
         {
-            object obj = myBinaryFormatter.Deserialize(myFileStream);
+            object obj = formatter.Deserialize(fileStream);
             return obj;
         }
         finally
         {
-            myFileStream.Close();
+            fileStream.Close();
         }
     }
     private static void Prepare ()
@@ -744,8 +742,6 @@ public class PlayingField : FContainer, FMultiTouchableInterface
 			if (card.isMarked ())
 			{
 				long bet = card.cardNumber;
-				long markedCount = card.countSpots ();
-				long hits = CountHits ();
 				long payout = controller.payTable.pay (CountFirstMatches (), CountSecondMatches (), CountThirdMatches (), bet);
 				total = total + payout;
 			}
@@ -1011,8 +1007,6 @@ public class PlayingField : FContainer, FMultiTouchableInterface
 	}
 	private void UpdateRanking ()
 	{
-		int hits = CountHits ();
-		int markedCount = GetMarkedCount ();
 		KenoCard card = GetCurrentCard ();
 		int bet = card.cardNumber;
 		if (controller.payTable == null)
@@ -1058,9 +1052,9 @@ public class PlayingField : FContainer, FMultiTouchableInterface
 		do
 		{
 			// randomly select one location
-			int r = RandomSpotIndex ();
-		 	int row = r / 10;
-			int column = r - ((int)(r / 10) * 10);
+			int randomIndex = RandomSpotIndex ();
+		 	int row = randomIndex / 10;
+			int column = randomIndex - ((randomIndex / 10) * 10);
 
 
 			
@@ -1381,13 +1375,12 @@ public class PlayingField : FContainer, FMultiTouchableInterface
 	
 	public float CalculateTileSize (float fieldHeight)
 	{
-		float totalHeight = fieldHeight;
 		
-		float size = totalHeight / 9;
+		float size = fieldHeight / 9;
 		
 		float gap = size * 0.75f;
 		
-		size = (totalHeight - gap) / 8;
+		size = (fieldHeight - gap) / 8;
 		
 		gapHeight = gap;
 		tileSize = size;
