@@ -133,20 +133,20 @@ public class CItem
   		mpTextureBack.SetPixelsMatt(20,20,20,188);
   		mpTextureBack.AppendCornerRounded(2 * Borderscale);  // black - underlayer 1
   		
-  		StarlingTexture mpTexture1 = new StarlingTexture(x - (2 * Borderscale),y - (2 * Borderscale));
-  		mpTexture1.SetPixelsMatt(255,255,255,255, 0,100,0,255);  
-  		mpTexture1.AppendCornerRounded(2 * Borderscale); 					  // frame , chinfuse green
-  		mpTextureBack.AppendTextureInline(mpTexture1, 1 * Borderscale,1 * Borderscale);
+  		StarlingTexture mpTextureFrame = new StarlingTexture(x - (2 * Borderscale),y - (2 * Borderscale));
+  		mpTextureFrame.SetPixelsMatt(255,255,255,255, 0,100,0,255);  
+  		mpTextureFrame.AppendCornerRounded(2 * Borderscale); 					  // frame , chinfuse green
+  		mpTextureBack.AppendTextureInline(mpTextureFrame, 1 * Borderscale,1 * Borderscale);
   		
-  		StarlingTexture mpTexture11 = new StarlingTexture(x - (4 * Borderscale),y - (4 * Borderscale));
-  		mpTexture11.SetPixelsMatt(240,240,50,255, 0, 150, 0,255); //ching fuse greem to bright yellow
-  		mpTexture11.AppendCornerRounded(1 * Borderscale);
-  		mpTextureBack.AppendTextureInline(mpTexture11, 2 * Borderscale,2 * Borderscale);
+  		StarlingTexture mpTextureFace = new StarlingTexture(x - (4 * Borderscale),y - (4 * Borderscale));
+  		mpTextureFace.SetPixelsMatt(240,240,50,255, 0, 150, 0,255); //ching fuse greem to bright yellow
+  		mpTextureFace.AppendCornerRounded(1 * Borderscale);
+  		mpTextureBack.AppendTextureInline(mpTextureFace, 2 * Borderscale,2 * Borderscale);
   		
-  		StarlingTexture mpTexture12 = new StarlingTexture(x - (6 * Borderscale),y/2 - (3 * Borderscale));
-  		mpTexture12.SetPixelsMatt(255,255,255,100, 245,255,245,160);
-  		mpTexture12.AppendCornerRounded(1 * Borderscale);
-  		mpTextureBack.AppendTextureInline(mpTexture12, 3 * Borderscale,3 * Borderscale);
+  		StarlingTexture mpTextureShine = new StarlingTexture(x - (6 * Borderscale),y/2 - (3 * Borderscale));
+  		mpTextureShine.SetPixelsMatt(255,255,255,100, 245,255,245,160);
+  		mpTextureShine.AppendCornerRounded(1 * Borderscale);
+  		mpTextureBack.AppendTextureInline(mpTextureShine, 3 * Borderscale,3 * Borderscale);
   		
   		mpTexture = mpTextureBack.GetTexture();
   		mpTexture.filterMode = FilterMode.Bilinear;
@@ -164,20 +164,20 @@ public class CItem
   		mpTextureBack.SetPixelsMatt(20,20,20,188);
   		mpTextureBack.AppendCornerRounded(2 * Borderscale);  // black - underlayer 1
   		
-  		StarlingTexture mpTexture1 = new StarlingTexture(x - (2 * Borderscale),y - (2 * Borderscale));
-  		mpTexture1.SetPixelsMatt(255,255,255,255, 123, 109, 074,255);  
-  		mpTexture1.AppendCornerRounded(2 * Borderscale); 					  // frame
-  		mpTextureBack.AppendTextureInline(mpTexture1, 1 * Borderscale,1 * Borderscale);
+  		StarlingTexture mpTextureFrame = new StarlingTexture(x - (2 * Borderscale),y - (2 * Borderscale));
+  		mpTextureFrame.SetPixelsMatt(255,255,255,255, 123, 109, 074,255);  
+  		mpTextureFrame.AppendCornerRounded(2 * Borderscale); 					  // frame
+  		mpTextureBack.AppendTextureInline(mpTextureFrame, 1 * Borderscale,1 * Borderscale);
   		
-  		StarlingTexture mpTexture11 = new StarlingTexture(x - (4 * Borderscale),y - (4 * Borderscale));
-  		mpTexture11.SetPixelsMatt(222,219,206,255,  165, 158, 123,255); // mettal biege colors
-  		mpTexture11.AppendCornerRounded(1 * Borderscale);
-  		mpTextureBack.AppendTextureInline(mpTexture11, 2 * Borderscale,2 * Borderscale);
+  		StarlingTexture mpTextureFace = new StarlingTexture(x - (4 * Borderscale),y - (4 * Borderscale));
+  		mpTextureFace.SetPixelsMatt(222,219,206,255,  165, 158, 123,255); // mettal biege colors
+  		mpTextureFace.AppendCornerRounded(1 * Borderscale);
+  		mpTextureBack.AppendTextureInline(mpTextureFace, 2 * Borderscale,2 * Borderscale);
   		
-  		StarlingTexture mpTexture12 = new StarlingTexture(x - (6 * Borderscale),y/2 - (3 * Borderscale));
-  		mpTexture12.SetPixelsMatt(255,255,255,100, 245, 245, 245,160);
-  		mpTexture12.AppendCornerRounded(1 * Borderscale);
-  		mpTextureBack.AppendTextureInline(mpTexture12, 3 * Borderscale,3 * Borderscale);
+  		StarlingTexture mpTextureShine = new StarlingTexture(x - (6 * Borderscale),y/2 - (3 * Borderscale));
+  		mpTextureShine.SetPixelsMatt(255,255,255,100, 245, 245, 245,160);
+  		mpTextureShine.AppendCornerRounded(1 * Borderscale);
+  		mpTextureBack.AppendTextureInline(mpTextureShine, 3 * Borderscale,3 * Borderscale);
   		
   		mpTexture = mpTextureBack.GetTexture();
   		mpTexture.filterMode = FilterMode.Bilinear;
@@ -196,25 +196,25 @@ public class CItem
   		
   		x = x - 16;
   		y = y - 16;
-  		StarlingTexture mpTexture0 = new StarlingTexture(x - (1 * Borderscale),y - (1 * Borderscale));
-  		mpTexture0.SetPixelsMatt(20,20,20,188);
-  		mpTexture0.AppendCornerRounded(2 * Borderscale);  // black - underlayer 1
-  		mpTextureBack.AppendTextureInline(mpTexture0, 1 * Borderscale + 8,1 * Borderscale + 8);
+  		StarlingTexture mpTextureUnderlay = new StarlingTexture(x - (1 * Borderscale),y - (1 * Borderscale));
+  		mpTextureUnderlay.SetPixelsMatt(20,20,20,188);
+  		mpTextureUnderlay.AppendCornerRounded(2 * Borderscale);  // black - underlayer 1
+  		mpTextureBack.AppendTextureInline(mpTextureUnderlay, 1 * Borderscale + 8,1 * Borderscale + 8);
   		
-  		StarlingTexture mpTexture1 = new StarlingTexture(x - (2 * Borderscale),y - (2 * Borderscale));
-  		mpTexture1.SetPixelsMatt(255,255,255,255, 123, 109, 074,255);  
-  		mpTexture1.AppendCornerRounded(2 * Borderscale); 					  // frame
-  		mpTextureBack.AppendTextureInline(mpTexture1, 1 * Borderscale + 8,1 * Borderscale + 8);
+  		StarlingTexture mpTextureFrame = new StarlingTexture(x - (2 * Borderscale),y - (2 * Borderscale));
+  		mpTextureFrame.SetPixelsMatt(255,255,255,255, 123, 109, 074,255);  
+  		mpTextureFrame.AppendCornerRounded(2 * Borderscale); 					  // frame
+  		mpTextureBack.AppendTextureInline(mpTextureFrame, 1 * Borderscale + 8,1 * Borderscale + 8);
   		
-  		StarlingTexture mpTexture11 = new StarlingTexture(x - (4 * Borderscale),y - (4 * Borderscale));
-  		mpTexture11.SetPixelsMatt(222,219,206,255,  165, 158, 123,255); // mettal biege colors
-  		mpTexture11.AppendCornerRounded(1 * Borderscale);
-  		mpTextureBack.AppendTextureInline(mpTexture11, 2 * Borderscale + 8,2 * Borderscale + 8);
+  		StarlingTexture mpTextureFace = new StarlingTexture(x - (4 * Borderscale),y - (4 * Borderscale));
+  		mpTextureFace.SetPixelsMatt(222,219,206,255,  165, 158, 123,255); // mettal biege colors
+  		mpTextureFace.AppendCornerRounded(1 * Borderscale);
+  		mpTextureBack.AppendTextureInline(mpTextureFace, 2 * Borderscale + 8,2 * Borderscale + 8);
   		
-  		StarlingTexture mpTexture12 = new StarlingTexture(x - (6 * Borderscale),y/2 - (3 * Borderscale));
-  		mpTexture12.SetPixelsMatt(255,255,255,100, 245, 245, 245,160);
-  		mpTexture12.AppendCornerRounded(1 * Borderscale);
-  		mpTextureBack.AppendTextureInline(mpTexture12, 3 * Borderscale + 8,3 * Borderscale + 8);
+  		StarlingTexture mpTextureShine = new StarlingTexture(x - (6 * Borderscale),y/2 - (3 * Borderscale));
+  		mpTextureShine.SetPixelsMatt(255,255,255,100, 245, 245, 245,160);
+  		mpTextureShine.AppendCornerRounded(1 * Borderscale);
+  		mpTextureBack.AppendTextureInline(mpTextureShine, 3 * Borderscale + 8,3 * Borderscale + 8);
   		
   		mpTexture = mpTextureBack.GetTexture();
   		mpTexture.filterMode = FilterMode.Bilinear;
@@ -233,20 +233,20 @@ public class CItem
   		mpTextureBack.SetPixelsMatt(20,20,20,188);
   		mpTextureBack.AppendCornerRounded(2 * Borderscale);  // black - underlayer 1
   		
-  		StarlingTexture mpTexture1 = new StarlingTexture(x - (2 * Borderscale),y - (2 * Borderscale));
-  		mpTexture1.SetPixelsMatt(255,255,255,255, 128,0,0,255);  
-  		mpTexture1.AppendCornerRounded(2 * cornerScale); 					  // frame
-  		mpTextureBack.AppendTextureInline(mpTexture1, 1 * Borderscale,1 * Borderscale);
+  		StarlingTexture mpTextureFrame = new StarlingTexture(x - (2 * Borderscale),y - (2 * Borderscale));
+  		mpTextureFrame.SetPixelsMatt(255,255,255,255, 128,0,0,255);  
+  		mpTextureFrame.AppendCornerRounded(2 * cornerScale); 					  // frame
+  		mpTextureBack.AppendTextureInline(mpTextureFrame, 1 * Borderscale,1 * Borderscale);
   		
-  		StarlingTexture mpTexture11 = new StarlingTexture(x - (4 * Borderscale),y - (4 * Borderscale));
-  		mpTexture11.SetPixelsMatt(255,52,66,255, 222,4,0,255);
-  		mpTexture11.AppendCornerRounded(1 * cornerScale);
-  		mpTextureBack.AppendTextureInline(mpTexture11, 2 * Borderscale,2 * Borderscale);
+  		StarlingTexture mpTextureFace = new StarlingTexture(x - (4 * Borderscale),y - (4 * Borderscale));
+  		mpTextureFace.SetPixelsMatt(255,52,66,255, 222,4,0,255);
+  		mpTextureFace.AppendCornerRounded(1 * cornerScale);
+  		mpTextureBack.AppendTextureInline(mpTextureFace, 2 * Borderscale,2 * Borderscale);
   		
-  		StarlingTexture mpTexture12 = new StarlingTexture(x - (6 * Borderscale),y/2 - (3 * Borderscale));
-  		mpTexture12.SetPixelsMatt(255,255,255,100, 245, 245, 245,160);
-  		mpTexture12.AppendCornerRounded(1 * cornerScale);
-  		mpTextureBack.AppendTextureInline(mpTexture12, 3 * Borderscale,3 * Borderscale);
+  		StarlingTexture mpTextureShine = new StarlingTexture(x - (6 * Borderscale),y/2 - (3 * Borderscale));
+  		mpTextureShine.SetPixelsMatt(255,255,255,100, 245, 245, 245,160);
+  		mpTextureShine.AppendCornerRounded(1 * cornerScale);
+  		mpTextureBack.AppendTextureInline(mpTextureShine, 3 * Borderscale,3 * Borderscale);
   		
   		mpTexture = mpTextureBack.GetTexture();
   		mpTexture.filterMode = FilterMode.Bilinear;
@@ -259,20 +259,20 @@ public class CItem
   		mpTextureBack.SetPixelsMatt(128,128,0,255);  // solid backing to stop hare through
   		
   
-  		StarlingTexture mpTexture2 = new StarlingTexture(x - round,y - round);
-  		mpTexture2.SetPixelsMatt(r,g,b,255);
-  		mpTexture2.AppendCornerRounded(round);
-  		mpTextureBack.AppendTextureInline(mpTexture2, 0, 0);
+  		StarlingTexture mpTextureFill = new StarlingTexture(x - round,y - round);
+  		mpTextureFill.SetPixelsMatt(r,g,b,255);
+  		mpTextureFill.AppendCornerRounded(round);
+  		mpTextureBack.AppendTextureInline(mpTextureFill, 0, 0);
   		
-  		StarlingTexture mpTexture3 = new StarlingTexture(round,y);
-  		mpTexture3.SetPixelsMatt(255,255,0,255);
-  		mpTexture3.AppendCornerRounded(round);
-  		mpTextureBack.AppendTextureInline(mpTexture3, 0, 0);
+  		StarlingTexture mpTextureSideEdge = new StarlingTexture(round,y);
+  		mpTextureSideEdge.SetPixelsMatt(255,255,0,255);
+  		mpTextureSideEdge.AppendCornerRounded(round);
+  		mpTextureBack.AppendTextureInline(mpTextureSideEdge, 0, 0);
   		
-  		StarlingTexture mpTexture4 = new StarlingTexture(x,round);
-  		mpTexture4.SetPixelsMatt(255,255,0,255);
-  		mpTexture4.AppendCornerRounded(round);
-  		mpTextureBack.AppendTextureInline(mpTexture4, 0, 0);
+  		StarlingTexture mpTextureTopEdge = new StarlingTexture(x,round);
+  		mpTextureTopEdge.SetPixelsMatt(255,255,0,255);
+  		mpTextureTopEdge.AppendCornerRounded(round);
+  		mpTextureBack.AppendTextureInline(mpTextureTopEdge, 0, 0);
   		
   		mpTextureBack.AppendCornerRounded(round);
   		mpTexture = mpTextureBack.GetTexture();
@@ -286,20 +286,20 @@ public class CItem
   		mpTextureBack.SetPixelsMatt(128,128,128,255);  // solid backing to stop hare through
   		
   
-  		StarlingTexture mpTexture2 = new StarlingTexture(x - round,y - round);
-  		mpTexture2.SetPixelsMatt(r,g,b,255);
-  		mpTexture2.AppendCornerRounded(round);
-  		mpTextureBack.AppendTextureInline(mpTexture2, 0, 0);
+  		StarlingTexture mpTextureFill = new StarlingTexture(x - round,y - round);
+  		mpTextureFill.SetPixelsMatt(r,g,b,255);
+  		mpTextureFill.AppendCornerRounded(round);
+  		mpTextureBack.AppendTextureInline(mpTextureFill, 0, 0);
   		
-  		StarlingTexture mpTexture3 = new StarlingTexture(round,y);
-  		mpTexture3.SetPixelsMatt(255,255,255,255);
-  		mpTexture3.AppendCornerRounded(round);
-  		mpTextureBack.AppendTextureInline(mpTexture3, 0, 0);
+  		StarlingTexture mpTextureSideEdge = new StarlingTexture(round,y);
+  		mpTextureSideEdge.SetPixelsMatt(255,255,255,255);
+  		mpTextureSideEdge.AppendCornerRounded(round);
+  		mpTextureBack.AppendTextureInline(mpTextureSideEdge, 0, 0);
   		
-  		StarlingTexture mpTexture4 = new StarlingTexture(x,round);
-  		mpTexture4.SetPixelsMatt(255,255,255,255);
-  		mpTexture4.AppendCornerRounded(round);
-  		mpTextureBack.AppendTextureInline(mpTexture4, 0, 0);
+  		StarlingTexture mpTextureTopEdge = new StarlingTexture(x,round);
+  		mpTextureTopEdge.SetPixelsMatt(255,255,255,255);
+  		mpTextureTopEdge.AppendCornerRounded(round);
+  		mpTextureBack.AppendTextureInline(mpTextureTopEdge, 0, 0);
   		
   		mpTextureBack.AppendCornerRounded(round);
   		mpTexture = mpTextureBack.GetTexture();
@@ -313,20 +313,20 @@ public class CItem
   		mpTextureBack.SetPixelsMatt(150,150,150,255);  // solid backing to stop hare through
   		
   
-  		StarlingTexture mpTexture2 = new StarlingTexture(x - round,y - round);
-  		mpTexture2.SetPixelsMatt(r,g,b,255);
-  		mpTexture2.AppendCornerRounded(round);
-  		mpTextureBack.AppendTextureInline(mpTexture2, 0, 0);
+  		StarlingTexture mpTextureFill = new StarlingTexture(x - round,y - round);
+  		mpTextureFill.SetPixelsMatt(r,g,b,255);
+  		mpTextureFill.AppendCornerRounded(round);
+  		mpTextureBack.AppendTextureInline(mpTextureFill, 0, 0);
   		
-  		StarlingTexture mpTexture3 = new StarlingTexture(round,y);
-  		mpTexture3.SetPixelsMatt(100,100,100,255);
-  		mpTexture3.AppendCornerRounded(round);
-  		mpTextureBack.AppendTextureInline(mpTexture3, 0, 0);
+  		StarlingTexture mpTextureSideEdge = new StarlingTexture(round,y);
+  		mpTextureSideEdge.SetPixelsMatt(100,100,100,255);
+  		mpTextureSideEdge.AppendCornerRounded(round);
+  		mpTextureBack.AppendTextureInline(mpTextureSideEdge, 0, 0);
   		
-  		StarlingTexture mpTexture4 = new StarlingTexture(x,round);
-  		mpTexture4.SetPixelsMatt(100,100,100,255);
-  		mpTexture4.AppendCornerRounded(round);
-  		mpTextureBack.AppendTextureInline(mpTexture4, 0, 0);
+  		StarlingTexture mpTextureTopEdge = new StarlingTexture(x,round);
+  		mpTextureTopEdge.SetPixelsMatt(100,100,100,255);
+  		mpTextureTopEdge.AppendCornerRounded(round);
+  		mpTextureBack.AppendTextureInline(mpTextureTopEdge, 0, 0);
   		
   		mpTextureBack.AppendCornerRounded(round);
   		mpTexture = mpTextureBack.GetTexture();
@@ -339,15 +339,15 @@ public class CItem
 	public Texture2D roundBox(int x, int y) {
 		// has issues with alpha 
 		float round = x * 0.03f;
-		Texture2D mytext2 =  White_Box_Up(x,y, (int) round, 200,200,0);  //yellow
-		return mytext2;
+		Texture2D texture =  White_Box_Up(x,y, (int) round, 200,200,0);  //yellow
+		return texture;
 	}
 	
 	public Texture2D roundBoxDown(int x, int y) {
 		// has issues with alpha 
 		float round = x * 0.03f;
-		Texture2D mytext2 =  White_Box_Down(x,y, (int) round, 128,128,0);
-		return mytext2;
+		Texture2D texture =  White_Box_Down(x,y, (int) round, 128,128,0);
+		return texture;
 	}
 	
 	public StarlingTexture RoundTexturexyz(int size, int r, int g, int b) {
@@ -472,20 +472,20 @@ public class CItem
   		mpTextureBack.SetPixelsMatt(20,20,20,188);
   		mpTextureBack.AppendCornerRounded(round);  // black - underlayer 1
   		
-  		StarlingTexture mpTexture1 = new StarlingTexture((int)(x * 0.9667f),(int)(y * 0.9667f));
-  		mpTexture1.SetPixelsMatt(255,255,255,255, 0,100,0,255);  
-  		mpTexture1.AppendCornerRounded((int)(round * 0.94f)); 					  // frame , chinfuse green
-  		mpTextureBack.AppendTextureInline(mpTexture1, (int)(x * 0.0117f) + add,(int)(y * 0.0117f) + add);
+  		StarlingTexture mpTextureFrame = new StarlingTexture((int)(x * 0.9667f),(int)(y * 0.9667f));
+  		mpTextureFrame.SetPixelsMatt(255,255,255,255, 0,100,0,255);  
+  		mpTextureFrame.AppendCornerRounded((int)(round * 0.94f)); 					  // frame , chinfuse green
+  		mpTextureBack.AppendTextureInline(mpTextureFrame, (int)(x * 0.0117f) + add,(int)(y * 0.0117f) + add);
   		
-  		StarlingTexture mpTexture11 = new StarlingTexture((int)(x * 0.9375f),(int)(y * 0.9277f));
-  		mpTexture11.SetPixelsMatt(240,240,50,255, 0, 150, 0,255); //ching fuse greem to bright yellow
-  		mpTexture11.AppendCornerRounded((int)(round * 0.875f));
-  		mpTextureBack.AppendTextureInline(mpTexture11, (int)(x * 0.0234f) + add,(int)(y * 0.0234f) + add);
+  		StarlingTexture mpTextureFace = new StarlingTexture((int)(x * 0.9375f),(int)(y * 0.9277f));
+  		mpTextureFace.SetPixelsMatt(240,240,50,255, 0, 150, 0,255); //ching fuse greem to bright yellow
+  		mpTextureFace.AppendCornerRounded((int)(round * 0.875f));
+  		mpTextureBack.AppendTextureInline(mpTextureFace, (int)(x * 0.0234f) + add,(int)(y * 0.0234f) + add);
   		
-  		StarlingTexture mpTexture12 = new StarlingTexture((int)(x * 0.9082f),(int)(y * 0.478f));
-  		mpTexture12.SetPixelsMatt(255,255,255,100, 245,255,245,160);
-  		mpTexture12.AppendCornerRounded((int)(round * 1.3f));
-  		mpTextureBack.AppendTextureInline(mpTexture12, (int)(x * 0.039f) + add,(int)(y * 0.039f) + add);
+  		StarlingTexture mpTextureShine = new StarlingTexture((int)(x * 0.9082f),(int)(y * 0.478f));
+  		mpTextureShine.SetPixelsMatt(255,255,255,100, 245,255,245,160);
+  		mpTextureShine.AppendCornerRounded((int)(round * 1.3f));
+  		mpTextureBack.AppendTextureInline(mpTextureShine, (int)(x * 0.039f) + add,(int)(y * 0.039f) + add);
   		
   		mpTexture = mpTextureBack.GetTexture();
   		mpTexture.filterMode = FilterMode.Bilinear;

@@ -19,45 +19,45 @@ public class HighScores : FContainer
 	}		
   }
   
-  public FButton MoreCircleButton(string text, float sizeX, float sizeY,Vector3 rbg) // in function param are float as these are within the FButton function. 
+  public FButton MoreCircleButton(string text, float sizeX, float sizeY,Vector3 rgb) // in function param are float as these are within the FButton function. 
   {
-  	CItem Creat = new CItem();
-  	string up = "SwitchCardUP"+rbg.x+rbg.y+rbg.z;
-  	string down = "SwitchCardDOWN"+rbg.x+rbg.y+rbg.z;
+  	CItem textureLoader = new CItem();
+  	string up = "SwitchCardUP"+rgb.x+rgb.y+rgb.z;
+  	string down = "SwitchCardDOWN"+rgb.x+rgb.y+rgb.z;
   	
-  	float rezscal = Futile.resourceScale;
-  	float siz = sizeX * rezscal;
-  	float sizY = sizeY * rezscal;
-  	float roundPixels = sizY * 0.08f;
+  	float resourceScale = Futile.resourceScale;
+  	float pixelWidth = sizeX * resourceScale;
+  	float pixelHeight = sizeY * resourceScale;
+  	float roundPixels = pixelHeight * 0.08f;
   	if(roundPixels < 4) roundPixels = 4;
   	
-  	byte rr = (byte)(rbg.x * .75);
-  	byte rg = (byte)(rbg.y * .75);
-  	byte rb = (byte)(rbg.z * .75);
+  	byte downR = (byte)(rgb.x * .75);
+  	byte downG = (byte)(rgb.y * .75);
+  	byte downB = (byte)(rgb.z * .75);
   	
-  	Texture2D cardUp = Creat.White_Box_Up((int)(siz), (int)(sizY),(int)(roundPixels), (byte) rbg.x,(byte) rbg.y, (byte)rbg.z);  //  Getting Texture 
+  	Texture2D cardUp = textureLoader.White_Box_Up((int)(pixelWidth), (int)(pixelHeight),(int)(roundPixels), (byte) rgb.x,(byte) rgb.y, (byte)rgb.z);  //  Getting Texture 
   	Futile.atlasManager.LoadAtlasFromTexture(up,cardUp);  //  Load Texture to atlas
   	
-  	Texture2D cardDown = Creat.White_Box_Down((int)(siz), (int)(sizY),(int)(roundPixels), rr, rg, rb);  //  Getting Texture
+  	Texture2D cardDown = textureLoader.White_Box_Down((int)(pixelWidth), (int)(pixelHeight),(int)(roundPixels), downR, downG, downB);  //  Getting Texture
    	Futile.atlasManager.LoadAtlasFromTexture(down,cardDown);  //  Load Texture to atlas
   	
   	FButton button = new FButton(up,down); //"SwitchCard"
-  	FSprite shareSprite = button.sprite;
-  	shareSprite.width = sizeX;
-  	shareSprite.height = sizeY;
+  	FSprite buttonSprite = button.sprite;
+  	buttonSprite.width = sizeX;
+  	buttonSprite.height = sizeY;
 
   	button.AddLabel("Helvetica",text,new Color(1,1,1));
  	
   	FLabel btnLabel = button.label;
   	btnLabel.SetAnchor(new Vector2(0.5f, 0.6f)); // this is relative to the faddlabel
   	
-  	float X =sizeY / btnLabel.textRect.height;
-  	btnLabel.scale = X* .7f;
+  	float labelScale =sizeY / btnLabel.textRect.height;
+  	btnLabel.scale = labelScale* .7f;
   	
   	return button;
   }
 
-  private void Create_HighScore_Levels(float screenSizeX,float screenSizeY)
+  private void Create_Twenty_Card_Buttons(float screenSizeX,float screenSizeY)
   {
     String[] Text = {"A","B","C","D","E","F","G","H","I","J","K","L","M","N","O","P","Q","R","S","T"};
     Vector3[] BtnColor = {
@@ -106,7 +106,7 @@ public class HighScores : FContainer
 
   }
 
-  private void Create_HighScore_Level_Meda(float screenSizeX,float screenSizeY)
+  private void Create_Four_Card_Buttons(float screenSizeX,float screenSizeY)
   {
     String[] Text = {"SWITCH","CARD A","CARD B","CARD C","CARD D"};
     Vector3[] BtnColor = {
@@ -134,29 +134,29 @@ public class HighScores : FContainer
 
   public void Create_Mode_HighScore(float screenSizeX, float screenSizeY) 
   {
-  	CItem Icon = new CItem(); 
+  	CItem textureLoader = new CItem(); 
   
-  	Texture2D mypackTexture = Icon.Normal_BlockTexture(0,0,0,255);
-  	String myTextureName = Utils.addTexture("myFlatBlack", mypackTexture); 
+  	Texture2D blackTexture = textureLoader.Normal_BlockTexture(0,0,0,255);
+  	String textureName = Utils.addTexture("myFlatBlack", blackTexture); 
   	
-  	FSprite Background = new FSprite(myTextureName);
+  	FSprite background = new FSprite(textureName);
   	
-  	Background.color = new Color(255, 255, 255);
-  	Background.width = screenSizeX;
-  	Background.height = screenSizeY;
-  	Background.x = 0;
-  	Background.y = 0;
-  	AddChild(Background);
+  	background.color = new Color(255, 255, 255);
+  	background.width = screenSizeX;
+  	background.height = screenSizeY;
+  	background.x = 0;
+  	background.y = 0;
+  	AddChild(background);
 
-    int num = m_MainGame.playingField.cardCount;
-  	if(num == 4 )
+    int cardCount = m_MainGame.playingField.cardCount;
+  	if(cardCount == 4 )
 	{
-		Create_HighScore_Level_Meda(screenSizeX,screenSizeY);
+		Create_Four_Card_Buttons(screenSizeX,screenSizeY);
 	}
 	
-	if(num == 20 )
+	if(cardCount == 20 )
 	{
-		Create_HighScore_Levels(screenSizeX,screenSizeY/2);
+		Create_Twenty_Card_Buttons(screenSizeX,screenSizeY/2);
 	}
 	
   }

@@ -59,9 +59,8 @@ public class OptionsMenu : ScrollingMenuPanel
         foreach(KeyValuePair<string, OptionButton> pair in optionButtons )
         {
             OptionButton button = pair.Value;
-            int value = button.selected;
             
-            valuesToSave[pair.Key] = value;
+            valuesToSave[pair.Key] = button.selected;
         }
 
         string path = getOptionsFilePath();
@@ -234,8 +233,6 @@ public class OptionsMenu : ScrollingMenuPanel
         float backgroundHeight = height/1f;
 
         panelWidth = backgroundWidth;
-        float marginX = (width - backgroundWidth) / 2f;
-        float marginY = (height - backgroundHeight) / 2f;
 
         x = width/2f;
         y = height/2f;
@@ -280,7 +277,6 @@ public class OptionsMenu : ScrollingMenuPanel
         rowY = -(height/2);
         rowY += rowHeight/2;
         float buttonMargin = 8f;
-        float bottomY = rowY;
 
         FButton closeButton = createButton("CLOSE", closeButtonWidth/2, closeButtonHeight);
         closeButton.SetColors( new Color(1f, 0f, 0.5f) , new Color(1f, 1f, 1f));

@@ -26,8 +26,8 @@ public class ScrollingMenuPanel : FContainer, FSingleTouchableInterface , FMulti
         game = owner;
         EnableMultiTouch();
         EnableSingleTouch();
-        for(int a = 0; a < 16; a++)
-        {velocitySamples[a] = 0;}
+        for(int i = 0; i < 16; i++)
+        {velocitySamples[i] = 0;}
         velocitySampleIndex = 0;
         velocity = 0;
     }
@@ -76,22 +76,22 @@ public class ScrollingMenuPanel : FContainer, FSingleTouchableInterface , FMulti
         
         isTouching = true;
         
-        foreach(FTouch a in touches)
+        foreach(FTouch touch in touches)
         {
-            if (a.phase == TouchPhase.Began)
+            if (touch.phase == TouchPhase.Began)
             {                            
-                touchStartPosition = a.position;
+                touchStartPosition = touch.position;
                 dragStartPosition = GetPosition();
                 
-                for(int r = 0; r < 16; r++)
-                {velocitySamples[r] = 0;}
+                for(int i = 0; i < 16; i++)
+                {velocitySamples[i] = 0;}
                 
                 velocitySampleIndex = 0;
                 
                 isDragging = !isLocked;
                 
             }
-            else if (a.phase == TouchPhase.Moved)
+            else if (touch.phase == TouchPhase.Moved)
             {
                 if(!isDragging) 
                 {
@@ -99,7 +99,7 @@ public class ScrollingMenuPanel : FContainer, FSingleTouchableInterface , FMulti
                 }
                 
                 Vector2 touchDelta = new Vector2();
-                touchDelta.y = a.position.y - touchStartPosition.y;
+                touchDelta.y = touch.position.y - touchStartPosition.y;
                 
                 float previousY = y;
                 
@@ -114,9 +114,9 @@ public class ScrollingMenuPanel : FContainer, FSingleTouchableInterface , FMulti
                 
                 float averageStep = 0;
                 
-                for(int s = 0; s < 16; s++)
+                for(int i = 0; i < 16; i++)
                 {
-                    averageStep += velocitySamples[s];
+                    averageStep += velocitySamples[i];
                 }
                 
                 averageStep /= 16.0f;
@@ -125,7 +125,7 @@ public class ScrollingMenuPanel : FContainer, FSingleTouchableInterface , FMulti
 
                         
             } 
-            else if (a.phase == TouchPhase.Ended || a.phase == TouchPhase.Canceled)
+            else if (touch.phase == TouchPhase.Ended || touch.phase == TouchPhase.Canceled)
             {
                 isDragging = false;
                 
@@ -144,8 +144,8 @@ public class ScrollingMenuPanel : FContainer, FSingleTouchableInterface , FMulti
         
         if(! Futile.atlasManager.DoesContainElementWithName(bgAtlasName) )
         {
-            CItem sawLoadTexture = new CItem();
-            Texture2D newTexture = sawLoadTexture.glassBox((int)(64 * Futile.resourceScale), (int)(64 * Futile.resourceScale));
+            CItem textureLoader = new CItem();
+            Texture2D newTexture = textureLoader.glassBox((int)(64 * Futile.resourceScale), (int)(64 * Futile.resourceScale));
             Futile.atlasManager.LoadAtlasFromTexture(bgAtlasName, newTexture);
         }
         
@@ -204,11 +204,11 @@ public class ScrollingMenuPanel : FContainer, FSingleTouchableInterface , FMulti
             velocity *= damping;
         }
         
-        float shelfMaxHeight = (Math.Abs( shelf.height ) - Futile.screen.height) * -1;
+        float minScrollY = (Math.Abs( shelf.height ) - Futile.screen.height) * -1;
         
-        if(y < shelfMaxHeight)
+        if(y < minScrollY)
         {
-            targetPosition.y = shelfMaxHeight;
+            targetPosition.y = minScrollY;
             velocity *= damping;
         }
         
