@@ -20,8 +20,8 @@ public class DarkenModel : FContainer {
 
 	public void createBlocker(float width, float height) {
 		if ( blocker == null ) {
-			CItem blockerTexture = new CItem ();
-			Texture2D shadeBlockerTexture = blockerTexture.Normal_BlockTexture (0, 0, 0, 180);
+			CItem textureMaker = new CItem ();
+			Texture2D shadeBlockerTexture = textureMaker.Normal_BlockTexture (0, 0, 0, 180);
 			Futile.atlasManager.LoadAtlasFromTexture ("SHADE_BLOCKER_TEXTURE_SMALL", shadeBlockerTexture);
 			blocker = new FSprite ("SHADE_BLOCKER_TEXTURE_SMALL");
 			blocker.SetAnchor (new Vector2(0f, 0f));
@@ -60,7 +60,7 @@ public class DarkenModel : FContainer {
 		float slewDelta;
 		slewDelta = targetAlpha - currentAlpha;
 		
-		float diff = (float)Math.Abs(slewDelta);
+		float diff = Math.Abs(slewDelta);
 		if (diff < 0.01f) {
 			currentAlpha = targetAlpha;		// end
 			if ( targetAlpha == 0 && childNodes.Count == 1 ) {		// last is the blocker
@@ -78,8 +78,8 @@ public class DarkenModel : FContainer {
 
 		int count = events.Count;
 		if ( count > 0 ) {
-			ScrollingMenuPanel event_event = events[count - 1];
-			event_event.process();
+			ScrollingMenuPanel topEvent = events[count - 1];
+			topEvent.process();
 		}
 	}
 }

@@ -21,8 +21,8 @@ public class DeviceInfo {
 	
 	public static int getVersion() {
 		if ( cachedVersion == -1 ) {
-			int digitSum = Utils.get_hash_group (SystemInfo.deviceUniqueIdentifier);
-			cachedVersion = digitSum;
+			int hashGroup = Utils.get_hash_group (SystemInfo.deviceUniqueIdentifier);
+			cachedVersion = hashGroup;
 		}
 		return cachedVersion;
 	}

@@ -13,28 +13,28 @@ public class KenoBall : FContainer {
 		showFlat = false;
 		
 		if ( !texturesCreated ) {
-			CItem t; 
+			CItem blueMaker; 
 
-			t = new CItem ();
-			Texture2D kenoFlatBlue = t.framedBox (264, 264, 0, 0, 229);
+			blueMaker = new CItem ();
+			Texture2D kenoFlatBlue = blueMaker.framedBox (264, 264, 0, 0, 229);
 	    	Futile.atlasManager.LoadAtlasFromTexture ("kenoFlatBlue", kenoFlatBlue);
 	    	
-			CItem t1 = new CItem ();
-			Texture2D kenoFlatRed = t1.framedBox (264, 264, 229, 0, 0);
+			CItem redMaker = new CItem ();
+			Texture2D kenoFlatRed = redMaker.framedBox (264, 264, 229, 0, 0);
 			Futile.atlasManager.LoadAtlasFromTexture ("kenoFlatRed", kenoFlatRed);
 	    	
 	    	texturesCreated = true;
 		}
 	}
 	
-	public int createBall(int label_x, int label_y) {
-		int val = (8 - label_y) * 10;
-		val += label_x;
-		val -= 10;
+	public int createBall(int column, int row) {
+		int number = (8 - row) * 10;
+		number += column;
+		number -= 10;
 
-		int real_value = val;
+		int spotIndex = number;
 		
-		val++;
+		number++;
 		
 		FSprite whiteblue = new FSprite("whiteblue");
 		whiteblue.SetAnchor (new Vector2(0.5f, 0.5f));
@@ -42,15 +42,15 @@ public class KenoBall : FContainer {
 		whiteblue.height = ballWidth;
 		whiteblue.x = 0;
 		whiteblue.y = 0;
-		x = label_x * whiteblue.width + whiteblue.width / 2;
-		y = label_y * whiteblue.height + (whiteblue.height / 2);
-		if ( label_y > 3 ) {
+		x = column * whiteblue.width + whiteblue.width / 2;
+		y = row * whiteblue.height + (whiteblue.height / 2);
+		if ( row > 3 ) {
 			y += ballOffset;
 		}
 
 		AddChild(whiteblue);
 
-		FLabel labelStroke = new FLabel("HelveticaStroke", String.Empty + val);
+		FLabel labelStroke = new FLabel("HelveticaStroke", String.Empty + number);
 		labelStroke.SetAnchor (new Vector2(0.46f, 0.6f));		// rise the number up
 		labelStroke.x = whiteblue.x;
 		labelStroke.y = whiteblue.y;
@@ -69,19 +69,19 @@ public class KenoBall : FContainer {
 		whiteball.y = whiteblue.y;
 		AddChild(whiteball);
 		
-		FLabel fnTail = new FLabel("HelveticaStroke", label);
-		fnTail.SetAnchor (new Vector2(0.46f, 0.6f));		// rise the number up
-		fnTail.x = whiteblue.x;
-		fnTail.y = whiteblue.y;
-		scaleText = whiteblue.height / fnTail.textRect.height;
-		fnTail.scaleX = scaleText * 0.65f;
-		fnTail.scaleY = scaleText * 0.65f;
-		fnTail.color = new Color(0, 0, 1);
+		FLabel slotLabel = new FLabel("HelveticaStroke", label);
+		slotLabel.SetAnchor (new Vector2(0.46f, 0.6f));		// rise the number up
+		slotLabel.x = whiteblue.x;
+		slotLabel.y = whiteblue.y;
+		scaleText = whiteblue.height / slotLabel.textRect.height;
+		slotLabel.scaleX = scaleText * 0.65f;
+		slotLabel.scaleY = scaleText * 0.65f;
+		slotLabel.color = new Color(0, 0, 1);
 
-		fnTail.isVisible = false;
-		AddChild(fnTail);
+		slotLabel.isVisible = false;
+		AddChild(slotLabel);
 		
-		return real_value;
+		return spotIndex;
 	}
 	
 	public void refresh() {
@@ -96,24 +96,24 @@ public class KenoBall : FContainer {
 		FSprite whiteblue = (FSprite)GetChildAt(0);
 		FLabel labelStroke = (FLabel)GetChildAt(1);
 		FSprite whiteball = (FSprite)GetChildAt(2);
-		FLabel fnTail = (FLabel)GetChildAt(3);
+		FLabel slotLabel = (FLabel)GetChildAt(3);
 	
 		showFlat = true;
 		
 		whiteblue.SetElementByName ("kenoFlatBlue");
 		labelStroke.isVisible = false;
 		whiteball.isVisible = true;
-		fnTail.isVisible = true;
-		fnTail.text = label;
+		slotLabel.isVisible = true;
+		slotLabel.text = label;
 
-		fnTail.color = new Color(0, 0, 1);
+		slotLabel.color = new Color(0, 0, 1);
 	}
 	
 	public void showUnselected() {
 		FSprite whiteblue = (FSprite)GetChildAt(0);
 		FLabel labelStroke = (FLabel)GetChildAt(1);
 		FSprite whiteball = (FSprite)GetChildAt(2);
-		FLabel fnTail = (FLabel)GetChildAt(3);
+		FLabel slotLabel = (FLabel)GetChildAt(3);
 	
 		showFlat = false;
 
@@ -121,9 +121,9 @@ public class KenoBall : FContainer {
 		labelStroke.isVisible = true;
 		labelStroke.color = new Color(1, 1, 0);
 		whiteball.isVisible = false;
-		fnTail.isVisible = false;
-		fnTail.text = "X";		// X
-		fnTail.color = new Color(0, 0, 1);
+		slotLabel.isVisible = false;
+		slotLabel.text = "X";		// X
+		slotLabel.color = new Color(0, 0, 1);
 	}
 
 	// ---------------- user action ----------------
@@ -148,7 +148,7 @@ public class KenoBall : FContainer {
 		FSprite whiteblue = (FSprite)GetChildAt(0);
 		FLabel labelStroke = (FLabel)GetChildAt(1);
 		FSprite whiteball = (FSprite)GetChildAt(2);
-		FLabel fnTail = (FLabel)GetChildAt(3);
+		FLabel slotLabel = (FLabel)GetChildAt(3);
 
 		bool result = false;
 		if ( showFlat ) {
@@ -156,7 +156,7 @@ public class KenoBall : FContainer {
 			whiteblue.SetElementByName ("kenoFlatRed");		// red
 			bounce();
  			result = true;
-			fnTail.color = new Color(1, 0, 0);
+			slotLabel.color = new Color(1, 0, 0);
 		} else {
 			whiteblue.SetElementByName ("kenoFlatRed");
 		}

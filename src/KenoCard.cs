@@ -25,10 +25,10 @@ public class KenoCard {
 		spots = new bool[80];
 		clearSpots();
 
-		slotA = new int[3];
-		slotB = new int[3];
-		slotC = new int[3];
-		for ( int i = 0; i < 3; i++ ) {
+		slotA = new int[slotCount];
+		slotB = new int[slotCount];
+		slotC = new int[slotCount];
+		for ( int i = 0; i < slotCount; i++ ) {
 			slotA[i] = -1;
 			slotB[i] = -1;
 			slotC[i] = -1;
@@ -55,10 +55,10 @@ public class KenoCard {
 
 		str += "----------- A : ";
 		int i;
-		int j;
+		int jackInSlotA;
 		for ( i = 0; i < slotCount; i++ ) {
-			j = slotA[i];
-			str += "[" + i + "] = " + j + "  ";
+			jackInSlotA = slotA[i];
+			str += "[" + i + "] = " + jackInSlotA + "  ";
 		}
 		str += "\n";
 		Debug.Log (str);
@@ -66,10 +66,10 @@ public class KenoCard {
 		str = String.Empty;
 		str += "----------- B : ";
 		int k;
-		int m;
+		int jackInSlotB;
 		for ( k = 0; k < slotCount; k++ ) {
-			m = slotB[k];
-			str += "[" + k + "] = " + m + "  ";
+			jackInSlotB = slotB[k];
+			str += "[" + k + "] = " + jackInSlotB + "  ";
 		}
 		str += "\n";
 		Debug.Log (str);
@@ -77,10 +77,10 @@ public class KenoCard {
 		str = String.Empty;
 		str += "----------- C : ";
 		int o;
-		int p;
+		int jackInSlotC;
 		for ( o = 0; o < slotCount; o++ ) {
-			p = slotC[o];
-			str += "[" + o + "] = " + p + "  ";
+			jackInSlotC = slotC[o];
+			str += "[" + o + "] = " + jackInSlotC + "  ";
 		}
 		str += "\n";
 		Debug.Log (str);
@@ -321,12 +321,9 @@ public class KenoCard {
 		}
 
 		for ( int i = 0; i < slotCount; i++ ) {
-			int jackInSlotA = slotA[i];
-			int jackInSlotB = slotB[i];
-			int jackInSlotC = slotC[i];
-			dict.Add ("SLOT_A_" + i, jackInSlotA);
-			dict.Add ("SLOT_B_" + i, jackInSlotB);
-			dict.Add ("SLOT_C_" + i, jackInSlotC);
+			dict.Add ("SLOT_A_" + i, slotA[i]);
+			dict.Add ("SLOT_B_" + i, slotB[i]);
+			dict.Add ("SLOT_C_" + i, slotC[i]);
 		}
 		
 		var text = MiniJSON.Json.Serialize(dict);

@@ -39,29 +39,29 @@ public class KenoGame {
 	}
 
 	public void showLogo(float logoFraction) {
-		float z = surfaceHeight * logoFraction;
+		float logoHeight = surfaceHeight * logoFraction;
 
 		FSprite kenologo = new FSprite("kenologo");
-		float scale = z / kenologo.height;
+		float scale = logoHeight / kenologo.height;
 		scale *= 1.5f;
 		kenologo.scale = scale;
 
-		FSprite v4x = new FSprite("4x");
-		scale = z / v4x.height;
+		FSprite fourXLogo = new FSprite("4x");
+		scale = logoHeight / fourXLogo.height;
 		scale *= 0.8f;
-		v4x.scale = scale;
+		fourXLogo.scale = scale;
 
-		float w = v4x.width + kenologo.width;
+		float w = fourXLogo.width + kenologo.width;
 		
 		kenologo.SetAnchor (new Vector2(0f, 0.5f));
 		kenologo.x = surfaceWidth / 2f - w / 2f;
-		kenologo.y = surfaceHeight - z / 2f;
+		kenologo.y = surfaceHeight - logoHeight / 2f;
 		frame.AddChild(kenologo);
 		
-		v4x.SetAnchor (new Vector2(0f, 0.5f));
-		v4x.x = surfaceWidth / 2f - w / 2f + kenologo.width;
-		v4x.y = surfaceHeight - z / 2f;
-		frame.AddChild(v4x);
+		fourXLogo.SetAnchor (new Vector2(0f, 0.5f));
+		fourXLogo.x = surfaceWidth / 2f - w / 2f + kenologo.width;
+		fourXLogo.y = surfaceHeight - logoHeight / 2f;
+		frame.AddChild(fourXLogo);
 	}
 	
 	public void addShaderSample() {
@@ -228,9 +228,6 @@ public class KenoGame {
 
 	public void sampleFrameRate() {
 		frameCount++;
-		double endTime = Utils.getTimestamp();
-		double diff = endTime - framesSampleTimer;
-		double fps = frameCount / diff;
 	}
 	
 	public void scheduleNotifications() {

@@ -119,41 +119,41 @@ public class GiftGame : ScrollingMenuPanel
 	public void createGrid()
 	{
 		
-		float cellw = viewWidth / (float)8;
-		float cellh = viewHeight / (float)6;
+		float cellw = viewWidth / 8f;
+		float cellh = viewHeight / 6f;
 		
 		float startx = -(cellw * columns) / 2f + cellw / 2f;
 		float starty = -(cellh * rows) / 2f + cellh / 2f;
-		int q = 0;
-		for (int y = 0; y < rows; y++)
+		int index = 0;
+		for (int row = 0; row < rows; row++)
 		{
-			for (int x = 0; x < columns; x++)
+			for (int col = 0; col < columns; col++)
 			{
-				FLabel l = new FLabel("HelveticaStroke", "1000");
-				l.scale = cellh / (float)(l.textRect.height) * 0.3f;
-				labelScale = l.scale;
+				FLabel prizeLabel = new FLabel("HelveticaStroke", "1000");
+				prizeLabel.scale = cellh / prizeLabel.textRect.height * 0.3f;
+				labelScale = prizeLabel.scale;
 				
-				l.x = x * cellw + startx;
-				l.y = y * cellh + starty;
-				l.isVisible = false;
+				prizeLabel.x = col * cellw + startx;
+				prizeLabel.y = row * cellh + starty;
+				prizeLabel.isVisible = false;
 				
-				AddChild(l);
-				prizeLabels.Add(l);
-				l.color = new Color(1, 1, 0);
-				l.text = "X";
+				AddChild(prizeLabel);
+				prizeLabels.Add(prizeLabel);
+				prizeLabel.color = new Color(1, 1, 0);
+				prizeLabel.text = "X";
 				
-				FButton ash = new FButton("gift");
-				ash.SignalPress += new FButton.ButtonSignalDelegate(onGiftPress);
-				ash.data = q;
-				q++;
-				giftScale = cellh / (ash.sprite.height);
-				ash.scale = giftScale;
-				pressScale = ash.scale;
-				ash.x = x * cellw + startx;
-				ash.y = y * cellh + starty;
-				AddChild(ash);
-				giftButtons.Add(ash);
-				ash.alpha = 0;
+				FButton giftButton = new FButton("gift");
+				giftButton.SignalPress += new FButton.ButtonSignalDelegate(onGiftPress);
+				giftButton.data = index;
+				index++;
+				giftScale = cellh / (giftButton.sprite.height);
+				giftButton.scale = giftScale;
+				pressScale = giftButton.scale;
+				giftButton.x = col * cellw + startx;
+				giftButton.y = row * cellh + starty;
+				AddChild(giftButton);
+				giftButtons.Add(giftButton);
+				giftButton.alpha = 0;
 			}
 		}
 	}
@@ -220,25 +220,25 @@ public class GiftGame : ScrollingMenuPanel
 	{
 		
 		float cellw = viewWidth / 6.5f;
-		float cellh = viewHeight / (float)(6);
+		float cellh = viewHeight / 6f;
 		
 		float startx = -(cellw * columns) / 2f + cellw / 2f;
 		float starty = -(cellh * rows) / 2f + cellh / 2f;
-		int q = 0;
-		for (int y = 0; y < rows; y++)
+		int index = 0;
+		for (int row = 0; row < rows; row++)
 		{
-			for (int x = 0; x < columns; x++)
+			for (int col = 0; col < columns; col++)
 			{
-				FLabel l = prizeLabels[q];
-				l.scale = cellh / (float)(l.textRect.height) * 0.3f;
-				l.x = x * cellw + startx;
-				l.y = y * cellh + starty;
-				FButton ash = giftButtons[q];
-				q++;
-				ash.scale = giftScale;
-				ash.x = x * cellw + startx;
-				ash.y = y * cellh + starty;
-				ash.alpha = 0;
+				FLabel prizeLabel = prizeLabels[index];
+				prizeLabel.scale = cellh / prizeLabel.textRect.height * 0.3f;
+				prizeLabel.x = col * cellw + startx;
+				prizeLabel.y = row * cellh + starty;
+				FButton giftButton = giftButtons[index];
+				index++;
+				giftButton.scale = giftScale;
+				giftButton.x = col * cellw + startx;
+				giftButton.y = row * cellh + starty;
+				giftButton.alpha = 0;
 			}
 		}
 	}
@@ -249,20 +249,20 @@ public class GiftGame : ScrollingMenuPanel
 		dealPrizes();
 		layoutGrid();
 		
-		for (int x = prizeLabels.Count, q = 0; q < x; q++)
+		for (int count = prizeLabels.Count, index = 0; index < count; index++)
 		{
-			FButton ash = giftButtons[q];
-			FLabel l = prizeLabels[q];
-			ash.alpha = 0;
-			ash.scale = giftScale;
-			l.alpha = 0;
-			l.scale = labelScale;
-			l.isVisible = false;
-			l.MoveToFront();
-			ash.MoveToFront();
-			float s = (float)Utils.getRandomNumber() * 0.5f;
-			ash.alpha = 0;
-			Utils.delayed_grow(ash, giftScale, s);
+			FButton giftButton = giftButtons[index];
+			FLabel prizeLabel = prizeLabels[index];
+			giftButton.alpha = 0;
+			giftButton.scale = giftScale;
+			prizeLabel.alpha = 0;
+			prizeLabel.scale = labelScale;
+			prizeLabel.isVisible = false;
+			prizeLabel.MoveToFront();
+			giftButton.MoveToFront();
+			float delay = (float)Utils.getRandomNumber() * 0.5f;
+			giftButton.alpha = 0;
+			Utils.delayed_grow(giftButton, giftScale, delay);
 		}
 		canPick = true;
 		
@@ -276,8 +276,8 @@ public class GiftGame : ScrollingMenuPanel
 	{
 		TweenConfig a1 = new TweenConfig();
 		{
-			int vindex = (int)theButton.data;
-			FLabel theLabel = prizeLabels[vindex];
+			int labelIndex = (int)theButton.data;
+			FLabel theLabel = prizeLabels[labelIndex];
 			theLabel.alpha = 0;
 			float delay = (float)Utils.getRandomNumber() * 3f;
 			a1.setDelay(delay);
@@ -305,73 +305,72 @@ public class GiftGame : ScrollingMenuPanel
 	}
 	public void fadeOtherLabels()
 	{
-		for (int x = prizeLabels.Count, q = 0; q < x; q++)
+		for (int count = prizeLabels.Count, index = 0; index < count; index++)
 		{
-			if (q != pickedIndex)
+			if (index != pickedIndex)
 			{
-				FLabel l = prizeLabels[q];
-				TweenConfig a = new TweenConfig();
-				a.floatProp("alpha", 0);
-				a.setEaseType(EaseType.CubicIn);
+				FLabel prizeLabel = prizeLabels[index];
+				TweenConfig fade = new TweenConfig();
+				fade.floatProp("alpha", 0);
+				fade.setEaseType(EaseType.CubicIn);
 				
-				Go.to(l, .50f, a);
+				Go.to(prizeLabel, .50f, fade);
 			}
 		}
 	}
-	public void award(long c)
+	public void award(long credits)
 	{
 		
 		
-		game.playingField.SetCredits(c);
-		ServerLog.log("GIFT_GAME&win=" + c);
+		game.playingField.SetCredits(credits);
+		ServerLog.log("GIFT_GAME&win=" + credits);
 	}
 	
 	public void openGift(FButton theButton, float delay)
 	{
-		FButton theButton1 = theButton;
 		theButton.MoveToFront();
-		TweenConfig a = new TweenConfig();
-		a.setDelay(delay);
-		a.floatProp("x", 0);
-		a.floatProp("y", 0);
-		a.floatProp("scale", 2 * giftScale);
-		a.setEaseType(EaseType.CubicInOut);
-		a.onComplete(delegate (AbstractTween th)
+		TweenConfig openTween = new TweenConfig();
+		openTween.setDelay(delay);
+		openTween.floatProp("x", 0);
+		openTween.floatProp("y", 0);
+		openTween.floatProp("scale", 2 * giftScale);
+		openTween.setEaseType(EaseType.CubicInOut);
+		openTween.onComplete(delegate (AbstractTween th)
 					 {
 						 
-						 theButton1.alpha = 1;
-						 theButton1.isVisible = false;
-						 theButton1.scale = 0;
-						 int vindex = (int)theButton1.data;
-						 FLabel l = prizeLabels[vindex];
-						 l.color = new Color(1, 1, 0);
-						 l.isVisible = true;
-						 l.alpha = 1;
-						 l.scale = labelScale * 4;
-						 l.x = theButton1.x;
-						 l.y = theButton1.y;
-						 Utils.grow_size(l, l.scale);
+						 theButton.alpha = 1;
+						 theButton.isVisible = false;
+						 theButton.scale = 0;
+						 int labelIndex = (int)theButton.data;
+						 FLabel prizeLabel = prizeLabels[labelIndex];
+						 prizeLabel.color = new Color(1, 1, 0);
+						 prizeLabel.isVisible = true;
+						 prizeLabel.alpha = 1;
+						 prizeLabel.scale = labelScale * 4;
+						 prizeLabel.x = theButton.x;
+						 prizeLabel.y = theButton.y;
+						 Utils.grow_size(prizeLabel, prizeLabel.scale);
 						 closeButton.MoveToFront();
 						 Utils.delayed_grow(closeButton, closeButtonScale, 1);
 						 UtilsAudio.play_effect("snd_cash");
-						 long c = Convert.ToInt64(l.text);
+						 long credits = Convert.ToInt64(prizeLabel.text);
 						 
-						 award(c);
+						 award(credits);
 					 });
-		Go.to(theButton, 4 - 1, a);
+		Go.to(theButton, 4 - 1, openTween);
 	}
 	public void revealOtherGifts()
 	{
-		for (int x = prizeLabels.Count, q = 0; q < x; q++)
+		for (int count = prizeLabels.Count, index = 0; index < count; index++)
 		{
-			if (q != pickedIndex)
+			if (index != pickedIndex)
 			{
-				FButton a = giftButtons[q];
-				revealGift(a);
-				FLabel l = prizeLabels[q];
-				l.isVisible = true;
-				l.alpha = 0;
-				l.color = new Color(1, 1, 1);
+				FButton giftButton = giftButtons[index];
+				revealGift(giftButton);
+				FLabel prizeLabel = prizeLabels[index];
+				prizeLabel.isVisible = true;
+				prizeLabel.alpha = 0;
+				prizeLabel.color = new Color(1, 1, 1);
 				
 			}
 		}
@@ -385,8 +384,8 @@ public class GiftGame : ScrollingMenuPanel
 
 		UtilsAudio.play_button();
 		canPick = false;
-		int ss = (int)theButton.data;
-		pickedIndex = ss;
+		int index = (int)theButton.data;
+		pickedIndex = index;
 		Utils.grow_size(theButton, pressScale);
 		revealOtherGifts();
 		openGift(theButton, 4f);
@@ -403,41 +402,38 @@ public class GiftGame : ScrollingMenuPanel
 		nextButtonY = h / 2f;
 		nextButtonY -= rowStep / 2f;
 		nextButtonY = 0;
-		float kk = 6;
-		float tt = kk * rowStep;
-		nextButtonY += tt / 2;
+		float buttonRows = 6;
+		float buttonsHeight = buttonRows * rowStep;
+		nextButtonY += buttonsHeight / 2;
 		nextButtonY -= rowStep / 2f;
 		float bw = rowStep * 5f;
 		float bh = rowStep * 0.8f;
 		float cw = w * 0.7f;
 		float ch = h / 1f;
 		viewWidth = cw;
-		float mmw = (w - cw) / 2;
-		float mmh = (h - ch) / 2;
 		
 		
 		x = w / 2;
 		y = h / 2;
 		
-		FSprite ash = createBackground(cw, ch);
-		ash.color = new Color(0, 0.6f, 0);
+		FSprite background = createBackground(cw, ch);
+		background.color = new Color(0, 0.6f, 0);
 		
 		nextButtonY = -(h / 2f);
 		nextButtonY += rowStep / 2f;
-		float tz = 8;
-		float tempoo = nextButtonY;
-		FButton MyButton2 = createButton("CLOSE", bw / 2, bh);
-		MyButton2.SetColors(new Color(1, 0, .5f), new Color(1, 1, 1));
-		MyButton2.x = -(cw / 2);
-		MyButton2.x += bw / 2 / 2;
-		MyButton2.x += tz;
-		MyButton2.y += tz;
-		MyButton2.x = 0;
+		float margin = 8;
+		FButton closeBtn = createButton("CLOSE", bw / 2, bh);
+		closeBtn.SetColors(new Color(1, 0, .5f), new Color(1, 1, 1));
+		closeBtn.x = -(cw / 2);
+		closeBtn.x += bw / 2 / 2;
+		closeBtn.x += margin;
+		closeBtn.y += margin;
+		closeBtn.x = 0;
 		
 		
-		MyButton2.SignalPress += new FButton.ButtonSignalDelegate(onClosePress);
+		closeBtn.SignalPress += new FButton.ButtonSignalDelegate(onClosePress);
 		
-		closeButton = MyButton2;
+		closeButton = closeBtn;
 		closeButtonScale = closeButton.scale;
 		createGrid();
 		canPick = true;

@@ -15,18 +15,18 @@ public class MainMenu : ScrollingMenuPanel
 	   
 	  
 	public MainMenu(KenoGame theGame):base(theGame){
-		TextAsset tt = (TextAsset)Resources.Load("myversion", typeof(TextAsset));
-		if (tt != null)
+		TextAsset versionAsset = (TextAsset)Resources.Load("myversion", typeof(TextAsset));
+		if (versionAsset != null)
 		{
-			versionText = Utils.TRIM_EOL(tt.text);
+			versionText = Utils.TRIM_EOL(versionAsset.text);
 		}
            
 	}
 	public void slideIn()
 	{
-		float h = y ;
+		float targetY = y ;
 		y = -Futile.screen.height / 2f;
-		TweenConfig tc=new TweenConfig().floatProp("y",h);
+		TweenConfig tc=new TweenConfig().floatProp("y",targetY);
 		tc.setEaseType(EaseType.BackOut);
 		Go.to(this, 4f/10, tc);
 	}
@@ -46,20 +46,20 @@ public class MainMenu : ScrollingMenuPanel
 		string key = "TheCycleButton" + w + h;
 		if (!Futile.atlasManager.DoesContainElementWithName(key))
 		{
-			CItem hd = new CItem();
-			Texture2D tex = hd.glassBox((int)(w * Futile.resourceScale), (int)(h * Futile.resourceScale));
+			CItem boxMaker = new CItem();
+			Texture2D tex = boxMaker.glassBox((int)(w * Futile.resourceScale), (int)(h * Futile.resourceScale));
 			Futile.atlasManager.LoadAtlasFromTexture(key, tex);
 		}
-		FButton t = new FButton(key);
-		t.AddLabel("HelveticaStroke", txt, new Color(1, 1, 1));
+		FButton button = new FButton(key);
+		button.AddLabel("HelveticaStroke", txt, new Color(1, 1, 1));
 		
-		t.label.scale = h / t.label.textRect.height*0.4f;
-		t.label.SetAnchor(0.5f, 0.55f);
-		t.y = nextButtonY;
-		t.x = 0;
+		button.label.scale = h / button.label.textRect.height*0.4f;
+		button.label.SetAnchor(0.5f, 0.55f);
+		button.y = nextButtonY;
+		button.x = 0;
 		nextButtonY -= rowStep;
-		AddChild(t);
-		return t;
+		AddChild(button);
+		return button;
 		
 	}
 	 
@@ -73,88 +73,86 @@ public class MainMenu : ScrollingMenuPanel
 		nextButtonY = h / 2f;
 		nextButtonY -= rowStep / 2f;
 		nextButtonY = 0;
-		float kk = 5;
-		float tt = kk * rowStep;
-		nextButtonY += tt / 2;
+		float buttonRows = 5;
+		float buttonsHeight = buttonRows * rowStep;
+		nextButtonY += buttonsHeight / 2;
 		nextButtonY -= rowStep / 2f;
 		float bw = rowStep * 5f;
 		float bh = rowStep * 0.8f;
 		float cw = w  /2;
 		float ch = h / 1f;
-		float mmw = (w - cw) / 2;
-		float mmh = (h - ch) / 2;
 		x = w / 2;
 		y = h / 2;
-		FSliceSprite ash=createBackground(cw, ch);
-		ash.color = new Color(0, 0.6f, 0);
-		FButton t6 = createButton("GET MORE CREDITS", bw, bh);
-		t6.SetColors(new Color(0, 0.5f, 1), new Color(1, 1, 1));
-		t6.SignalPress += new FButton.ButtonSignalDelegate(onMoreCreditsPress);
-		FButton t9 = createButton("FREE GIFT GAME!", bw, bh);
-		t9.SetColors(new Color(0, 1, 0.5f), new Color(1, 1, 1));
-		t9.SignalPress += new FButton.ButtonSignalDelegate(onGiftGamePress);
+		FSliceSprite background=createBackground(cw, ch);
+		background.color = new Color(0, 0.6f, 0);
+		FButton moreCreditsButton = createButton("GET MORE CREDITS", bw, bh);
+		moreCreditsButton.SetColors(new Color(0, 0.5f, 1), new Color(1, 1, 1));
+		moreCreditsButton.SignalPress += new FButton.ButtonSignalDelegate(onMoreCreditsPress);
+		FButton giftGameButton = createButton("FREE GIFT GAME!", bw, bh);
+		giftGameButton.SetColors(new Color(0, 1, 0.5f), new Color(1, 1, 1));
+		giftGameButton.SignalPress += new FButton.ButtonSignalDelegate(onGiftGamePress);
 		
 		
-		FButton tlb = createButton("DEBUG MENU", bw, bh);
-		tlb.SignalPress += new FButton.ButtonSignalDelegate(onDebugMenuPress);
+		FButton debugMenuButton = createButton("DEBUG MENU", bw, bh);
+		debugMenuButton.SignalPress += new FButton.ButtonSignalDelegate(onDebugMenuPress);
 		
-		FButton t8 = createButton("GAME OPTIONS", bw, bh);
-		t8.SetColors(new Color(1, 0, .5f), new Color(1, 1, 1));
+		FButton optionsButton = createButton("GAME OPTIONS", bw, bh);
+		optionsButton.SetColors(new Color(1, 0, .5f), new Color(1, 1, 1));
 		
-		t8.SignalPress += new FButton.ButtonSignalDelegate(onOptionsPress);
-		
-		
-		FButton ttt2 = createButton("MORE GAMES", bw, bh);
-		ttt2.SetColors(new Color(.5f, 1, 0), new Color(1, 1, 1));
-		ttt2.SignalRelease += new FButton.ButtonSignalDelegate(onMoreGamesRelease);
+		optionsButton.SignalPress += new FButton.ButtonSignalDelegate(onOptionsPress);
 		
 		
+		FButton moreGamesButton = createButton("MORE GAMES", bw, bh);
+		moreGamesButton.SetColors(new Color(.5f, 1, 0), new Color(1, 1, 1));
+		moreGamesButton.SignalRelease += new FButton.ButtonSignalDelegate(onMoreGamesRelease);
 		
-		FButton ts = createButton("TIPS & HELP", bw, bh);
-		ts.SetColors(new Color(.5f, 0, 1), new Color(1, 1, 1));
 		
-		ts.SignalRelease += new FButton.ButtonSignalDelegate(onTipsRelease);
+		
+		FButton tipsButton = createButton("TIPS & HELP", bw, bh);
+		tipsButton.SetColors(new Color(.5f, 0, 1), new Color(1, 1, 1));
+		
+		tipsButton.SignalRelease += new FButton.ButtonSignalDelegate(onTipsRelease);
 		 
 		 
 		 
 		nextButtonY = -(h / 2f);
 
 		nextButtonY +=  rowStep/2f;
-		float tz = 8;
-		float tempoo = nextButtonY;
-		FButton TheMyButton2 = createButton("CLOSE", bw / 2, bh);
-		TheMyButton2.SetColors(new Color(1, 0, .5f), new Color(1, 1, 1));
-		TheMyButton2.x = -(cw/2);
-		TheMyButton2.x += bw / 2 / 2;
-		TheMyButton2.x += tz;
-		TheMyButton2.y += tz;
+		float margin = 8;
+		float closeRowY = nextButtonY;
+		FButton closeBtn = createButton("CLOSE", bw / 2, bh);
+		closeBtn.SetColors(new Color(1, 0, .5f), new Color(1, 1, 1));
+		closeBtn.x = -(cw/2);
+		closeBtn.x += bw / 2 / 2;
+		closeBtn.x += margin;
+		closeBtn.y += margin;
 		
 		
-		TheMyButton2.SignalPress += new FButton.ButtonSignalDelegate(onClosePress);
-		nextButtonY = tempoo;
+		closeBtn.SignalPress += new FButton.ButtonSignalDelegate(onClosePress);
+		nextButtonY = closeRowY;
 		
-		FButton p = createButton("EMAIL ME!", bw / 2, bh);
-		p.SetColors(new Color(0, 0.5f, 1), new Color(1, 1, 1));
-		p.x = (cw/2);
-		p.x -= bw / 2 / 2;
-		p.x -= tz;
-		p.y += tz;
+		FButton emailButton = createButton("EMAIL ME!", bw / 2, bh);
+		emailButton.SetColors(new Color(0, 0.5f, 1), new Color(1, 1, 1));
+		emailButton.x = (cw/2);
+		emailButton.x -= bw / 2 / 2;
+		emailButton.x -= margin;
+		emailButton.y += margin;
 		
 		
-		p.SignalPress += new FButton.ButtonSignalDelegate(onEmailPress);
-		p.SignalRelease += new FButton.ButtonSignalDelegate(onEmailRelease);
-		FLabel aaaa = new FLabel("Helvetica", versionText);
-		aaaa.scale = 8f / aaaa.textRect.height ;
-		aaaa.x = 0;
-		aaaa.y = -(h/2)+8;
-		AddChild(aaaa);
+		emailButton.SignalPress += new FButton.ButtonSignalDelegate(onEmailPress);
+		emailButton.SignalRelease += new FButton.ButtonSignalDelegate(onEmailRelease);
+		FLabel versionLabel = new FLabel("Helvetica", versionText);
+		versionLabel.scale = 8f / versionLabel.textRect.height ;
+		versionLabel.x = 0;
+		versionLabel.y = -(h/2)+8;
+		AddChild(versionLabel);
 		isScrollEnabled = false;
 		
 		
 		
 	}
 	 
-	public void onDismissPress(FButton thb)
+	public void onDismissPress(FButton theButton)
 	{
 		UtilsAudio.play_button();
 		closeMenu();
@@ -163,7 +161,7 @@ public class MainMenu : ScrollingMenuPanel
 	 
 	
 	 
-	public void onMoreCreditsPress(FButton thb)
+	public void onMoreCreditsPress(FButton theButton)
 	{
 		UtilsAudio.play_button();
 		
@@ -174,7 +172,7 @@ public class MainMenu : ScrollingMenuPanel
 		
 	}
 	 
-	public void onGiftGamePress(FButton thb)
+	public void onGiftGamePress(FButton theButton)
 	{
 		UtilsAudio.play_button();
 		closeMenu();
@@ -182,7 +180,7 @@ public class MainMenu : ScrollingMenuPanel
 		
 		game.giftGame.tryShow();
 	}
-	public void onDebugMenuPress(FButton thb)
+	public void onDebugMenuPress(FButton theButton)
 	{
 		UtilsAudio.play_button();
 
@@ -192,7 +190,7 @@ public class MainMenu : ScrollingMenuPanel
 	}
 	
 	 
-	public void onOptionsPress(FButton thb)
+	public void onOptionsPress(FButton theButton)
 	{
 		UtilsAudio.play_button();
 		
@@ -202,7 +200,7 @@ public class MainMenu : ScrollingMenuPanel
 	}
 	
 	
-	public void onMoreGamesRelease(FButton thb)
+	public void onMoreGamesRelease(FButton theButton)
 	{
 		closeMenu();
 
@@ -214,7 +212,7 @@ public class MainMenu : ScrollingMenuPanel
 		 
 		
 	}
-	public void onTipsRelease(FButton thb)
+	public void onTipsRelease(FButton theButton)
 	{
 		closeMenu();
 
@@ -230,15 +228,15 @@ public class MainMenu : ScrollingMenuPanel
 					
 		
 	}
-	public void onEmailPress(FButton thb)
+	public void onEmailPress(FButton theButton)
 	{
 		pressTime = Utils.getTimestamp();
 	}
-	public void onEmailRelease(FButton thb)
+	public void onEmailRelease(FButton theButton)
 	{
-		double lt = Utils.getTimestamp();
-		double d = lt - pressTime;
-		if (d > 3)
+		double now = Utils.getTimestamp();
+		double heldTime = now - pressTime;
+		if (heldTime > 3)
 		{
 			closeMenu();
 			UtilsAudio.play_button();
@@ -251,7 +249,7 @@ public class MainMenu : ScrollingMenuPanel
 	}
 	 
 	 
-	public void onClosePress(FButton thb)
+	public void onClosePress(FButton theButton)
 	{
 		closeMenu();
 		UtilsAudio.play_button();

@@ -21,19 +21,19 @@ public class RedeemCode : InfoPopup
 
     public void  createUpdateButtons(float width, float height)
 {
-    float o2a = 16;
-    float o2b = panelWidth / 5;
-    FButton MyButton2 = Creset.Button("UPDATE NOW", o2a, 0.6f);
-    MyButton2.x = 0;
-    MyButton2.y = -panelHeight / 2f + o2a;
+    float buttonSize = 16;
+    float laterButtonX = panelWidth / 5;
+    FButton updateNowButton = Creset.Button("UPDATE NOW", buttonSize, 0.6f);
+    updateNowButton.x = 0;
+    updateNowButton.y = -panelHeight / 2f + buttonSize;
     
-    AddChild(MyButton2);
-    FButton MyButton21 = Creset.Button("UPDATE LATER", o2a, 0.6f);
-    MyButton21.x = o2b;
-    MyButton21.y = -panelHeight / 2f + o2a;
+    AddChild(updateNowButton);
+    FButton updateLaterButton = Creset.Button("UPDATE LATER", buttonSize, 0.6f);
+    updateLaterButton.x = laterButtonX;
+    updateLaterButton.y = -panelHeight / 2f + buttonSize;
     
-    MyButton21.SignalRelease += new FButton.ButtonSignalDelegate(this.HandleInfoDismissed);
-    AddChild(MyButton21);
+    updateLaterButton.SignalRelease += new FButton.ButtonSignalDelegate(this.HandleInfoDismissed);
+    AddChild(updateLaterButton);
      
     
 }
@@ -95,16 +95,15 @@ public class RedeemCode : InfoPopup
         {
          
           if (keyboard.done) {
-              string s1 = keyboard.text;
-                string s = keyboard.text;
+                string code = keyboard.text;
                 if (keyboard.text.Length > 16)
                 {
-                    s = keyboard.text.Substring(0,16);
+                    code = keyboard.text.Substring(0,16);
                     
                 }
 
 
-                bodyLabel.text = s;
+                bodyLabel.text = code;
               
               
               
@@ -117,14 +116,14 @@ public class RedeemCode : InfoPopup
                 
                 if (keyboard.active)
                 {
-                    string s = keyboard.text;
+                    string code = keyboard.text;
                   
                     if (keyboard.text.Length > 16)
                     {
-                        s = keyboard.text.Substring(0, 16);
+                        code = keyboard.text.Substring(0, 16);
 
                     }
-                    bodyLabel.text = s;
+                    bodyLabel.text = code;
                     typing = true;
                 }
                 
@@ -139,9 +138,9 @@ public class RedeemCode : InfoPopup
         titleLabel.text = "SENDING OUT";
         
                
-        string s1 =AppSettings.GetApiBaseUrl();
+        string baseUrl =AppSettings.GetApiBaseUrl();
         
-	    string url = s1+"/webcheck.php?q=" + Uri.EscapeDataString(bodyLabel.text ?? "");
+	    string url = baseUrl+"/webcheck.php?q=" + Uri.EscapeDataString(bodyLabel.text ?? "");
 	    request = new FileDownloader();
         
         request.startDownload(url);
@@ -192,34 +191,33 @@ public class RedeemCode : InfoPopup
         }
         else
         {
-            string g = this.request.getText();
+            string response = this.request.getText();
  
-            long s;
-            if (!long.TryParse(g, out s))
+            long replyValue;
+            if (!long.TryParse(response, out replyValue))
             {
-                s = -1;
+                replyValue = -1;
                 this.titleLabel.text = "ERROR";
             }
 
-            if(s==0){
+            if(replyValue==0){
 
                 this.titleLabel.text = "CODE HAS BEEN USED";
 
             }
-            if (s ==1)
+            if (replyValue ==1)
             {
                 this.titleLabel.text = "BAD CODE";
             }
             
-               if (s >10)
+               if (replyValue >10)
                {
 
-                long ss = s;
                    
-                   this.titleLabel.text = "AWARD " + ss+" CREDITS";
+                   this.titleLabel.text = "AWARD " + replyValue+" CREDITS";
                
 
-                   this.award(ss);
+                   this.award(replyValue);
            
             }
 
