@@ -58,7 +58,7 @@ namespace MiniJSON
 				return list;
 			case JTokenType.Integer:
 				object number = ((JValue)token).Value;
-				return number is long ? number : (object)(double)token;
+				return number is long ? number : (double)token;
 			case JTokenType.Float:
 				return (double)token;
 			case JTokenType.Boolean:

@@ -46,8 +46,8 @@ public class ChipStore : ScrollingMenuPanel
 		string key = "TheCycleButton" + w + h;
 		if (!Futile.atlasManager.DoesContainElementWithName(key))
 		{
-			CItem hd = new CItem();
-			Futile.atlasManager.LoadAtlasFromTexture(key, hd.glassBox((int)(w * Futile.resourceScale), (int)(h * Futile.resourceScale)));
+			CItem item = new CItem();
+			Futile.atlasManager.LoadAtlasFromTexture(key, item.glassBox((int)(w * Futile.resourceScale), (int)(h * Futile.resourceScale)));
 		}
 		FButton t = new FButton(key);
 		t.AddLabel("HelveticaStroke", text, new Color(1, 1, 1));
