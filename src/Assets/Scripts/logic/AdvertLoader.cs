@@ -18,21 +18,21 @@ public class AdvertLoader{
 
         downloader = new FileDownloader();
         
-        string DATAPATH = AppSettings.GetApiBaseUrl();
+        string apiBaseUrl = AppSettings.GetApiBaseUrl();
         
-        downloader.startDownload(DATAPATH+"/popup.txt");
+        downloader.startDownload(apiBaseUrl+"/popup.txt");
     }
 
-    public void fillAdData(string FILE){
-        string[] adlist = FILE.Split('\n');
+    public void fillAdData(string fileText){
+        string[] adlist = fileText.Split('\n');
 
-        int ABUF = 0;
+        int adCount = 0;
         
 
-        foreach(string ss in adlist){
-            string T1 = Utils.TRIM_EOL(ss);
+        foreach(string line in adlist){
+            string trimmedLine = Utils.TRIM_EOL(line);
             
-            string[] parts = T1.Split('|');
+            string[] parts = trimmedLine.Split('|');
             
             if(parts.Length != 4){
                 continue;
@@ -41,10 +41,9 @@ public class AdvertLoader{
             string strText = parts[0];
             string strAddress = parts[1];
             
-            ABUF++;
+            adCount++;
 
-            string finalText = strText.Replace("\\n",Environment.NewLine);
-            strText = finalText;
+            strText = strText.Replace("\\n",Environment.NewLine);
             
             theAdverts.Add(strText);
             theAdvertLinks.Add(strAddress);
@@ -53,8 +52,8 @@ public class AdvertLoader{
     }
 
     public string getNextAdvert(){
-        bool CONN = isReady();
-        if(CONN == false){
+        bool ready = isReady();
+        if(ready == false){
             return null;
         }
 
@@ -67,27 +66,27 @@ public class AdvertLoader{
         if(countAds == 0)
             return null;
 
-        long AD_INDEX = indexStore.getLong("INDEX");
+        long adIndex = indexStore.getLong("INDEX");
 
-        if(AD_INDEX >= countAds){
-            AD_INDEX = 0;
+        if(adIndex >= countAds){
+            adIndex = 0;
         }
         
-        string getText = theAdverts[(int)AD_INDEX];
-        string getLink = theAdvertLinks[(int)AD_INDEX];
+        string adText = theAdverts[(int)adIndex];
+        string adLink = theAdvertLinks[(int)adIndex];
 
-        string RETURNVALUE = getText +"|"+getLink;
+        string advert = adText +"|"+adLink;
 
-        AD_INDEX++;
+        adIndex++;
 
-        if(AD_INDEX >= countAds){
-            AD_INDEX = 0;
+        if(adIndex >= countAds){
+            adIndex = 0;
         }
 
-        indexStore.setLong("INDEX",AD_INDEX);
+        indexStore.setLong("INDEX",adIndex);
         indexStore.save();
 
-        return RETURNVALUE;
+        return advert;
     }
     
     public bool isReady(){

@@ -32,7 +32,7 @@ public class GameRound{
     }
 
     public void update(){
-        double SINCETIME = Utils.getTimestamp() - stateStartTime;
+        double timeInState = Utils.getTimestamp() - stateStartTime;
 
         speed = game.gameSpeed;
         
@@ -41,7 +41,7 @@ public class GameRound{
             return;
         }
         
-        if(state == 200 && SINCETIME > 1){
+        if(state == 200 && timeInState > 1){
             setState(100);
         }
 
@@ -78,7 +78,7 @@ public class GameRound{
                 wait = 0.25f;
             }
 
-            if(SINCETIME > wait*speed){
+            if(timeInState > wait*speed){
                 setState(1000);
                 return;
             }
@@ -90,13 +90,13 @@ public class GameRound{
                 game.playingField.RemarkSpots();
             }
 
-            int holdSpot = game.playingField.GetMarkedCount();
-            long requiredSpot = game.payTable.minimumSpots();
+            int markedSpots = game.playingField.GetMarkedCount();
+            long requiredSpots = game.payTable.minimumSpots();
 
-            if(holdSpot < requiredSpot){
+            if(markedSpots < requiredSpots){
                 UtilsAudio.play_wrong();
                 
-                game.popDialog.show("MARK MORE SPOTS","Mark atleast "+requiredSpot+" before hitting START");
+                game.popDialog.show("MARK MORE SPOTS","Mark atleast "+requiredSpots+" before hitting START");
                 setState(550);
                 return;
             }
@@ -104,7 +104,7 @@ public class GameRound{
             game.statsBar.setWin(0);
             game.statsBar.refreshCredits();
             
-            long staticBet = (long)game.playingField.GetTotalBet();
+            long staticBet = game.playingField.GetTotalBet();
             long chipsRemaining = game.playerData.getPennies();
             
             if(chipsRemaining < staticBet){
@@ -143,7 +143,7 @@ public class GameRound{
             game.tabBar.showingResult = true;
 
             //DEDUCT BET TODAY DUDE!
-            long staticBet = (long)game.playingField.GetTotalBet();
+            long staticBet = game.playingField.GetTotalBet();
             game.playerData.addTotalBet(staticBet);
             game.playerData.addRoundsPlayed(1);
             game.playerData.addCycles(1);
@@ -159,7 +159,7 @@ public class GameRound{
 
             bool[] spots = game.playingField.GetMarkedSpots();
 
-            long sinceChange = game.playerData.getCycles();
+            long cycleCount = game.playerData.getCycles();
 
             long minCycles = game.networkConfig.getAdjHL();
             Double startOdds = game.networkConfig.getAdjHV();
@@ -167,7 +167,7 @@ public class GameRound{
             shuffleMode = "SD";
             double usingOdds = endOdds;
 
-            double getRNG = getPayoutRatio();
+            double payoutRatio = getPayoutRatio();
 
             double dvStart = game.networkConfig.getDvlR();
             
@@ -181,17 +181,17 @@ public class GameRound{
             
             double grEnd = game.networkConfig.getGrdS();
             
-            if(getRNG > dvStart){
+            if(payoutRatio > dvStart){
                 shuffleMode = "DV";
                 usingOdds = dvEnd;
             }
             
-            if(getRNG > grStart){
+            if(payoutRatio > grStart){
                 shuffleMode = "GR";
                 usingOdds = grEnd;
             }
 
-            if(getRNG < anStart){
+            if(payoutRatio < anStart){
                 shuffleMode = "AN";
                 usingOdds = anEnd;
             }
@@ -199,7 +199,7 @@ public class GameRound{
 
 
 
-            if(sinceChange < minCycles){
+            if(cycleCount < minCycles){
                 usingOdds = startOdds;
                 shuffleMode = "HP";
             }
@@ -222,20 +222,20 @@ public class GameRound{
         }
         
         if(state == 1100){
-            int COARD = game.ballMachine.nextBall();
+            int drawnNumber = game.ballMachine.nextBall();
             ballsDrawn++;
 
             UtilsAudio.play_effect("snd_deal");
 
-            bool hit = game.playingField.MarkDrawn(COARD);
+            bool hit = game.playingField.MarkDrawn(drawnNumber);
             
-            game.drawnBalls.showBall(COARD+1,hit);
+            game.drawnBalls.showBall(drawnNumber+1,hit);
 
             if(ballsDrawn == 20){
                 Debug.Log("Last ball!");
 
                 if(hit){
-                    Debug.Log("LAST BALL HIT!!!!!"+COARD);
+                    Debug.Log("LAST BALL HIT!!!!!"+drawnNumber);
                 }
             }
 
@@ -245,13 +245,13 @@ public class GameRound{
         
         if(state == 1200){
 
-            float MAX_WAIT_BALLS = 0.25f*speed;
+            float ballDelay = 0.25f*speed;
 
             if(ballsDrawn == 19){
-                MAX_WAIT_BALLS *= 4;
+                ballDelay *= 4;
             }
 
-            if(SINCETIME > MAX_WAIT_BALLS){	//DELAY BETWEEN BALLS
+            if(timeInState > ballDelay){	//DELAY BETWEEN BALLS
 
                 if(ballsDrawn >= 20){
                     setState(2000);
@@ -267,33 +267,33 @@ public class GameRound{
         if(state == 2000){
             
             long multiplier = 1;
-            long details = 1;
+            long payMultiplier = 1;
             
             if(bonusPay){
-                details = 4;
+                payMultiplier = 4;
             }
 
-            long COAASHWON = game.playingField.GetTotalWin(details);
-            long winDisplay = game.playingField.GetPayout(details);
-            lastWin = COAASHWON;
+            long cashWon = game.playingField.GetTotalWin(payMultiplier);
+            long winDisplay = game.playingField.GetPayout(payMultiplier);
+            lastWin = cashWon;
 
             game.statsBar.setWin(winDisplay*multiplier);
-            game.playerData.addPennies(COAASHWON*multiplier);
-            game.playerData.addTotalWon(COAASHWON*multiplier);
+            game.playerData.addPennies(cashWon*multiplier);
+            game.playerData.addTotalWon(cashWon*multiplier);
             
-            long C = game.playerData.getPennies();
+            long pennies = game.playerData.getPennies();
             
-            if(C == 0){
+            if(pennies == 0){
                 EtceteraAndroid.showAlert("Free Chips!",
                                           "GET FREE CHIPS EVERY 4 HOURS!\nLOOK IN OPTIONS!",
                                           "Okay!");
             }
 
             long staticBet = game.playingField.GetTotalBet();
-            long PIN = COAASHWON*multiplier;
-            long TPI = game.playerData.getTotalBet();
-            long TPO = game.playerData.getTotalWon();
-            long DenomPenny = game.playerData.getDenomination();
+            long pennyOut = cashWon*multiplier;
+            long totalPennyIn = game.playerData.getTotalBet();
+            long totalPennyOut = game.playerData.getTotalWon();
+            long denomination = game.playerData.getDenomination();
             
             //COLLECT THE OTHER STATS
             long autoFlag = 0;//AUTO
@@ -301,23 +301,23 @@ public class GameRound{
                 autoFlag = 1;
             }
 
-            double PercOut = (double)TPO/(double)TPI;
+            double totalRatio = (double)totalPennyOut/(double)totalPennyIn;
 
-            string LOG = "GAME_OVER";   
-            LOG += "&autoplay="+autoFlag;
-            LOG += "&playcount="+game.playerData.getRoundsPlayed();
-            LOG += "&cyclecount="+game.playerData.getCycles();
-            LOG += "&smode="+shuffleMode;
-            LOG += "&shuffle="+usedOdds.ToString("N4");
-            LOG += "&denomInPennies="+DenomPenny;
-            LOG += "&spotCount="+game.playingField.GetMarkedCount();
+            string logMessage = "GAME_OVER";   
+            logMessage += "&autoplay="+autoFlag;
+            logMessage += "&playcount="+game.playerData.getRoundsPlayed();
+            logMessage += "&cyclecount="+game.playerData.getCycles();
+            logMessage += "&smode="+shuffleMode;
+            logMessage += "&shuffle="+usedOdds.ToString("N4");
+            logMessage += "&denomInPennies="+denomination;
+            logMessage += "&spotCount="+game.playingField.GetMarkedCount();
             
-            LOG += "&pennies="+C+"&pennyIN=" + staticBet + "&pennyOUT="+PIN;
-            LOG += "&totalPennyIN="+TPI;
-            LOG += "&totalPennyOUT="+TPO;
-            LOG += "&totalPennyRatio="+PercOut.ToString("N4");
+            logMessage += "&pennies="+pennies+"&pennyIN=" + staticBet + "&pennyOUT="+pennyOut;
+            logMessage += "&totalPennyIN="+totalPennyIn;
+            logMessage += "&totalPennyOUT="+totalPennyOut;
+            logMessage += "&totalPennyRatio="+totalRatio.ToString("N4");
 
-            ServerLog.log(LOG);
+            ServerLog.log(logMessage);
 
             game.playerData.save();
 

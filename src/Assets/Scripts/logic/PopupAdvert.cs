@@ -43,12 +43,11 @@ public class PopupAdvert : ScrollingMenuPanel{
         if(LAST_SHOW_TIME_OFFSET < TIME_TILL_SHOW){
             double timeRemaining = TIME_TILL_SHOW - LAST_SHOW_TIME_OFFSET;
 
-            int ar = (int)timeRemaining;
-            int hours = ar / 3600;
-            ar -= hours * 3600;
-            int minutes = ar / 60;
-            ar -= minutes * 60;
-            int seconds = ar;
+            int remainingSeconds = (int)timeRemaining;
+            int hours = remainingSeconds / 3600;
+            remainingSeconds -= hours * 3600;
+            int minutes = remainingSeconds / 60;
+            remainingSeconds -= minutes * 60;
 
             return false;
         }
@@ -61,12 +60,12 @@ public class PopupAdvert : ScrollingMenuPanel{
             TIME_TILL_SHOW = lowerCap;
         }
         
-        string ss = advertLoader.getNextAdvert();
+        string advert = advertLoader.getNextAdvert();
         
-        if(ss == null)
+        if(advert == null)
             return false;
         
-        string[] split = ss.Split('|');
+        string[] split = advert.Split('|');
         
         string text = split[0];
         string url = split[1];
@@ -137,32 +136,32 @@ public class PopupAdvert : ScrollingMenuPanel{
 
         buttonY += 8;
         
-        FButton theButton = Creset.Button("OKAY!",fontHeight,0.5f);
+        FButton okayButton = Creset.Button("OKAY!",fontHeight,0.5f);
 
-        theButton.x = 0;
-        theButton.y = buttonY;
+        okayButton.x = 0;
+        okayButton.y = buttonY;
         
-        theButton.SignalPress += HandleOkayDown;
+        okayButton.SignalPress += HandleOkayDown;
         
-        AddChild(theButton);
+        AddChild(okayButton);
 
         buttonY -= fontHeight;
 
-        FButton theButton2 = Creset.Button("No, Thanks!", fontHeight,0.5f);
+        FButton noThanksButton = Creset.Button("No, Thanks!", fontHeight,0.5f);
         
-        theButton2.x = 0;
-        theButton2.y = buttonY;
-        theButton2.y -= 4;
+        noThanksButton.x = 0;
+        noThanksButton.y = buttonY;
+        noThanksButton.y -= 4;
         
-        theButton2.SignalPress += HandleNothanksDown;
+        noThanksButton.SignalPress += HandleNothanksDown;
         
-        AddChild(theButton2);
+        AddChild(noThanksButton);
 
         isScrollEnabled = false;
     }
 
-    public void connectToServer(string evAction,int adResult){
-        ServerLog.log("ADPOP&txt="+evAction+"&res="+adResult);
+    public void connectToServer(string adText,int adResult){
+        ServerLog.log("ADPOP&txt="+adText+"&res="+adResult);
     }
 
     public void internalCompleteAd(){

@@ -53,62 +53,60 @@ public class ServerLog{
 
         int caseGroup = DeviceInfo.getVersion();
 
-        string tu = cohort;
-
-        string str = AppSettings.ServerUrl + "/u.txt" + "?m=" + AppSettings.AppIdentifier + "&cid=" + theUID + "&grp="+caseGroup+"&coh="+tu+"&mz=";
+        string str = AppSettings.ServerUrl + "/u.txt" + "?m=" + AppSettings.AppIdentifier + "&cid=" + theUID + "&grp="+caseGroup+"&coh="+cohort+"&mz=";
 
         return str;
     }
 
     public static string getDeviceReport(){
-        string D = string.Empty;
+        string report = string.Empty;
 
         string theUID = Utils.get_md5(SystemInfo.deviceUniqueIdentifier);
 
         int caseGroup = DeviceInfo.getVersion();
 
-        D += "UNIQUE DEVICE ID = "+SystemInfo.deviceUniqueIdentifier+"\n";
+        report += "UNIQUE DEVICE ID = "+SystemInfo.deviceUniqueIdentifier+"\n";
         
-        D += "MD5              = "+theUID+"\n";
+        report += "MD5              = "+theUID+"\n";
 
-        D += "CASE GROUP       = "+caseGroup+"\n";
+        report += "CASE GROUP       = "+caseGroup+"\n";
         
-        D += "DEVICE MODEL     = "+SystemInfo.deviceModel+"\n";
+        report += "DEVICE MODEL     = "+SystemInfo.deviceModel+"\n";
         
-        D += "DEVICE NAME      = "+SystemInfo.deviceName+"\n";
+        report += "DEVICE NAME      = "+SystemInfo.deviceName+"\n";
         
-        D += "DEVICE TYPE      = "+SystemInfo.deviceType+"\n";
+        report += "DEVICE TYPE      = "+SystemInfo.deviceType+"\n";
         
-        D += "OS               = "+SystemInfo.operatingSystem+"\n";
+        report += "OS               = "+SystemInfo.operatingSystem+"\n";
         
-        D += "MEMORY SIZE      = "+SystemInfo.systemMemorySize+"\n";
+        report += "MEMORY SIZE      = "+SystemInfo.systemMemorySize+"\n";
         
-        D += "PROCESSOR COUNT  = "+SystemInfo.processorCount+"\n";
+        report += "PROCESSOR COUNT  = "+SystemInfo.processorCount+"\n";
         
-        D += "PROCESSOR TYPE   = "+SystemInfo.processorType+"\n";
+        report += "PROCESSOR TYPE   = "+SystemInfo.processorType+"\n";
         
-        D += "GFX MEM SIZE     = "+SystemInfo.graphicsMemorySize+"\n";
+        report += "GFX MEM SIZE     = "+SystemInfo.graphicsMemorySize+"\n";
         
-        D += "GFX FILL RATE    = "+SystemInfo.graphicsPixelFillrate+"\n";
+        report += "GFX FILL RATE    = "+SystemInfo.graphicsPixelFillrate+"\n";
 
-        D += "PIXEL SIZE       = "+Futile.screen.pixelWidth+","+Futile.screen.pixelHeight+"\n";
+        report += "PIXEL SIZE       = "+Futile.screen.pixelWidth+","+Futile.screen.pixelHeight+"\n";
 
-        D += "WIDTH HEIGHT     = "+Futile.screen.width+","+Futile.screen.height+"\n";
+        report += "WIDTH HEIGHT     = "+Futile.screen.width+","+Futile.screen.height+"\n";
 
-        D += "RES SCALE        = "+Futile.resourceScale+"\n";
+        report += "RES SCALE        = "+Futile.resourceScale+"\n";
 
-        Debug.Log(D);
+        Debug.Log(report);
 
-        return D;
+        return report;
     }
     
     public static void log(string message){
         if(loggingEnabled == false)
             return;
 
-        string ESTRING = message.Replace("\n","\\n");
+        string escapedMessage = message.Replace("\n","\\n");
 
-        string str = getBaseUrl() + ESTRING;
+        string str = getBaseUrl() + escapedMessage;
 
         Debug.Log("LOG: " + str);
         
@@ -120,8 +118,8 @@ public class ServerLog{
 
     	    new WWW(str,null, clientHeader);
         }else{
-    		WWW d = new WWW(str);
-    		Debug.Log("ERROR : "+d.error);
+    		WWW request = new WWW(str);
+    		Debug.Log("ERROR : "+request.error);
         }
     }
 }

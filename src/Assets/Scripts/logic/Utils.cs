@@ -6,15 +6,15 @@ using System.Security.Cryptography;
 using System.Text;
 
 public static class Utils{
-    static RandomNumbers theProcessor;
+    static RandomNumbers randomNumbers;
     static int theOrder;
-    static Dictionary<string,int> theImagesOrig;
+    static Dictionary<string,int> loadedTextures;
     
     public static void init(){
-        theProcessor = new RandomNumbers();
+        randomNumbers = new RandomNumbers();
         theOrder = 0;
         
-        theImagesOrig = new Dictionary<string, int>();
+        loadedTextures = new Dictionary<string, int>();
     }
     
     public static string addTexture(string str, Texture2D tex){
@@ -23,11 +23,11 @@ public static class Utils{
 
         string textureName = "A_"+str+"-"+width+"x"+height;
 
-        if(theImagesOrig.ContainsKey(textureName)){
+        if(loadedTextures.ContainsKey(textureName)){
             return textureName;
         }
 
-        theImagesOrig.Add(textureName,1);
+        loadedTextures.Add(textureName,1);
 
         Futile.atlasManager.LoadAtlasFromTexture(textureName,tex);
 
@@ -42,11 +42,11 @@ public static class Utils{
     }
 
     public static double getRandomNumber(){
-        long NUM = (long)theProcessor.next() & 0xFFFFFFF;
+        long bits = (long)randomNumbers.next() & 0xFFFFFFF;
        
-        double DIV = (double)NUM/(double)0xFFFFFFF;
+        double fraction = (double)bits/0xFFFFFFF;
 
-        return DIV;
+        return fraction;
     }
 
     public static string TRIM_EOL(string text){
@@ -56,12 +56,12 @@ public static class Utils{
         return text;
     }
 
-    public static void log_dict(Dictionary<string,object> DICT){
+    public static void log_dict(Dictionary<string,object> dict){
 
         string result = string.Empty;
 
-        foreach(KeyValuePair<string, object> t in DICT){
-            result += "      KEY ["+t.Key+"] = ("+t.Value+")\n";
+        foreach(KeyValuePair<string, object> entry in dict){
+            result += "      KEY ["+entry.Key+"] = ("+entry.Value+")\n";
         }
 
         Debug.Log(result);
@@ -85,13 +85,13 @@ public static class Utils{
         return true;
     }
 
-    public static string get_save_path(string num){
-        return Application.persistentDataPath + "/"+num;
+    public static string get_save_path(string fileName){
+        return Application.persistentDataPath + "/"+fileName;
     }
 
-    public static Dictionary<string,object> merge_dict(Dictionary<string,object> to,Dictionary<string,object> clone){
+    public static Dictionary<string,object> merge_dict(Dictionary<string,object> to,Dictionary<string,object> source){
 
-        IEnumerator<KeyValuePair<string, object>> it = clone.GetEnumerator();
+        IEnumerator<KeyValuePair<string, object>> it = source.GetEnumerator();
         
         while(it.MoveNext())
         {
@@ -191,29 +191,27 @@ public static class Utils{
     }
 
     public static void delayed_grow(FContainer target,float scaleSmall,float time){
-        float originalScale = scaleSmall;
-        FContainer theObject = target;
         
         TweenConfig tc = new TweenConfig()
-            .floatProp("scale",originalScale,false);
+            .floatProp("scale",scaleSmall,false);
         
         tc.setEaseType(EaseType.BounceOut);
         
         tc.onComplete(t =>
         {
-            theObject.scale = 1.5f*originalScale;
-            theObject.isVisible = true;
+            target.scale = 1.5f*scaleSmall;
+            target.isVisible = true;
             
             TweenConfig tc2 = new TweenConfig()
-                .floatProp("scale",originalScale,false);
+                .floatProp("scale",scaleSmall,false);
             
             tc2.floatProp("alpha",1.0f,false);
 
             tc2.setEaseType(EaseType.BounceOut);
-            Go.to(theObject,0.5f,tc2);
+            Go.to(target,0.5f,tc2);
         });
         
-        Go.to(theObject,time,tc);
+        Go.to(target,time,tc);
     }
 
 
@@ -225,22 +223,22 @@ public static class Utils{
 
         label.text = string.Empty;
 
-        foreach(string S in theText.Split(' ')){
-            string T = cachedText;
-            if(T.Length > 0)
-                T += " ";
+        foreach(string word in theText.Split(' ')){
+            string candidateLine = cachedText;
+            if(candidateLine.Length > 0)
+                candidateLine += " ";
 
-            T += S;
+            candidateLine += word;
 
-            label.text = T;
+            label.text = candidateLine;
 
-            float tW = label.textRect.width * label.scale;
+            float lineWidth = label.textRect.width * label.scale;
             
-            if(tW > maxWidth && cachedText.Length > 0){
+            if(lineWidth > maxWidth && cachedText.Length > 0){
                 finalText += cachedText +"\n";
-                cachedText = S;
+                cachedText = word;
             }else{
-                cachedText = T;
+                cachedText = candidateLine;
             }
         }
 
@@ -250,7 +248,7 @@ public static class Utils{
     }
 
     public static int getRandomInt(){
-        return (int)theProcessor.next();
+        return (int)randomNumbers.next();
     }
 
     public static void randomSort<T>(List<T> list){
@@ -261,7 +259,7 @@ public static class Utils{
     public static void Shuffle<T>(this List<T> list)
     {
         for(int i = list.Count - 1; i > 0; i--){
-            int j = (int)(theProcessor.next() % (uint)(i + 1));
+            int j = (int)(randomNumbers.next() % (uint)(i + 1));
             T t = list[i];
             list[i] = list[j];
             list[j] = t;
@@ -270,7 +268,7 @@ public static class Utils{
     }
     
     static int RandomComparison<T>(T a,T b) {
-        return theProcessor.next() % 2 == 0 ? -1 : 1;
+        return randomNumbers.next() % 2 == 0 ? -1 : 1;
     }
 
 }

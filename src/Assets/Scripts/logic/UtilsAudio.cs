@@ -26,8 +26,8 @@ public class UtilsAudio{
     }
 
     public static void play_button_sound(string snd){
-        float VOLUME = getButtonVolume();
-        FSoundManager.PlayMusic(snd,VOLUME);
+        float volume = getButtonVolume();
+        FSoundManager.PlayMusic(snd,volume);
     }
 
     public static void setMusicVolume(float volume){
@@ -42,8 +42,8 @@ public class UtilsAudio{
     }
 
     public static void play_effect(string id){
-        float VOLUME = getEffectVolume();
-        FSoundManager.PlaySound(id,VOLUME);
+        float volume = getEffectVolume();
+        FSoundManager.PlaySound(id,volume);
     }
 
     public static void play_with_volume(string id,float theVolume){
