@@ -1,7 +1,7 @@
 using UnityEngine;
 
 public class DeviceInfo {
-	private static int cachedVersion = -1;	// cached version
+	private static int cachedHashGroup = -1;	// cached hash group
 	private static string hexUdid = null;	// udid in hex form
 
 	public DeviceInfo() {
@@ -19,11 +19,11 @@ public class DeviceInfo {
 		return hexUdid;
 	}
 	
-	public static int getVersion() {
-		if ( cachedVersion == -1 ) {
+	public static int getHashGroup() {
+		if ( cachedHashGroup == -1 ) {
 			int hashGroup = Utils.get_hash_group (SystemInfo.deviceUniqueIdentifier);
-			cachedVersion = hashGroup;
+			cachedHashGroup = hashGroup;
 		}
-		return cachedVersion;
+		return cachedHashGroup;
 	}
 }

@@ -6,7 +6,7 @@ using UnityEngine;
 public class KenoCard {
 	private int slotCount = 3;		// 3-jacks
 
-	public int cardNumber;
+	public int bet;
 	private bool marked;
 	private string filePath;
 
@@ -16,7 +16,7 @@ public class KenoCard {
 	public int[] slotC;
 	
 	public KenoCard() {
-		cardNumber = 1;
+		bet = 1;
 		marked = false;
 		clearSpots();
 		
@@ -256,17 +256,17 @@ public class KenoCard {
 		}
 	}
 	
-	public void setCardNumber(int number) {
-		cardNumber = number;
+	public void setBet(int number) {
+		bet = number;
 	}
 
-	public int nextCardNumber() {
-		cardNumber++;
-		if ( cardNumber > 70 ) {
-			cardNumber = 70;
+	public int raiseBet() {
+		bet++;
+		if ( bet > 70 ) {
+			bet = 70;
 		}
 
-		return cardNumber;
+		return bet;
 	}
 
 	public void mark() {

@@ -145,7 +145,7 @@ public class KenoGame {
 			float autoHeight = surfaceHeight * frameTop / 2;
 			cardSwitcher.x = playingField.x;
 			cardSwitcher.y = surfaceHeight - autoHeight * 2;
-			cardSwitcher.Create_Mode_HighScore (10 * playingField.tileSize, autoHeight);
+			cardSwitcher.Create_Card_Buttons (10 * playingField.tileSize, autoHeight);
 			frame.AddChild (cardSwitcher);
 		}
 		
@@ -159,7 +159,7 @@ public class KenoGame {
 		popDialog = new InfoPopup (this);
 		popDialog.createView (surfaceWidth, surfaceHeight);
 		
-		playingField.AddDrawnNumber(7);
+		playingField.SetCardBet(7);
 
 		round = new GameRound ();
 		round.game = this;
@@ -179,7 +179,7 @@ public class KenoGame {
 
 		// network config
 		networkConfig = new GameTuningValues();
-		int version = DeviceInfo.getVersion ();
+		int version = DeviceInfo.getHashGroup ();
 		string path = AppSettings.GetApiBaseUrl();
 		string fname = path + "/config_" + version + ".txt";
 		networkConfig.init ("NETWORK_CONFIG", "networkconfig.txt", fname);
@@ -214,7 +214,7 @@ public class KenoGame {
 		
 		ServerLog.logDeviceInfo();
 		
-		UtilsAudio.play_button_sound ("snd_casino3");
+		UtilsAudio.play_ambient ("snd_casino3");
 
 		Application.runInBackground = true;
 

@@ -639,12 +639,12 @@ public class PlayingField : FContainer, FMultiTouchableInterface
 
 	public void GrantCredits (long amount)
 	{
-		SetCredits (amount);
+		AddCredits (amount);
 		controller.statsBar.setWin (0);
 		controller.statsBar.refreshCredits();
 	}
 	
-	public void SetCredits (long amount)
+	public void AddCredits (long amount)
 	{
 		controller.playingField.SetChipValue (1); // Start with one chip for 'bet'
 		controller.statsBar.setWin (amount);
@@ -664,7 +664,7 @@ public class PlayingField : FContainer, FMultiTouchableInterface
 		for (int cardIndex = 0; cardIndex < cardCount; cardIndex++)
 		{
 			KenoCard card = cards[cardIndex];
-			if (card.isMarked () && card.cardNumber > 0)
+			if (card.isMarked () && card.bet > 0)
 			{
 				for (int spot = 0; spot < 80; spot++)
 				{
@@ -677,7 +677,7 @@ public class PlayingField : FContainer, FMultiTouchableInterface
 		return result;
 	}
 	
-	public void ResetActiveCards ()
+	public void SaveActiveCards ()
 	{
 		for (int index = 0; index < cardCount; index++)
 		{
@@ -714,7 +714,7 @@ public class PlayingField : FContainer, FMultiTouchableInterface
 			KenoCard card = cards[index];
 			if (card.isMarked ())
 			{
-				long bet = card.cardNumber;
+				long bet = card.bet;
 				long cardBet = bet * chip;
 				total = total + cardBet;
 			}
@@ -741,7 +741,7 @@ public class PlayingField : FContainer, FMultiTouchableInterface
 			KenoCard card = cards[index];
 			if (card.isMarked ())
 			{
-				long bet = card.cardNumber;
+				long bet = card.bet;
 				long payout = controller.payTable.pay (CountFirstMatches (), CountSecondMatches (), CountThirdMatches (), bet);
 				total = total + payout;
 			}
@@ -787,7 +787,7 @@ public class PlayingField : FContainer, FMultiTouchableInterface
 		
 	}
 	
-	public void DrawRemaining ()
+	public void RaiseBetToMax ()
 	{
 	 	int value;
 		do
@@ -795,34 +795,34 @@ public class PlayingField : FContainer, FMultiTouchableInterface
 			value = GetCardBet ();
 			if (value >= 70)
 				break;
-			DrawNext ();
+			RaiseBet ();
 		}
 		while (true);
 	}
 	
-	public int DrawNext ()
+	public int RaiseBet ()
 	{
-		// get the next card and also store that fact in the bank
+		// raise the current card's bet by one and show it
 		KenoCard card = GetCurrentCard ();
-		int number = card.nextCardNumber ();
-		AddDrawnNumber (number);
+		int bet = card.raiseBet ();
+		SetCardBet (bet);
 		controller.payTable.refreshAmounts ();
-		return number;
+		return bet;
 	}
 	
-	public void AddDrawnNumber (int number)
+	public void SetCardBet (int bet)
 	{
-		// add a card at the end of the stack
+		// set the current card's bet and show it
 		KenoCard card = GetCurrentCard ();
-		card.setCardNumber (number);
-		controller.statsBar.showBet (number);
+		card.setBet (bet);
+		controller.statsBar.showBet (bet);
 		this.UpdateRanking ();
 	}
 	
 	public int GetCardBet ()
 	{
 		KenoCard card = GetCurrentCard ();
-		return card.cardNumber;
+		return card.bet;
 	}
 	
 	public int CountFirstMatches ()
@@ -1008,7 +1008,7 @@ public class PlayingField : FContainer, FMultiTouchableInterface
 	private void UpdateRanking ()
 	{
 		KenoCard card = GetCurrentCard ();
-		int bet = card.cardNumber;
+		int bet = card.bet;
 		if (controller.payTable == null)
 			return;
 			
@@ -1094,7 +1094,7 @@ public class PlayingField : FContainer, FMultiTouchableInterface
 
 
 		KenoCard card = GetCurrentCard ();
-		int bet = card.cardNumber;
+		int bet = card.bet;
 		if (bet == 0)
 		{
 			controller.popDialog.show ("BET ON THIS CARD", "Bet on this card\nBefore marking spots");

@@ -21,7 +21,7 @@ public class PlayTests
 			int hits = drawn.Count(n => group(n - 1));
 			pay += hits == 3 ? 10 : hits == 2 ? 1 : 0;
 		}
-		return pay * card.cardNumber * run.game.playingField.GetChipValue();
+		return pay * card.bet * run.game.playingField.GetChipValue();
 	}
 
 	// The numbers in the drawn column, "#n".
@@ -67,10 +67,10 @@ public class PlayTests
 			KenoCard card = run.game.playingField.GetCurrentCard();
 			run.Tap("BET ONE");
 			Assert.True(run.Shows("BET 8") && run.Shows("PAYS 80"));
-			Assert.Equal(8, card.cardNumber);
+			Assert.Equal(8, card.bet);
 			run.Tap("BET MAX");
 			Assert.True(run.Shows("BET 70") && run.Shows("PAYS 700"));
-			Assert.Equal(70, card.cardNumber);
+			Assert.Equal(70, card.bet);
 			run.Tap("1¢");
 			run.Tap("$1");
 			run.CloseDialogs();

@@ -322,7 +322,7 @@ public class GiftGame : ScrollingMenuPanel
 	{
 		
 		
-		game.playingField.SetCredits(credits);
+		game.playingField.AddCredits(credits);
 		ServerLog.log("GIFT_GAME&win=" + credits);
 	}
 	

@@ -132,7 +132,7 @@ public class HighScores : FContainer
   	}
   }
 
-  public void Create_Mode_HighScore(float screenSizeX, float screenSizeY) 
+  public void Create_Card_Buttons(float screenSizeX, float screenSizeY) 
   {
   	CItem textureLoader = new CItem(); 
   

@@ -327,33 +327,33 @@ public class OptionsMenu : ScrollingMenuPanel
     /// ------- button event callbacks --------
     public void onMainVolumeChange(OptionButton button)
     {
-        UtilsAudio.NEW_STATIC_VOLUME_RATIO = getVolumeFromSetting(button.selected);
+        UtilsAudio.MAIN_VOLUME_RATIO = getVolumeFromSetting(button.selected);
         refreshMusicVolume();
         mainVolumeSetting = button.selected;
     }
     
     private void refreshMusicVolume()
     {
-        float musicVolume = UtilsAudio.getButtonVolume();
+        float musicVolume = UtilsAudio.getAmbientVolume();
         UtilsAudio.setMusicVolume( musicVolume );
     }
     
     public void onAmbientVolumeChange(OptionButton button)
     {
-        UtilsAudio.VOLUME_BUTTON = getVolumeFromSetting( button.selected);
+        UtilsAudio.VOLUME_AMBIENT = getVolumeFromSetting( button.selected);
         refreshMusicVolume();
     }
     
 
     public void onEffectsVolumeChange(OptionButton button)
     {
-        UtilsAudio.VOLUME_WIN_EFFECT = getVolumeFromSetting( button.selected);
+        UtilsAudio.VOLUME_EFFECTS = getVolumeFromSetting( button.selected);
     }
     
     
     public void onBallBounceVolumeChange(OptionButton button)
     {
-        UtilsAudio.VOLUME_DEAL_WAVE = getVolumeFromSetting( button.selected);
+        UtilsAudio.VOLUME_BALL_BOUNCE = getVolumeFromSetting( button.selected);
     }
     
     

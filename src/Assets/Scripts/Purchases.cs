@@ -69,7 +69,7 @@ public class Purchases
 			return 0;
 		}
 		long chips = packChips(pack);
-		game.playingField.SetCredits(chips);
+		game.playingField.AddCredits(chips);
 		ServerLog.log("PURCHASE&sku=" + productId + "&chips=" + chips);
 		return chips;
 	}

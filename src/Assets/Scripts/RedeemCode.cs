@@ -70,7 +70,7 @@ public class RedeemCode : InfoPopup
     
     public void award(long points){
         
-        game.playingField.SetCredits(points);
+        game.playingField.AddCredits(points);
         ServerLog.log("REDEEM&win=" + points+"&code="+bodyLabel.text);
     }
     

@@ -116,7 +116,7 @@ public class TabBar : FContainer
 		}
 		UtilsAudio.play_button();
 		clearLastRound();
-		game.playingField.DrawNext();
+		game.playingField.RaiseBet();
 	}
 
 	void onBetMax(FButton button)
@@ -127,7 +127,7 @@ public class TabBar : FContainer
 		}
 		UtilsAudio.play_button();
 		clearLastRound();
-		game.playingField.DrawRemaining();
+		game.playingField.RaiseBetToMax();
 	}
 
 	void onStart(FButton button)
@@ -139,7 +139,7 @@ public class TabBar : FContainer
 			return;
 		}
 		roundAsked = true;
-		game.playingField.ResetActiveCards();
+		game.playingField.SaveActiveCards();
 		if (game.autoPlayEnabled)
 		{
 			autoPlay = true;

@@ -113,7 +113,7 @@ public class GameRound{
                 }else{
                     UtilsAudio.play_wrong();
                     game.popDialog.show("REDUCE YOUR BET","REDUCE YOUR DENOMINATION\nYOU DONT HAVE ENOUGH TO BET");
-                    game.playingField.AddDrawnNumber(1);
+                    game.playingField.SetCardBet(1);
                 }
                 
                 setState(500);

@@ -51,7 +51,7 @@ public class ServerLog{
     public static string getBaseUrl(){
         string theUID = Utils.get_md5(SystemInfo.deviceUniqueIdentifier);
 
-        int caseGroup = DeviceInfo.getVersion();
+        int caseGroup = DeviceInfo.getHashGroup();
 
         string str = AppSettings.ServerUrl + "/u.txt" + "?m=" + AppSettings.AppIdentifier + "&cid=" + theUID + "&grp="+caseGroup+"&coh="+cohort+"&mz=";
 
@@ -63,7 +63,7 @@ public class ServerLog{
 
         string theUID = Utils.get_md5(SystemInfo.deviceUniqueIdentifier);
 
-        int caseGroup = DeviceInfo.getVersion();
+        int caseGroup = DeviceInfo.getHashGroup();
 
         report += "UNIQUE DEVICE ID = "+SystemInfo.deviceUniqueIdentifier+"\n";
         

@@ -1,32 +1,32 @@
 using UnityEngine;
 
 public class UtilsAudio{
-    public static float NEW_STATIC_VOLUME_RATIO;
-    public static float VOLUME_BUTTON;
-    public static float VOLUME_WIN_EFFECT;
-    public static float VOLUME_DEAL_WAVE;
+    public static float MAIN_VOLUME_RATIO;
+    public static float VOLUME_AMBIENT;
+    public static float VOLUME_EFFECTS;
+    public static float VOLUME_BALL_BOUNCE;
     
     public UtilsAudio() {
     }
 
     public static float getVolumeRatio(){
-        return NEW_STATIC_VOLUME_RATIO;
+        return MAIN_VOLUME_RATIO;
     }
 
-    public static float getButtonVolume(){
-        return VOLUME_BUTTON * NEW_STATIC_VOLUME_RATIO;
+    public static float getAmbientVolume(){
+        return VOLUME_AMBIENT * MAIN_VOLUME_RATIO;
     }
 
     public static float getEffectVolume(){
-        return VOLUME_WIN_EFFECT * NEW_STATIC_VOLUME_RATIO;
+        return VOLUME_EFFECTS * MAIN_VOLUME_RATIO;
     }
 
-    public static float getDealVolume(){
-        return VOLUME_DEAL_WAVE * NEW_STATIC_VOLUME_RATIO;
+    public static float getBallBounceVolume(){
+        return VOLUME_BALL_BOUNCE * MAIN_VOLUME_RATIO;
     }
 
-    public static void play_button_sound(string snd){
-        float volume = getButtonVolume();
+    public static void play_ambient(string snd){
+        float volume = getAmbientVolume();
         FSoundManager.PlayMusic(snd,volume);
     }
 
@@ -47,7 +47,7 @@ public class UtilsAudio{
     }
 
     public static void play_with_volume(string id,float theVolume){
-        theVolume *= NEW_STATIC_VOLUME_RATIO;
+        theVolume *= MAIN_VOLUME_RATIO;
         FSoundManager.PlaySound(id,theVolume);
     }
 
