@@ -92,11 +92,11 @@ public sealed class GameRun : IDisposable
 	// The centre of spot n (1..80) of the card, in screen points.
 	public void TapSpot(int n)
 	{
-		PlayingField hud = game.playingField;
+		PlayingField field = game.playingField;
 		int row = (n - 1) / 10;
 		int column = (n - 1) % 10;
-		float y = hud.y + (7 - row) * hud.tileSize + hud.tileSize / 2 + (row < 4 ? hud.gapHeight : 0);
-		host.Tap(hud.x + column * hud.tileSize + hud.tileSize / 2, y);
+		float y = field.y + (7 - row) * field.tileSize + field.tileSize / 2 + (row < 4 ? field.gapHeight : 0);
+		host.Tap(field.x + column * field.tileSize + field.tileSize / 2, y);
 		host.Wait(0.1);
 	}
 
